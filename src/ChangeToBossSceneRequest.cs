@@ -1,0 +1,17 @@
+/// <summary>
+/// Scene-change request with no payload; the body buffer is empty.
+/// </summary>
+public class ChangeToBossSceneRequest : Request
+{
+
+	public ChangeToBossSceneRequest()
+	{
+		requestID = 158;
+	}
+	public override BytesBuffer GetBody()
+	{
+		BytesBuffer bb = new BytesBuffer(0);
+
+		return bb;
+	}
+}

@@ -1,0 +1,8 @@
+using System;
+
+/// <summary>
+/// Declares no members and holds no state.
+/// </summary>
+class EventHandler
+{
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class GetSceneStateRequest : Request 
+{
+	public GetSceneStateRequest()
+	{
+		requestID = 101;
+		Debug.Log("GetSceneStateRequest");
+	}
+
+	public override BytesBuffer GetBody ()
+	{
+		// This request carries no payload, so the body is empty.
+		BytesBuffer bb = new BytesBuffer(0);
+		return bb;
+	}
+}

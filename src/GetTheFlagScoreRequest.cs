@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class GetTheFlagScoreRequest : Request
+{
+    protected int playerID;
+
+    public GetTheFlagScoreRequest(int playerID)
+    {
+        requestID = 136;
+        this.playerID = playerID;
+    }
+
+    /// <summary>
+    /// The body is exactly one 4-byte int, the player ID, so the buffer is sized to fit it.
+    /// </summary>
+    public override BytesBuffer GetBody()
+    {
+        BytesBuffer temp = new BytesBuffer(4);
+        temp.AddInt(playerID);
+
+        return temp;
+    }
+}
