@@ -1,4 +1,57 @@
+using System;
+using System.Collections.Generic;
 using UnityEngine;
+
+public class TutorialManager
+{
+	public const string TUTORIAL_UI = "UI/Tutorial/TutorialUI";
+
+	private static TutorialManager mInstance;
+
+	public static TutorialManager GetInstance()
+	{
+		if (mInstance == null)
+		{
+			mInstance = new TutorialManager();
+		}
+		return mInstance;
+	}
+
+	public bool GetTutorialWatched(string id)
+	{
+		return WatchedIds().Contains(id);
+	}
+
+	public void SetTutorialWatched(string id, bool watched)
+	{
+		List<string> ids = WatchedIds();
+		ids.Remove(id);
+		if (watched)
+		{
+			ids.Add(id);
+		}
+		GameApp.GetInstance().GetUserState().SetWatchedTutorials(string.Join(",", ids));
+	}
+
+	// Starts the tutorial unless it was watched; true when it starts.
+	public bool Trigger(string id)
+	{
+		if (GetTutorialWatched(id))
+		{
+			return false;
+		}
+		SetTutorialWatched(id, true);
+		Debug.Log("[Tutorial] " + id);
+		UnityEngine.Object.Instantiate(Resources.Load(TUTORIAL_UI));
+		return true;
+	}
+
+	private List<string> WatchedIds()
+	{
+		string ids = GameApp.GetInstance().GetUserState().GetWatchedTutorials();
+		return new List<string>(ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
+	}
+}
 
 /// <summary>
 /// Trigger types of tutorial.

@@ -1,0 +1,110 @@
+// The option, rename and quick-register UI as the Unity editor's prefabs and the MultiMenu scene would hold them: objects named as the code names them, public fields wired.
+using UnityEngine;
+
+public static class OptionScenes
+{
+	public static void RegisterPrefabs()
+	{
+		UnityStandIn.RegisterPrefab("UI/Menu/OptionUI/Prefab/OptionUI", OptionUI());
+		UnityStandIn.RegisterScene("MultiMenu", BuildMultiMenu);
+	}
+
+	public static GameObject OptionUI()
+	{
+		GameObject prefab = UnityStandIn.CreatePrefab("OptionUI");
+		prefab.AddComponent<OptionUIScript>();
+
+		GameObject root = Child(prefab, "MainPage");
+		OptionMainPageScript page = root.AddComponent<OptionMainPageScript>();
+		page.ControlBtn = Button(root, "ControlBtn", "Control");
+		page.AudioBtn = Button(root, "AudioBtn", "Audio");
+		page.VideoBtn = Button(root, "VideoBtn", "Video");
+		page.AccountBtn = Button(root, "AccountBtn", "Account");
+		page.CreditsBtn = Button(root, "CreditsBtn", "Credits");
+		page.ContactBtn = Button(root, "ContactBtn", "Contact");
+		page.LanguageBtn = Button(root, "LanguageBtn", "Language");
+		page.TutorialBtn = Button(root, "TutorialBtn", "Tutorial");
+		page.QualitySettingBtn = Button(root, "QualitySettingBtn", "Quality");
+		page.CheatBtn = Button(root, "CheatBtn", "Cheat");
+		page.EnableIap = Button(root, "EnableIap", "Enable IAP");
+
+		page.BackBtn = Button(prefab, "BackBtn", "Back");
+		page.ControlPage = Page(prefab, "ControlPage", "Controls");
+		page.AudioPage = Page(prefab, "AudioPage", "Audio");
+		page.VideoPage = Page(prefab, "VideoPage", "Video");
+		page.CreditsPage = Page(prefab, "CreditsPage", "Credits");
+		page.ContactPage = Page(prefab, "ContactPage", "Contact");
+		page.LanguagePage = Page(prefab, "LanguagePage", "Language");
+		page.AccountPage = Page(prefab, "AccountPage", "Account");
+		GameObject register = Child(page.AccountPage, "RegisterPage");
+		Child(register, "Title").AddComponent<UILabel>().text = "Register";
+		page.AccountPage.AddComponent<LoginPageScript>().RegisterPage = register;
+
+		GameObject staffRoll = Child(page.CreditsPage, "StaffRollTween");
+		staffRoll.AddComponent<UILabel>().text = "Staff";
+		page.StaffRollTween = staffRoll.AddComponent<TweenPosition>();
+		page.StaffRollTween.from = new Vector3(0f, -400f, 0f);
+		page.StaffRollTween.to = new Vector3(0f, 400f, 0f);
+		page.StaffRollTween.duration = 20f;
+		return prefab;
+	}
+
+	public static void BuildMultiMenu()
+	{
+		GameObject camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		camera.AddComponent<AudioManager>();
+		PlayerInfoUI();
+		GameObject iap = new GameObject("IapUI");
+		iap.SetActive(false);
+		iap.AddComponent<IapScript>().MithrilPage = Page(iap, "MithrilPage", "Mithril");
+		iap.SetActive(true);
+	}
+
+	public static GameObject PlayerInfoUI()
+	{
+		GameObject ui = new GameObject("PlayerInfoUI");
+		ui.SetActive(false);
+		PlayerInfoUI info = ui.AddComponent<PlayerInfoUI>();
+		info.AvatarFrame = Child(ui, "AvatarFrame");
+		info.PlayerName = Child(info.AvatarFrame, "PlayerName").AddComponent<UILabel>();
+		info.AvatarModel = Child(ui, "AvatarModel");
+		info.AvatarFrame.SetActive(false);
+		info.AvatarModel.SetActive(false);
+
+		GameObject edit = Child(ui, "EditNamePage");
+		EditNamePageScript page = edit.AddComponent<EditNamePageScript>();
+		page.OldNameLabel = Child(edit, "OldNameLabel").AddComponent<UILabel>();
+		page.Input_RegisterNickName = Child(edit, "Input_RegisterNickName").AddComponent<UIInput>();
+		page.Register_NickNameResult = Child(edit, "Register_NickNameResult").AddComponent<UILabel>();
+		page.Nickname_Description = Child(edit, "Nickname_Description").AddComponent<UILabel>();
+		page.Nickname_Description.text = "Enter a new name.";
+		page.ConfirmBtn = Button(edit, "ConfirmBtn", "Confirm");
+		page.CancelBtn = Button(edit, "CancelBtn", "Cancel");
+		ui.SetActive(true);
+		return ui;
+	}
+
+	private static GameObject Button(GameObject parent, string name, string text)
+	{
+		GameObject button = Child(parent, name);
+		Child(button, "Label").AddComponent<UILabel>().text = text;
+		return button;
+	}
+
+	private static GameObject Page(GameObject parent, string name, string title)
+	{
+		GameObject page = Child(parent, name);
+		Child(page, "Title").AddComponent<UILabel>().text = title;
+		page.SetActive(false);
+		return page;
+	}
+
+	private static GameObject Child(GameObject parent, string name)
+	{
+		GameObject child = new GameObject(name);
+		child.transform.parent = parent.transform;
+		return child;
+	}
+}

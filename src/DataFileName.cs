@@ -1,0 +1,4 @@
+public static class DataFileName
+{
+	public const string EQUIPMENT = "Equipment";
+}

@@ -1,0 +1,4 @@
+public static class DataSheetName
+{
+	public const string SHOP_ITEMS = "ShopItems";
+}

@@ -1,0 +1,4 @@
+public enum EImproveType
+{
+	Apply_Shadow_POM
+}

@@ -1,0 +1,6 @@
+public enum ELoginType
+{
+	SUCCESS_ONLINE = 0,
+	SUCCESS_BIND = 1,
+	SUCCESS_ANONYMOUS = 2
+}

@@ -1,0 +1,14 @@
+public enum EUserLanguage : byte
+{
+	NOT_DEFINE = 0,
+	ENGLISH = 1,
+	CHINESE_SIMPLIFIED = 2,
+	CHINESE_TRADITIONAL = 3,
+	FRENCH = 4,
+	GERMAN = 5,
+	KOREAN = 6,
+	SPANISH = 7,
+	JAPANESE = 8,
+	RUSSIAN = 9,
+	LANG_ENGLISH = ENGLISH
+}

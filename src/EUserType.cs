@@ -1,0 +1,5 @@
+public enum EUserType
+{
+	USER = 0,
+	GUEST = 1
+}

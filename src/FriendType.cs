@@ -1,0 +1,8 @@
+public enum FriendType
+{
+	Invalid,
+	Tellaren,
+	GameCenter,
+	Facebook,
+	Twitter
+}

@@ -1,0 +1,5 @@
+public enum GCType
+{
+	GC_Unknow = -1,
+	GC_None = 0
+}

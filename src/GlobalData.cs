@@ -1,0 +1,9 @@
+public class GlobalData
+{
+	private static GlobalData mInstance = new GlobalData();
+
+	public static GlobalData GetInstance()
+	{
+		return mInstance;
+	}
+}

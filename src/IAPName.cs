@@ -1,0 +1,5 @@
+public enum IAPName
+{
+	ROOKIE,
+	SERGEANT
+}

@@ -1,0 +1,4 @@
+public interface IRecordPart
+{
+	void LoadData(BytesBuffer bb);
+}

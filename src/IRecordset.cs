@@ -1,0 +1,4 @@
+public interface IRecordset
+{
+	void ResetUserState();
+}

@@ -1,0 +1,7 @@
+public enum LootType
+{
+	NONE,
+	MONEY,
+	PICKUP,
+	VEHICLE
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MenuMusicScript : MonoBehaviour
+{
+	void Start()
+	{
+		AudioSource music = GetComponent<AudioSource>();
+		music.loop = true;
+		music.Play();
+	}
+}

@@ -1,0 +1,5 @@
+// Mithril spent, by what it was spent on.
+public class MithrilInfo
+{
+	public int RenameCost;
+}

@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+
+// Frame, both ways: [int32 body length][int32 id][body bytes], little-endian as BytesBuffer.
+public class NetworkManager
+{
+	public const int HEADER_SIZE = 8;
+
+	public TcpClient conn;
+
+	private NetworkStream mStream;
+	private Thread mReaderThread;
+	private Queue<ReceivedPacket> mReceived = new Queue<ReceivedPacket>();
+
+	public void Connect(string ip, int port)
+	{
+		try
+		{
+			TcpClient client = new TcpClient();
+			client.Connect(ip, port);
+			mStream = client.GetStream();
+			conn = client;
+		}
+		catch (SocketException e)
+		{
+			Debug.Log("NetworkManager: cannot connect to " + ip + ":" + port + " (" + e.Message + ")");
+			return;
+		}
+		mReaderThread = new Thread(ReadLoop);
+		mReaderThread.IsBackground = true;
+		mReaderThread.Start();
+	}
+
+	public void SendRequest(Request request)
+	{
+		if (conn == null)
+		{
+			return;
+		}
+		BytesBuffer frame = new BytesBuffer();
+		byte[] body = request.GetBody().GetBytes();
+		frame.AddInt(body.Length);
+		frame.AddInt(request.requestID);
+		byte[] bytes = frame.GetBytes();
+		try
+		{
+			mStream.Write(bytes, 0, bytes.Length);
+			mStream.Write(body, 0, body.Length);
+		}
+		catch (IOException)
+		{
+			CloseConnection();
+		}
+	}
+
+	public void ProcessReceivedPackets()
+	{
+		while (true)
+		{
+			ReceivedPacket packet;
+			lock (mReceived)
+			{
+				if (mReceived.Count == 0)
+				{
+					return;
+				}
+				packet = mReceived.Dequeue();
+			}
+			HandlePacket(packet);
+		}
+	}
+
+	private void HandlePacket(ReceivedPacket packet)
+	{
+		// The game server's replies are dispatched here by packet.id.
+	}
+
+	public void CloseConnection()
+	{
+		TcpClient client = conn;
+		conn = null;
+		if (client != null)
+		{
+			client.Close();
+		}
+	}
+
+	private void ReadLoop()
+	{
+		NetworkStream stream = mStream;
+		try
+		{
+			while (true)
+			{
+				byte[] header = ReadExactly(stream, HEADER_SIZE);
+				BytesBuffer headerBuffer = new BytesBuffer(header);
+				int length = headerBuffer.ReadInt();
+				int id = headerBuffer.ReadInt();
+				byte[] body = ReadExactly(stream, length);
+				lock (mReceived)
+				{
+					mReceived.Enqueue(new ReceivedPacket(id, body));
+				}
+			}
+		}
+		catch (Exception e) when (e is IOException || e is ObjectDisposedException)
+		{
+		}
+		conn = null;
+	}
+
+	public static byte[] ReadExactly(Stream stream, int count)
+	{
+		byte[] bytes = new byte[count];
+		stream.ReadExactly(bytes, 0, count);
+		return bytes;
+	}
+}

@@ -1,0 +1,6 @@
+public enum NetworkType
+{
+	Single,
+	Coop,
+	VS
+}

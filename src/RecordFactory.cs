@@ -1,0 +1,7 @@
+public static class RecordFactory
+{
+	public static IRecordPart CreateAchievementRecord(string type, AchievementState target)
+	{
+		return new AchievementRecord();
+	}
+}

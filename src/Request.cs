@@ -1,0 +1,10 @@
+public abstract class Request
+{
+	public int requestID;
+
+	protected Request()
+	{
+	}
+
+	public abstract BytesBuffer GetBody();
+}

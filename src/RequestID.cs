@@ -1,0 +1,5 @@
+public static class RequestID
+{
+	public const int UPLOAD_DATA = 14;
+	public const int PLAYER_RENAME = 160;
+}

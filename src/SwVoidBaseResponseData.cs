@@ -1,0 +1,4 @@
+public abstract class SwVoidBaseResponseData
+{
+	public abstract void ReadData(BytesBuffer bb);
+}

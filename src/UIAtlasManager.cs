@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public static class UIAtlasManager
+{
+	public static Material Mat_InGame;
+	public static Material Mat_OutOfGame;
+
+	public static void UpdateMatOutOfGame()
+	{
+		// The UI kit stand-in draws nothing, so there is no atlas to give the out-of-game material.
+	}
+}

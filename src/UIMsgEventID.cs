@@ -1,0 +1,17 @@
+// Main-menu box ids. EID_ACHIEVEMENT_GOTO_OPTION is the "registered account found" box that
+// SwAccountUdidCheckRequest raises with the raw id 62.
+public enum UIMsgEventID
+{
+	EID_LOGINFAIL = 50,
+	EID_LOGINLOGICSERVERFAIL = 51,
+	EID_OFFLINE_MODE = 52,
+	EID_UPLOAD_DATA = 53,
+	EID_DOWNLOAD_CORRECT = 54,
+	EID_DOWNLOAD_SYNC = 55,
+	EID_GOTO_MAINMENU = 56,
+	EID_SYNC_GO = 57,
+	EID_MULMENU_REGIST = 58,
+	EID_SEND_EMAIL = 59,
+	EID_EXIT_GAME = 60,
+	EID_ACHIEVEMENT_GOTO_OPTION = 62
+}

@@ -1,0 +1,4 @@
+public interface UIMsgListener
+{
+	void OnMsgButtonClick(UIMsg whichMsg, UIMsg.UIMsgButton buttonId);
+}

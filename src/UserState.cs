@@ -1,0 +1,150 @@
+using System;
+
+// Plain profile: every field of a plain type is saved by UserStateFile; mark session-only fields [NonSerialized].
+public class UserState
+{
+	[NonSerialized]
+	public bool bInit;
+
+	// Language
+	private EUserLanguage mUserLanguage = EUserLanguage.NOT_DEFINE;
+	public EUserLanguage GetUserLanguage() { return mUserLanguage; }
+	public void SetUserLanguage(EUserLanguage language) { mUserLanguage = language; }
+
+	// Online account
+	private bool mOnlineRegisted;
+	private bool mGuestRegisted;
+	private int mOnlineUserId;
+	private string mOnlineEmail;
+	private string mOnlineNickname;
+	private string mOnlinePassword;
+	public bool GetOnlineRegisted() { return mOnlineRegisted; }
+	public void SetOnlineRegisted(bool registed) { mOnlineRegisted = registed; }
+	public void SetGuestRegisted(bool registed) { mGuestRegisted = registed; }
+	public int GetOnlineUserId() { return mOnlineUserId; }
+	public void SetOnlineUserId(int userId) { mOnlineUserId = userId; }
+	public string GetOnlineEmail() { return mOnlineEmail; }
+	public void SetOnlineEmail(string email) { mOnlineEmail = email; }
+	public string GetOnlineNickname() { return mOnlineNickname; }
+	public void SetOnlineNickname(string nickname) { mOnlineNickname = nickname; }
+	public string GetOnlinePassword() { return mOnlinePassword; }
+	public void SetOnlinePassword(string password) { mOnlinePassword = password; }
+
+	// Servers named by the last login reply
+	private string mServerAddress;
+	private int mVoidServerPort;
+	private int mFriendServerPort;
+	public string GetServerAddress() { return mServerAddress; }
+	public void SetServerAddress(string address) { mServerAddress = address; }
+	public int GetVoidServerPort() { return mVoidServerPort; }
+	public void SetVoidServerPort(int port) { mVoidServerPort = port; }
+	public int GetFriendServerPort() { return mFriendServerPort; }
+	public void SetFriendServerPort(int port) { mFriendServerPort = port; }
+
+	// Grants of the last login reply
+	private int mBonusMithril;
+	private int mCompensateMithril;
+	private int mBonusGold;
+	private int mCompensateGold;
+	private int mCompensateExp;
+	private bool mCompensateMaterial;
+	public void SetBonusMithril(int mithril) { mBonusMithril = mithril; }
+	public void SetCompensateMithril(int mithril) { mCompensateMithril = mithril; }
+	public void SetBonusGold(int gold) { mBonusGold = gold; }
+	public void SetCompensateGold(int gold) { mCompensateGold = gold; }
+	public void SetCompensateExp(int exp) { mCompensateExp = exp; }
+	public void SetCompensateMaterial(bool material) { mCompensateMaterial = material; }
+
+	// Friends and invitations, as the friend server last sent them
+	private System.Collections.Generic.Dictionary<int, OnlineFriend> mFriendDictionary = new System.Collections.Generic.Dictionary<int, OnlineFriend>();
+	private System.Collections.Generic.List<OnlineFriend> mRequestList = new System.Collections.Generic.List<OnlineFriend>();
+	public void SetFriendDictionary(System.Collections.Generic.Dictionary<int, OnlineFriend> friends) { mFriendDictionary = friends; }
+	public void SetRequestList(System.Collections.Generic.List<OnlineFriend> requests) { mRequestList = requests; }
+	public void AddFriend(OnlineFriend friend) { mFriendDictionary[friend.GetUserId()] = friend; }
+	public void RemoveFriendByUserId(int userId) { mFriendDictionary.Remove(userId); }
+	public void RemoveRequestByUserId(int userId) { mRequestList.RemoveAll(request => request.GetUserId() == userId); }
+
+	// Sent with the game-server login
+	public int lastAnnouncementId;
+	private int mSaveNum;
+	private string mSaveIdentity;
+	public int GetSaveNum() { return mSaveNum; }
+	public string GetSaveIdentity() { return mSaveIdentity; }
+
+	// Mithril
+	private int mMithril;
+	public int GetMithril() { return mMithril; }
+	public void BuyWithMithril(int price) { mMithril -= price; }
+
+	// Purchases
+	private bool mFirstIapSuccess;
+	public void SetFirstIapSuccess(bool success) { mFirstIapSuccess = success; }
+	public AnalysisManager AnalysisManager = new AnalysisManager();
+
+	// Main menu: save identity and version, sync reminders, background login, ad reward, unlocks, tutorials
+	public string readVersion = "120";
+	private DateTime mRemindSyncRecordTime = DateTime.Now;
+	private DateTime mSyncRecordTime;
+	private bool mNeedResetFriendTime;
+	private long mLastLoginTicks;
+	private long mNextLoginInterval;
+	private bool mUnlockPackBought;
+	private bool mAllUnlocked;
+	private bool mSkipTutorial;
+	private string mWatchedTutorials = string.Empty;
+	[NonSerialized]
+	public bool showRewardMsg;
+	[NonSerialized]
+	public int rewardNumber;
+	[NonSerialized]
+	public string rewardAdsName = string.Empty;
+	public AchievementManager Achievement = new AchievementManager();
+	public void CheckSaveIdentity()
+	{
+		if (string.IsNullOrEmpty(mSaveIdentity))
+		{
+			mSaveIdentity = Guid.NewGuid().ToString("N");
+			GameApp.GetInstance().Save();
+		}
+	}
+	public void InitLevelName() { }
+	public void InitRank() { }
+	public void v100To104MithrilHandler() { }
+	public void SmoothMoveHandler() { }
+	public void UnlockEquipsByLevel() { }
+	public bool GetUnlockPackBought() { return mUnlockPackBought; }
+	public void UnlockAllLevel_Weapons_Equips() { mAllUnlocked = true; }
+	public void ClearTrialWeapon() { }
+	public void ClearWeaponUpgradeID() { }
+	public void SetSkipTutorial(bool skip) { mSkipTutorial = skip; }
+	public string GetWatchedTutorials() { return mWatchedTutorials; }
+	public void SetWatchedTutorials(string ids) { mWatchedTutorials = ids; }
+	public DateTime GetRemindSyncRecordTime() { return mRemindSyncRecordTime; }
+	public void SetRemindSyncRecordTime(DateTime time) { mRemindSyncRecordTime = time; }
+	public void SetSyncRecordTime(DateTime time) { mSyncRecordTime = time; }
+	public void CheckNeedResetFriendTime(bool needReset) { mNeedResetFriendTime = needReset; }
+	public long GetLastLoginTicks() { return mLastLoginTicks; }
+	public void SetLastLoginTicks(long ticks) { mLastLoginTicks = ticks; }
+	public long GetNextLoginInterval() { return mNextLoginInterval; }
+	public void SetNextLoginInterval(long ticks) { mNextLoginInterval = ticks; }
+	public bool HasLoginOnline() { return mOnlineRegisted || mGuestRegisted; }
+
+	// Social accounts (SocialManager)
+	private FriendType mFriendType = FriendType.Invalid;
+	private long mFacebookId;
+	private long mGameCenterId;
+	private string mTwitterName = string.Empty;
+	public FriendType GetFriendType() { return mFriendType; }
+	public void SetFriendType(FriendType type) { mFriendType = type; }
+	public long GetFacebookId() { return mFacebookId; }
+	public void SetFacebookId(long id) { mFacebookId = id; }
+	public long GetGameCenterId() { return mGameCenterId; }
+	public void SetGameCenterId(long id) { mGameCenterId = id; }
+	public string GetTwitterName() { return mTwitterName; }
+	public void SetTwitterName(string name) { mTwitterName = name; }
+
+	public void Init()
+	{
+		UserStateFile.Reset(this);
+	}
+}

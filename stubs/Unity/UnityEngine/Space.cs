@@ -1,0 +1,9 @@
+// Stands in for UnityEngine.Space: world or local coordinates.
+namespace UnityEngine
+{
+	public enum Space
+	{
+		World = 0,
+		Self = 1
+	}
+}

@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+// Plays Unity's part for a test: a fresh scene, frames at the host's step, and what the player read on standard output.
+public static class Play
+{
+	public static void NewScene()
+	{
+		UnityStandIn.Reset();
+		UnityStandIn.PersistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+	}
+
+	public static void Frames(int count)
+	{
+		for (int i = 0; i < count; i++)
+		{
+			UnityStandIn.Frame(HostActions.FRAME_STEP);
+		}
+	}
+
+	public static void Seconds(float seconds)
+	{
+		Frames((int)Math.Ceiling(seconds / HostActions.FRAME_STEP));
+	}
+
+	public static string Output(Action action)
+	{
+		TextWriter original = Console.Out;
+		StringWriter writer = new StringWriter();
+		Console.SetOut(writer);
+		try
+		{
+			action();
+		}
+		finally
+		{
+			Console.SetOut(original);
+		}
+		return writer.ToString();
+	}
+
+	public static GameObject MainCamera()
+	{
+		GameObject camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		return camera;
+	}
+}
