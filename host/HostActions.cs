@@ -1,6 +1,7 @@
 // The start's reading of the player's actions: click, press, type, key, joystick, frames, show, quit.
 using System;
 using System.Text;
+using System.Threading;
 using UnityEngine;
 
 public static class HostActions

@@ -3,10 +3,15 @@ using UnityEngine;
 
 public static class HostSetup
 {
+	public const string START_SCENE = "StartMenu";
+
 	public static void Start()
 	{
 		UnityStandIn.Reset();
-		GameApp.GetInstance().CreateGameAppScript();
+		MainMenuScene.RegisterPrefabs();
+		OptionScenes.RegisterPrefabs();
+		UnityStandIn.RegisterScene(START_SCENE, MainMenuScene.Build);
+		Application.LoadLevel(START_SCENE);
 		HostActions.Frames(1);
 	}
 }

@@ -33,7 +33,6 @@ public static class MainMenuScene
 	{
 		UnityStandIn.RegisterPrefab("UI/Common/MessageBox/Prefab/MsgUI", MsgUI());
 		UnityStandIn.RegisterPrefab("UI/Common/LoadingUI/Prefab/LoadingUI", LoadingUI());
-		UnityStandIn.RegisterPrefab("UI/Menu/OptionUI/Prefab/OptionUI", WithScript<OptionUIScript>("OptionUI"));
 		UnityStandIn.RegisterPrefab("UI/Menu/AchievementUI/Prefab/AchievementUI", UnityStandIn.CreatePrefab("AchievementUI"));
 		UnityStandIn.RegisterPrefab("UI/Menu/CompareRecord/Prefab/CompareRecordUI", CompareRecordUI());
 		UnityStandIn.RegisterPrefab("UI/Menu/OptionUI/Prefab/QuickRegisterUI", QuickRegisterUI());
@@ -44,7 +43,6 @@ public static class MainMenuScene
 		music.AddComponent<AudioSource>().clip = Resources.Load(AudioName.BGM_MENU_SINGLE, typeof(AudioClip)) as AudioClip;
 		UnityStandIn.RegisterPrefab(AudioName.BGM_MENU_SINGLE, music);
 		UnityStandIn.RegisterScene("ShopAndCustomize2", delegate { });
-		UnityStandIn.RegisterScene("MultiMenu", delegate { });
 	}
 
 	private static GameObject MsgUI()

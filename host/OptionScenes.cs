@@ -9,7 +9,7 @@ public static class OptionScenes
 		UnityStandIn.RegisterScene("MultiMenu", BuildMultiMenu);
 	}
 
-	public static GameObject OptionUI()
+	private static GameObject OptionUI()
 	{
 		GameObject prefab = UnityStandIn.CreatePrefab("OptionUI");
 		prefab.AddComponent<OptionUIScript>();
@@ -49,20 +49,20 @@ public static class OptionScenes
 		return prefab;
 	}
 
-	public static void BuildMultiMenu()
+	private static void BuildMultiMenu()
 	{
 		GameObject camera = new GameObject("Main Camera");
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
 		camera.AddComponent<AudioManager>();
-		PlayerInfoUI();
+		BuildPlayerInfoUI();
 		GameObject iap = new GameObject("IapUI");
 		iap.SetActive(false);
 		iap.AddComponent<IapScript>().MithrilPage = Page(iap, "MithrilPage", "Mithril");
 		iap.SetActive(true);
 	}
 
-	public static GameObject PlayerInfoUI()
+	private static void BuildPlayerInfoUI()
 	{
 		GameObject ui = new GameObject("PlayerInfoUI");
 		ui.SetActive(false);
@@ -83,7 +83,6 @@ public static class OptionScenes
 		page.ConfirmBtn = Button(edit, "ConfirmBtn", "Confirm");
 		page.CancelBtn = Button(edit, "CancelBtn", "Cancel");
 		ui.SetActive(true);
-		return ui;
 	}
 
 	private static GameObject Button(GameObject parent, string name, string text)

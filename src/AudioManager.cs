@@ -5,6 +5,7 @@ public class AudioManager : MonoBehaviour
 {
 	private static AudioManager mInstance;
 
+	private AudioSource mSource;
 	private Dictionary<string, AudioSource> mSingleSounds = new Dictionary<string, AudioSource>();
 
 	public static AudioManager GetInstance()
@@ -15,6 +16,7 @@ public class AudioManager : MonoBehaviour
 	void Awake()
 	{
 		mInstance = this;
+		mSource = gameObject.AddComponent<AudioSource>();
 	}
 
 	void OnDestroy()
@@ -27,52 +29,56 @@ public class AudioManager : MonoBehaviour
 
 	public void PlaySound(string name)
 	{
-		Play(name, transform, transform.position, false);
+		mSource.PlayOneShot(Clip(name));
 	}
 
 	public void PlaySoundSingle(string name)
 	{
-		PlaySingle(name, transform, transform.position);
+		AudioSource source;
+		if (!mSingleSounds.TryGetValue(name, out source))
+		{
+			source = gameObject.AddComponent<AudioSource>();
+			source.clip = Clip(name);
+			mSingleSounds[name] = source;
+		}
+		if (!source.isPlaying)
+		{
+			source.Play();
+		}
 	}
 
 	public void PlaySoundAt(string name, Vector3 position)
 	{
-		Play(name, null, position, false);
+		PlayAt(name, null, position, false);
 	}
 
 	public void PlaySoundAt(string name, GameObject owner, Vector3 position)
 	{
-		Play(name, OwnerTransform(owner), position, false);
+		PlayAt(name, owner, position, false);
 	}
 
 	public void PlaySoundAt(string name, GameObject owner, Vector3 position, AudioRolloffMode rolloffMode, float maxDistance)
 	{
-		AudioSource source = Play(name, OwnerTransform(owner), position, false);
+		AudioSource source = PlayAt(name, owner, position, false);
 		source.rolloffMode = rolloffMode;
 		source.maxDistance = maxDistance;
 	}
 
 	public void PlaySoundSingleAt(string name, Vector3 position)
 	{
-		PlaySingle(name, null, position);
+		PlaySingleAt(name, null, position, false);
 	}
 
 	public void PlaySoundSingleAt(string name, GameObject owner, Vector3 position, AudioRolloffMode rolloffMode, float maxDistance)
 	{
-		AudioSource source = PlaySingle(name, OwnerTransform(owner), position);
+		AudioSource source = PlaySingleAt(name, owner, position, false);
 		source.rolloffMode = rolloffMode;
 		source.maxDistance = maxDistance;
 	}
 
 	public void PlaySoundSingleLoop(string name, GameObject owner, Transform at)
 	{
-		string key = Key(name, owner);
-		AudioSource source;
-		if (mSingleSounds.TryGetValue(key, out source) && source != null && source.isPlaying)
-		{
-			return;
-		}
-		mSingleSounds[key] = Play(name, at, at.position, true);
+		PlaySingleAt(name, owner, at.position, true).transform.parent = at;
 	}
 
 	public void StopSound(string name, GameObject owner)
@@ -84,35 +90,34 @@ public class AudioManager : MonoBehaviour
 			mSingleSounds.Remove(key);
 			if (source != null)
 			{
-				source.Stop();
 				Destroy(source.gameObject);
 			}
 		}
 	}
 
-	private AudioSource PlaySingle(string name, Transform parent, Vector3 position)
+	private AudioSource PlaySingleAt(string name, GameObject owner, Vector3 position, bool loop)
 	{
-		string key = Key(name, parent == null ? null : parent.gameObject);
+		string key = Key(name, owner);
 		AudioSource source;
-		if (mSingleSounds.TryGetValue(key, out source) && source != null && source.isPlaying)
+		if (!mSingleSounds.TryGetValue(key, out source) || source == null || !source.isPlaying)
 		{
-			return source;
+			source = PlayAt(name, owner, position, loop);
+			mSingleSounds[key] = source;
 		}
-		source = Play(name, parent, position, false);
-		mSingleSounds[key] = source;
 		return source;
 	}
 
-	private AudioSource Play(string name, Transform parent, Vector3 position, bool loop)
+	// A sound at a place plays from an object of its own there, removed when the sound ends.
+	private AudioSource PlayAt(string name, GameObject owner, Vector3 position, bool loop)
 	{
 		GameObject soundObject = new GameObject(name.Substring(name.LastIndexOf('/') + 1));
 		soundObject.transform.position = position;
-		if (parent != null)
+		if (owner != null)
 		{
-			soundObject.transform.parent = parent;
+			soundObject.transform.parent = owner.transform;
 		}
 		AudioSource source = soundObject.AddComponent<AudioSource>();
-		source.clip = Resources.Load(name, typeof(AudioClip)) as AudioClip;
+		source.clip = Clip(name);
 		source.loop = loop;
 		source.Play();
 		if (!loop)
@@ -122,9 +127,9 @@ public class AudioManager : MonoBehaviour
 		return source;
 	}
 
-	private static Transform OwnerTransform(GameObject owner)
+	private static AudioClip Clip(string name)
 	{
-		return owner == null ? null : owner.transform;
+		return Resources.Load(name, typeof(AudioClip)) as AudioClip;
 	}
 
 	private static string Key(string name, GameObject owner)

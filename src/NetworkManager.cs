@@ -74,9 +74,32 @@ public class NetworkManager
 		}
 	}
 
+	// The game server answers the role login and the save upload with an ELogicServerResult byte (the upload's answer then carries its isRegist).
 	private void HandlePacket(ReceivedPacket packet)
 	{
-		// The game server's replies are dispatched here by packet.id.
+		MainMenu2DScript menu = MainMenu2DScript.mInstance;
+		if (menu == null || (packet.id != RequestID.ROLE_LOGIN && packet.id != RequestID.UPLOAD_DATA))
+		{
+			return;
+		}
+		ELogicServerResult result = (ELogicServerResult)packet.body.ReadByte();
+		if (result == ELogicServerResult.LOGIN_FAILED)
+		{
+			menu.LogicServerFailed();
+		}
+		else if (result == ELogicServerResult.SAVE_DATA_INVALID)
+		{
+			menu.LogicSavaDataInvalid();
+		}
+		else if (packet.id == RequestID.ROLE_LOGIN)
+		{
+			menu.CorrectLogin();
+			menu.UploadDataLogic();
+		}
+		else
+		{
+			menu.OnUploadDataComplete(packet.body.ReadBool());
+		}
 	}
 
 	public void CloseConnection()

@@ -12,6 +12,11 @@ public class OnlineFriend
 		return mData.mUserId;
 	}
 
+	public string GetName()
+	{
+		return mData.mName;
+	}
+
 	public int GetMaxCount()
 	{
 		return mData.mMaxCount;

@@ -1,5 +1,6 @@
 public static class RequestID
 {
+	public const int ROLE_LOGIN = 12;
 	public const int UPLOAD_DATA = 14;
 	public const int PLAYER_RENAME = 160;
 }

@@ -60,6 +60,10 @@ public class UserState
 	private System.Collections.Generic.List<OnlineFriend> mRequestList = new System.Collections.Generic.List<OnlineFriend>();
 	public void SetFriendDictionary(System.Collections.Generic.Dictionary<int, OnlineFriend> friends) { mFriendDictionary = friends; }
 	public void SetRequestList(System.Collections.Generic.List<OnlineFriend> requests) { mRequestList = requests; }
+	public System.Collections.Generic.Dictionary<int, OnlineFriend> GetFriendDictionary() { return mFriendDictionary; }
+	public System.Collections.Generic.List<OnlineFriend> GetRequestList() { return mRequestList; }
+	private System.Collections.Generic.Dictionary<int, int> mFriendRemainDictionary = new System.Collections.Generic.Dictionary<int, int>();
+	public System.Collections.Generic.Dictionary<int, int> GetFriendRemainDictionary() { return mFriendRemainDictionary; }
 	public void AddFriend(OnlineFriend friend) { mFriendDictionary[friend.GetUserId()] = friend; }
 	public void RemoveFriendByUserId(int userId) { mFriendDictionary.Remove(userId); }
 	public void RemoveRequestByUserId(int userId) { mRequestList.RemoveAll(request => request.GetUserId() == userId); }
@@ -123,6 +127,8 @@ public class UserState
 	public void SetRemindSyncRecordTime(DateTime time) { mRemindSyncRecordTime = time; }
 	public void SetSyncRecordTime(DateTime time) { mSyncRecordTime = time; }
 	public void CheckNeedResetFriendTime(bool needReset) { mNeedResetFriendTime = needReset; }
+	public bool GetNeedResetFriendTime() { return mNeedResetFriendTime; }
+	public void SetNeedResetFriendTime(bool needReset) { mNeedResetFriendTime = needReset; }
 	public long GetLastLoginTicks() { return mLastLoginTicks; }
 	public void SetLastLoginTicks(long ticks) { mLastLoginTicks = ticks; }
 	public long GetNextLoginInterval() { return mNextLoginInterval; }

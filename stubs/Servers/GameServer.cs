@@ -1,4 +1,4 @@
-// Stands in for the game (logic) server: a TCP listener on 127.0.0.1 that reads the packets NetworkManager frames and records them.
+// Stands in for the game (logic) server: a TCP listener on 127.0.0.1 that reads the packets NetworkManager frames, records them, and answers the role login and the save upload.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,6 +15,8 @@ public class GameServer
 	private List<ReceivedPacket> mReceived = new List<ReceivedPacket>();
 
 	public int Port { get; private set; }
+
+	public Accounts Accounts;
 
 	public void Start(int port)
 	{
@@ -97,6 +99,28 @@ public class GameServer
 		}
 	}
 
+	// Replies use the request's id: the role login gets its result byte; the save upload gets its result byte and the isRegist it carried.
+	private BytesBuffer Answer(int id, BytesBuffer body)
+	{
+		BytesBuffer reply = new BytesBuffer();
+		if (id == RequestID.ROLE_LOGIN)
+		{
+			int userId = body.ReadInt();
+			bool known = Accounts == null || Accounts.FindById(userId) != null;
+			reply.AddByte((byte)(known ? ELogicServerResult.OK : ELogicServerResult.LOGIN_FAILED));
+			return reply;
+		}
+		if (id == RequestID.UPLOAD_DATA)
+		{
+			bool isRegist = body.ReadBool();
+			bool readable = UserStateFile.Read(new UserState(), new StringReader(body.ReadString()));
+			reply.AddByte((byte)(readable ? ELogicServerResult.OK : ELogicServerResult.SAVE_DATA_INVALID));
+			reply.AddBool(isRegist);
+			return reply;
+		}
+		return null;
+	}
+
 	private void ReadLoop(TcpClient client)
 	{
 		try
@@ -112,6 +136,16 @@ public class GameServer
 				lock (mReceived)
 				{
 					mReceived.Add(new ReceivedPacket(id, body));
+				}
+				BytesBuffer reply = Answer(id, new BytesBuffer(body));
+				if (reply != null)
+				{
+					byte[] replyBytes = reply.GetBytes();
+					BytesBuffer replyHeader = new BytesBuffer();
+					replyHeader.AddInt(replyBytes.Length);
+					replyHeader.AddInt(id);
+					stream.Write(replyHeader.GetBytes(), 0, NetworkManager.HEADER_SIZE);
+					stream.Write(replyBytes, 0, replyBytes.Length);
 				}
 			}
 		}

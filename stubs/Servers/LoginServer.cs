@@ -5,6 +5,7 @@ using System.Collections.Generic;
 public class LoginServer : HttpStandIn
 {
 	public const string CLIENT_VERSION = "120";
+	public const int NEXT_LOGIN_SECONDS = 86400;
 
 	public LoginServer(Accounts accounts) : base(accounts)
 	{
@@ -38,6 +39,8 @@ public class LoginServer : HttpStandIn
 				return ModifyPassword(Number(query, "userId"));
 			case "/Sw2/SwFirstIapSuccess":
 				return FirstIapSuccess(Text(query, "udid"));
+			case "/Sw2/SwBackgroundLogin":
+				return BackgroundLogin(Text(query, "udid"));
 		}
 		return null;
 	}
@@ -210,6 +213,19 @@ public class LoginServer : HttpStandIn
 	{
 		Account account = mAccounts.FindById(userId);
 		return Code(account != null && account.Registered ? SwErrorCode.SUCCESS : SwErrorCode.ACCOUNT_NOT_EXIST);
+	}
+
+	private BytesBuffer BackgroundLogin(string udid)
+	{
+		Account account = mAccounts.FindRegisteredByUdid(udid) ?? mAccounts.FindGuestByUdid(udid);
+		if (account == null)
+		{
+			return Code(SwErrorCode.ACCOUNT_NOT_EXIST);
+		}
+		account.LastLogin = DateTime.Now;
+		BytesBuffer bb = Code(SwErrorCode.SUCCESS);
+		bb.AddInt(NEXT_LOGIN_SECONDS);
+		return bb;
 	}
 
 	private BytesBuffer FirstIapSuccess(string udid)

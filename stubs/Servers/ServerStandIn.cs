@@ -22,6 +22,7 @@ public static class ServerStandIn
 		Void = new VoidServer(Accounts);
 		Friend = new FriendServer(Accounts);
 		Game = new GameServer();
+		Game.Accounts = Accounts;
 		Login.Start(LOGIN_PORT);
 		Void.Start(VOID_PORT);
 		Friend.Start(FRIEND_PORT);
