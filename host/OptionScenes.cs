@@ -77,6 +77,7 @@ public static class OptionScenes
 		EditNamePageScript page = edit.AddComponent<EditNamePageScript>();
 		page.OldNameLabel = Child(edit, "OldNameLabel").AddComponent<UILabel>();
 		page.Input_RegisterNickName = Child(edit, "Input_RegisterNickName").AddComponent<UIInput>();
+		page.Input_RegisterNickName.onSubmit.Add(new EventDelegate(page, "Register_CheckNickName"));
 		page.Register_NickNameResult = Child(edit, "Register_NickNameResult").AddComponent<UILabel>();
 		page.Nickname_Description = Child(edit, "Nickname_Description").AddComponent<UILabel>();
 		page.Nickname_Description.text = "Enter a new name.";
