@@ -13,8 +13,8 @@ namespace UnityEngine
 		/// <summary>Exceptions thrown by scripts (messages, coroutines, Invoke, SendMessage); each is also logged, as Unity's console does.</summary>
 		public static readonly List<Exception> Exceptions = new List<Exception>();
 
-		/// <summary>Application.persistentDataPath; default ~/.local/share/starwarfare.</summary>
-		public static string PersistentDataPath { get; set; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "starwarfare");
+		/// <summary>Application.persistentDataPath; default ~/.local/share/Game.</summary>
+		public static string PersistentDataPath { get; set; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "Game");
 
 		/// <summary>Application.platform; default Android.</summary>
 		public static RuntimePlatform Platform { get; set; } = RuntimePlatform.Android;

@@ -1,0 +1,77 @@
+// The friends screen (FriendUI) as the Unity editor would hold it: tabs, pages, its own UI camera and the row templates, named as the code names them, public fields wired.
+using UnityEngine;
+
+public static class FriendScenes
+{
+	// Nothing in the game's code opens the friends screen or loads it by path: this puts it into the current scene.
+	public static GameObject BuildFriendUI()
+	{
+		GameObject root = new GameObject("FriendUI");
+		root.SetActive(false);
+		FriendUI ui = root.AddComponent<FriendUI>();
+
+		GameObject camera = Child(root, "FriendUICamera");
+		camera.AddComponent<Camera>();
+		ui.FriendUICamera = camera.AddComponent<UICamera>();
+
+		ui.ListButton = Tab(root, "ListButton", "Friends");
+		ui.SearchButton = Tab(root, "SearchButton", "Search");
+		ui.InvitationButton = Tab(root, "InvitationButton", "Invitations");
+		ui.InvitationCountObj = Child(ui.InvitationButton.gameObject, "InvitationCountObj");
+		ui.InvitationCount = Child(ui.InvitationCountObj, "InvitationCount").AddComponent<UILabel>();
+		ui.CloseButton = Button(root, "CloseButton", "Close");
+
+		ui.ListPage = Child(root, "ListPage");
+		ui.FriendList = Child(ui.ListPage, "FriendList").AddComponent<UIGrid>();
+		ui.FriendTemplate = FriendTemplate();
+
+		ui.SearchPage = Child(root, "SearchPage");
+		GameObject searchName = Child(ui.SearchPage, "SearchName");
+		ui.SearchName = searchName.AddComponent<UIInput>();
+		ui.SearchFriendButton = Button(ui.SearchPage, "SearchFriendButton", "Search");
+
+		ui.InvitationPage = Child(root, "InvitationPage");
+		ui.InvitationList = Child(ui.InvitationPage, "InvitationList").AddComponent<UIGrid>();
+		ui.InvitationTemplate = InvitationTemplate();
+
+		root.SetActive(true);
+		return root;
+	}
+
+	private static GameObject FriendTemplate()
+	{
+		GameObject prefab = UnityStandIn.CreatePrefab("FriendTemplate");
+		FriendContent content = prefab.AddComponent<FriendContent>();
+		content.NameLabel = Child(prefab, "NameLabel").AddComponent<UILabel>();
+		content.RemainCountLabel = Child(prefab, "RemainCountLabel").AddComponent<UILabel>();
+		content.Highlight = Child(prefab, "Highlight");
+		content.Highlight.SetActive(false);
+		return prefab;
+	}
+
+	private static GameObject InvitationTemplate()
+	{
+		GameObject prefab = UnityStandIn.CreatePrefab("InvitationTemplate");
+		prefab.AddComponent<FriendInvitationContent>().NameLabel = Child(prefab, "NameLabel").AddComponent<UILabel>();
+		return prefab;
+	}
+
+	private static UIWidgetSet Tab(GameObject parent, string name, string text)
+	{
+		return Button(parent, name, text).AddComponent<UIWidgetSet>();
+	}
+
+	private static GameObject Button(GameObject parent, string name, string text)
+	{
+		GameObject button = Child(parent, name);
+		Child(button, "Label").AddComponent<UILabel>().text = text;
+		return button;
+	}
+
+	private static GameObject Child(GameObject parent, string name)
+	{
+		GameObject child = new GameObject(name);
+		child.transform.parent = parent.transform;
+		return child;
+	}
+}
