@@ -78,6 +78,7 @@ public static class HostActions
 		for (int i = 0; i < count && !UnityStandIn.QuitRequested; i++)
 		{
 			UnityStandIn.Frame(HostActions.FRAME_STEP);
+			Thread.Sleep((int)(FRAME_STEP * 1000));
 		}
 	}
 

@@ -12,6 +12,6 @@ public static class HostSetup
 		OptionScenes.RegisterPrefabs();
 		UnityStandIn.RegisterScene(START_SCENE, MainMenuScene.Build);
 		Application.LoadLevel(START_SCENE);
-		HostActions.Frames(1);
+		HostActions.Frames(2);
 	}
 }

@@ -36,6 +36,7 @@ public static class MainMenuScene
 		UnityStandIn.RegisterPrefab("UI/Menu/AchievementUI/Prefab/AchievementUI", UnityStandIn.CreatePrefab("AchievementUI"));
 		UnityStandIn.RegisterPrefab("UI/Menu/CompareRecord/Prefab/CompareRecordUI", CompareRecordUI());
 		UnityStandIn.RegisterPrefab("UI/Menu/OptionUI/Prefab/QuickRegisterUI", QuickRegisterUI());
+		UnityStandIn.RegisterPrefab("UI/Menu/OptionUI/Prefab/NewPasswordUI", UnityStandIn.CreatePrefab("NewPasswordUI"));
 		UnityStandIn.RegisterPrefab("UI/Common/ApplicationPauseManager", WithScript<ApplicationPauseManager>("ApplicationPauseManager"));
 		UnityStandIn.RegisterPrefab("JoyStick/VirtualMouseController", WithScript<VirtualCursorScript>("VirtualMouseController"));
 		UnityStandIn.RegisterPrefab(TutorialManager.TUTORIAL_UI, UnityStandIn.CreatePrefab("TutorialUI"));

@@ -31,6 +31,7 @@ public class FriendServer : HttpStandIn
 			case "/Sw2/SwFriendRename":
 				user.Name = Text(query, "userName");
 				return Code(SwErrorCode.SUCCESS);
+			// A player found by name gets the invitation, as FriendAdd does by id.
 			case "/Sw2/SwFriendSearch":
 				return Add(user, mAccounts.FindByName(Text(query, "friendName")));
 		}
@@ -59,7 +60,7 @@ public class FriendServer : HttpStandIn
 	{
 		if (friend == null || friend == user)
 		{
-			return Code(SwErrorCode.FRIEND_NOT_EXIST);
+			return Code(SwErrorCode.ACCOUNT_NOT_EXIST);
 		}
 		if (mAccounts.AreFriends(user.UserId, friend.UserId))
 		{

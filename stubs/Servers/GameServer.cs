@@ -91,10 +91,7 @@ public class GameServer
 				readThread.Start();
 			}
 		}
-		catch (SocketException)
-		{
-		}
-		catch (ObjectDisposedException)
+		catch (Exception e) when (e is SocketException || e is ObjectDisposedException || e is InvalidOperationException)
 		{
 		}
 	}
