@@ -12,6 +12,20 @@ public static class HostRun
 		return home;
 	}
 
+	// A fresh home where an earlier run left this device id and, unless null, this save.
+	public static string NewHome(string uuid, string save)
+	{
+		string home = NewHome();
+		string data = Path.Combine(home, ".local", "share", "Game");
+		Directory.CreateDirectory(data);
+		File.WriteAllText(Path.Combine(data, "uuid.txt"), uuid);
+		if (save != null)
+		{
+			File.WriteAllText(Path.Combine(data, UserStateFile.FILE_NAME), save + "\nEND\n");
+		}
+		return home;
+	}
+
 	public static string Run(string home, params string[] actions)
 	{
 		ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Host.dll"));
@@ -30,11 +44,6 @@ public static class HostRun
 			host.WaitForExit();
 			return output;
 		}
-	}
-
-	public static string Run(params string[] actions)
-	{
-		return Run(NewHome(), actions);
 	}
 
 	// The part of the output after the last line that starts with the given text.

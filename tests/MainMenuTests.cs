@@ -97,13 +97,10 @@ public class MainMenuTests
 	[Fact]
 	public void ADeviceWithAnAccountIsOfferedItAndCancelOpensTheAccountPage()
 	{
-		string home = HostRun.NewHome();
-		string data = Path.Combine(home, ".local", "share", "Game");
-		Directory.CreateDirectory(data);
-		File.WriteAllText(Path.Combine(data, "uuid.txt"), "device-1");
-		ServerStandIn.StartAll();
+		string home = HostRun.NewHome("device-1", null);
 		try
 		{
+			ServerStandIn.StartAll();
 			ServerStandIn.Accounts.Add("ann@example.com", "Ann", "secret", "device-1");
 			string[] screens = Screens(HostRun.Run(home, "frames 30", "show", "click CancelButton", "show", "quit"));
 			Assert.Contains("Label: \"This device is registered to Ann (ann@example.com). Log in with this account?\"\n  OKButton\n  CancelButton\n", screens[1]);

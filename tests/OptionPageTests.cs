@@ -15,7 +15,7 @@ public class OptionPageTests
 		{
 			actions.AddRange(new[] { "click " + page + "Btn", "show", "click BackBtn", "show" });
 		}
-		string[] screens = HostRun.Run(actions.ToArray()).Split("--- screen ");
+		string[] screens = HostRun.Run(HostRun.NewHome(), actions.ToArray()).Split("--- screen ");
 		for (int i = 0; i < pages.Length; i++)
 		{
 			string opened = screens[1 + 2 * i];
@@ -32,7 +32,7 @@ public class OptionPageTests
 	[Fact]
 	public void AccountOpensTheAccountPageWhenRegisteredElseOfflineShowsTheOfflineBox()
 	{
-		string registered = HostRun.Run(HomeWithSave("mOnlineRegisted=True"), "click OptionButton", "click AccountBtn", "show", "quit");
+		string registered = HostRun.Run(HostRun.NewHome("device-1", "mOnlineRegisted=True"), "click OptionButton", "click AccountBtn", "show", "quit");
 		Assert.Contains("  AccountPage\n", HostRun.After(registered, "--- screen"));
 		string offline = HostRun.After(HostRun.Run(HostRun.NewHome(), "frames 45", "click OptionButton", "click AccountBtn", "show", "quit"), "--- screen");
 		Assert.Contains("Label: \"No network connection. Please check your connection and try again.\"", offline);
@@ -42,10 +42,10 @@ public class OptionPageTests
 	[Fact]
 	public void AccountOnlineAndUnregisteredSendsTheCheckBehindAWaitingBox()
 	{
-		ServerStandIn.StartAll();
 		try
 		{
-			string output = HostRun.Run(HomeWithSave("mWatchedTutorials=" + TutorialTriggerType.REGISTER_TUTORIAL), "click OptionButton", "click AccountBtn", "show", "frames 30", "show", "quit");
+			ServerStandIn.StartAll();
+			string output = HostRun.Run(HostRun.NewHome("device-1", "mWatchedTutorials=" + TutorialTriggerType.REGISTER_TUTORIAL), "click OptionButton", "click AccountBtn", "show", "frames 30", "show", "quit");
 			string[] screens = output.Split("--- screen ");
 			Assert.Contains("Label: \"Connecting...\"", screens[1]);
 			Assert.Contains("/Sw2/SwAccountUdidCheck", ServerStandIn.Login.Received);
@@ -110,15 +110,6 @@ public class OptionPageTests
 			Assert.Null(GameObject.Find("BackBtn"));
 		}
 		Assert.Equal(Color.white, GameObject.Find("AudioBtn").transform.Find("Label").GetComponent<UILabel>().color);
-	}
-
-	private static string HomeWithSave(string save)
-	{
-		string home = HostRun.NewHome();
-		string data = Path.Combine(home, ".local", "share", "Game");
-		Directory.CreateDirectory(data);
-		File.WriteAllText(Path.Combine(data, UserStateFile.FILE_NAME), save + "\nEND\n");
-		return home;
 	}
 
 	private static void OpenOptions(bool fromMenu)

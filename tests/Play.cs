@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using UnityEngine;
 
 // Plays Unity's part for a test: a fresh scene, frames at the host's step, and what the player read on standard output.
@@ -22,6 +24,22 @@ public static class Play
 	public static void Seconds(float seconds)
 	{
 		Frames((int)Math.Ceiling(seconds / HostActions.FRAME_STEP));
+	}
+
+	// Runs frames, giving the servers' threads time between them, until done holds or 10 s have passed.
+	public static bool Until(Func<bool> done)
+	{
+		Stopwatch watch = Stopwatch.StartNew();
+		while (!done())
+		{
+			if (watch.Elapsed.TotalSeconds > 10)
+			{
+				return false;
+			}
+			Frames(1);
+			Thread.Sleep(5);
+		}
+		return true;
 	}
 
 	public static string Output(Action action)
