@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 // Plain profile: every field of a plain type is saved by UserStateFile; mark session-only fields [NonSerialized].
 public class UserState
@@ -56,14 +57,14 @@ public class UserState
 	public void SetCompensateMaterial(bool material) { mCompensateMaterial = material; }
 
 	// Friends and invitations, as the friend server last sent them
-	private System.Collections.Generic.Dictionary<int, OnlineFriend> mFriendDictionary = new System.Collections.Generic.Dictionary<int, OnlineFriend>();
-	private System.Collections.Generic.List<OnlineFriend> mRequestList = new System.Collections.Generic.List<OnlineFriend>();
-	public void SetFriendDictionary(System.Collections.Generic.Dictionary<int, OnlineFriend> friends) { mFriendDictionary = friends; }
-	public void SetRequestList(System.Collections.Generic.List<OnlineFriend> requests) { mRequestList = requests; }
-	public System.Collections.Generic.Dictionary<int, OnlineFriend> GetFriendDictionary() { return mFriendDictionary; }
-	public System.Collections.Generic.List<OnlineFriend> GetRequestList() { return mRequestList; }
-	private System.Collections.Generic.Dictionary<int, int> mFriendRemainDictionary = new System.Collections.Generic.Dictionary<int, int>();
-	public System.Collections.Generic.Dictionary<int, int> GetFriendRemainDictionary() { return mFriendRemainDictionary; }
+	private Dictionary<int, OnlineFriend> mFriendDictionary = new Dictionary<int, OnlineFriend>();
+	private List<OnlineFriend> mRequestList = new List<OnlineFriend>();
+	public void SetFriendDictionary(Dictionary<int, OnlineFriend> friends) { mFriendDictionary = friends; }
+	public void SetRequestList(List<OnlineFriend> requests) { mRequestList = requests; }
+	public Dictionary<int, OnlineFriend> GetFriendDictionary() { return mFriendDictionary; }
+	public List<OnlineFriend> GetRequestList() { return mRequestList; }
+	private Dictionary<int, int> mFriendRemainDictionary = new Dictionary<int, int>();
+	public Dictionary<int, int> GetFriendRemainDictionary() { return mFriendRemainDictionary; }
 	public void AddFriend(OnlineFriend friend) { mFriendDictionary[friend.GetUserId()] = friend; }
 	public void RemoveFriendByUserId(int userId) { mFriendDictionary.Remove(userId); }
 	public void RemoveRequestByUserId(int userId) { mRequestList.RemoveAll(request => request.GetUserId() == userId); }
