@@ -132,26 +132,18 @@ public class GameApp
 	// Online here means the login server (LOGIN_SERVER_ADDRESS in Resources/Settings.txt) takes a connection.
 	public bool IsConnectedToInternet()
 	{
-		TextAsset settings = Resources.Load("Settings") as TextAsset;
-		foreach (string line in settings.text.Split('\n'))
+		string[] hostAndPort = SwLoginRequest.LOGIN_SERVER_ADDRESS.Split(':');
+		using (TcpClient client = new TcpClient())
 		{
-			string[] parts = line.Trim().Split('=', ':');
-			if (parts.Length == 3 && parts[0] == "LOGIN_SERVER_ADDRESS")
+			try
 			{
-				using (TcpClient client = new TcpClient())
-				{
-					try
-					{
-						return client.ConnectAsync(parts[1], int.Parse(parts[2])).Wait(1000);
-					}
-					catch (AggregateException)
-					{
-						return false;
-					}
-				}
+				return client.ConnectAsync(hostAndPort[0], int.Parse(hostAndPort[1])).Wait(1000);
+			}
+			catch (AggregateException)
+			{
+				return false;
 			}
 		}
-		return false;
 	}
 
 	public void CreateNetwork(string ip, int port)

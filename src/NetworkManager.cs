@@ -41,15 +41,9 @@ public class NetworkManager
 		{
 			return;
 		}
-		BytesBuffer frame = new BytesBuffer();
-		byte[] body = request.GetBody().GetBytes();
-		frame.AddInt(body.Length);
-		frame.AddInt(request.requestID);
-		byte[] bytes = frame.GetBytes();
 		try
 		{
-			mStream.Write(bytes, 0, bytes.Length);
-			mStream.Write(body, 0, body.Length);
+			WriteFrame(mStream, request.requestID, request.GetBody().GetBytes());
 		}
 		catch (IOException)
 		{
@@ -134,6 +128,15 @@ public class NetworkManager
 		{
 		}
 		conn = null;
+	}
+
+	public static void WriteFrame(Stream stream, int id, byte[] body)
+	{
+		BytesBuffer header = new BytesBuffer();
+		header.AddInt(body.Length);
+		header.AddInt(id);
+		stream.Write(header.GetBytes(), 0, HEADER_SIZE);
+		stream.Write(body, 0, body.Length);
 	}
 
 	public static byte[] ReadExactly(Stream stream, int count)

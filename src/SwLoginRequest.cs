@@ -5,7 +5,7 @@ public class SwLoginRequest : WWWRequest
 {
 	private static string mLoginServerAddress;
 
-	protected static string LOGIN_SERVER_ADDRESS
+	public static string LOGIN_SERVER_ADDRESS
 	{
 		get
 		{

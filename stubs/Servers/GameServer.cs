@@ -137,12 +137,7 @@ public class GameServer
 				BytesBuffer reply = Answer(id, new BytesBuffer(body));
 				if (reply != null)
 				{
-					byte[] replyBytes = reply.GetBytes();
-					BytesBuffer replyHeader = new BytesBuffer();
-					replyHeader.AddInt(replyBytes.Length);
-					replyHeader.AddInt(id);
-					stream.Write(replyHeader.GetBytes(), 0, NetworkManager.HEADER_SIZE);
-					stream.Write(replyBytes, 0, replyBytes.Length);
+					NetworkManager.WriteFrame(stream, id, reply.GetBytes());
 				}
 			}
 		}
