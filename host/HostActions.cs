@@ -1,5 +1,6 @@
-// The start's reading of the player's actions: click, press, type, key, joystick, frames, show, quit.
+// The start's reading of the player's actions: click, press, type, key, hold, joystick, level, frames, show, quit.
 using System;
+using System.Collections;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -54,6 +55,16 @@ public static class HostActions
 			UnityStandIn.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
 			Frames(1);
 			break;
+		case "hold":
+			string[] keyAndFrames = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			int held = int.Parse(keyAndFrames[1]);
+			UnityStandIn.HoldKey((KeyCode)Enum.Parse(typeof(KeyCode), keyAndFrames[0], true), held);
+			Frames(held);
+			break;
+		case "level":
+			GameWorld.LoadLevel(arg, ELevelType.STAGE);
+			Frames(3);
+			break;
 		case "joystick":
 			UnityStandIn.SetJoysticks(arg.Length == 0 ? new string[0] : arg.Split(' ', StringSplitOptions.RemoveEmptyEntries));
 			Frames(1);
@@ -104,6 +115,18 @@ public static class HostActions
 		if (label != null && !string.IsNullOrEmpty(label.text))
 		{
 			sb.Append(": \"").Append(label.text).Append('"');
+		}
+		if (t.GetComponent<Collider>() != null || t.GetComponent<Renderer>() != null)
+		{
+			sb.Append(" @ ").Append(t.position);
+		}
+		Animation animation = t.GetComponent<Animation>();
+		foreach (AnimationState state in animation == null ? new AnimationState[0] : (IEnumerable)animation)
+		{
+			if (state.enabled)
+			{
+				sb.Append(" [").Append(state.name).Append(']');
+			}
 		}
 		sb.AppendLine();
 		for (int i = 0; i < t.childCount; i++)

@@ -39,7 +39,7 @@ public static class MainMenuScene
 		UnityStandIn.RegisterPrefab("UI/Menu/OptionUI/Prefab/NewPasswordUI", UnityStandIn.CreatePrefab("NewPasswordUI"));
 		UnityStandIn.RegisterPrefab("UI/Common/ApplicationPauseManager", WithScript<ApplicationPauseManager>("ApplicationPauseManager"));
 		UnityStandIn.RegisterPrefab("JoyStick/VirtualMouseController", WithScript<VirtualCursorScript>("VirtualMouseController"));
-		UnityStandIn.RegisterPrefab(TutorialManager.TUTORIAL_UI, UnityStandIn.CreatePrefab("TutorialUI"));
+		UnityStandIn.RegisterPrefab(TutorialManager.TUTORIAL_UI, TutorialUI());
 		GameObject music = UnityStandIn.CreatePrefab("menu_single");
 		music.AddComponent<AudioSource>().clip = Resources.Load(AudioName.BGM_MENU_SINGLE, typeof(AudioClip)) as AudioClip;
 		UnityStandIn.RegisterPrefab(AudioName.BGM_MENU_SINGLE, music);
@@ -53,6 +53,19 @@ public static class MainMenuScene
 		Child(prefab, "OKButton");
 		Child(prefab, "CancelButton");
 		prefab.AddComponent<UIMsgBox>();
+		return prefab;
+	}
+
+	// The story's page ends the story: it fades to black and goes back to the menu.
+	private static GameObject TutorialUI()
+	{
+		GameObject prefab = UnityStandIn.CreatePrefab("TutorialUI");
+		GameObject story = Child(prefab, TutorialTriggerType.GAME_STORY);
+		story.SetActive(false);
+		story.AddComponent<FadeInBlackAfterScript>();
+		GameObject fade = Child(story, "Fade");
+		fade.AddComponent<UISprite>();
+		fade.AddComponent<FadeAnimationScript>();
 		return prefab;
 	}
 
@@ -92,7 +105,7 @@ public static class MainMenuScene
 		return prefab;
 	}
 
-	private static GameObject Child(GameObject parent, string name)
+	public static GameObject Child(GameObject parent, string name)
 	{
 		GameObject child = new GameObject(name);
 		child.transform.parent = parent.transform;

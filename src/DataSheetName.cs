@@ -1,4 +1,9 @@
 public static class DataSheetName
 {
 	public const string SHOP_ITEMS = "ShopItems";
+	public const string ITEMS = "Items";
+	public const string SKILLS = "Skills";
+	public const string WEAPONS = "Weapons";
+	public const string ENEMIES = "Enemies";
+	public const string STAGES = "Stages";
 }

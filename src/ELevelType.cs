@@ -1,4 +1,5 @@
 public enum ELevelType
 {
-	MENU
+	MENU,
+	STAGE
 }

@@ -1,5 +1,6 @@
 public enum EnemyType
 {
+	SOLDIER = 0,
 	SLASHER = 9,
 	DEAD_EYE = 10,
 	FROST_STONE = 11,

@@ -30,7 +30,7 @@ public class FireLineScript : MonoBehaviour {
             return;
         }
 
-        transform.Translate(speed * (endPos - beginPos).normalized * deltaTime);
+        transform.Translate(speed * (endPos - beginPos).normalized * deltaTime, Space.World);
 
         //return to pool
         if ((transform.position - endPos).sqrMagnitude < 1)

@@ -36,6 +36,12 @@ public class GameApp
 
 	public void Loop(float deltaTime)
 	{
+		// A stage's MainScript waits to be initialised once its scene has loaded and started.
+		MainScript main = UnityEngine.Object.FindObjectOfType(typeof(MainScript)) as MainScript;
+		if (main != null && !main.bInit)
+		{
+			main.Init();
+		}
 		PostProcessRender.GetInstance().Update();
 		FogRender.GetInstance().Update();
 		mWWWManager.Loop();
@@ -55,6 +61,12 @@ public class GameApp
 		return mGameWorld;
 	}
 
+	public void CreateGameWorld()
+	{
+		mGameWorld = new GameWorld();
+		mGameWorld.Init();
+	}
+
 	public UserState GetUserState()
 	{
 		return mUserState;
@@ -63,6 +75,7 @@ public class GameApp
 	public void Save()
 	{
 		mUserState.SetUserLanguage(LocalizationManager.GetInstance().currentLanguage);
+		mUserState.StoreItemCounts();
 		Directory.CreateDirectory(Application.persistentDataPath);
 		using (StreamWriter writer = new StreamWriter(GetSavePath()))
 		{

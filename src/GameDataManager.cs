@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// Each sheet is the file Resources/Data/<file>/<sheet>.txt.
+// Each sheet is the file Resources/Data/<file>/<sheet>.txt, read when first asked for after Init.
 public class GameDataManager
 {
 	private static GameDataManager mInstance = new GameDataManager();
@@ -16,22 +16,20 @@ public class GameDataManager
 	public void Init()
 	{
 		mTables.Clear();
-		LoadTable(DataFileName.EQUIPMENT, DataSheetName.SHOP_ITEMS);
 	}
 
 	public GameDataTable GetGameDataTable(string file, string sheet)
 	{
+		string key = file + "/" + sheet;
 		GameDataTable table;
-		mTables.TryGetValue(file + "/" + sheet, out table);
-		return table;
-	}
-
-	private void LoadTable(string file, string sheet)
-	{
-		TextAsset asset = Resources.Load("Data/" + file + "/" + sheet) as TextAsset;
-		if (asset != null)
+		if (!mTables.TryGetValue(key, out table))
 		{
-			mTables[file + "/" + sheet] = new GameDataTable(asset.text);
+			TextAsset asset = Resources.Load("Data/" + key) as TextAsset;
+			if (asset != null)
+			{
+				table = mTables[key] = new GameDataTable(asset.text);
+			}
 		}
+		return table;
 	}
 }

@@ -2,5 +2,6 @@ public enum GameState
 {
 	Playing,
 	SwitchBossLevel,
-	GameOverUILose
+	GameOverUILose,
+	GameOverUIWin
 }

@@ -1,8 +1,135 @@
+using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
+// The running stage: the players, the enemies of the stage sheet's rows for this scene, the camera and the HUD.
 public class GameWorld
 {
+	public enum EStageColumn
+	{
+		SCENE = 0,
+		SPAWN_POINT = 1,
+		ENEMY_TYPE = 2,
+	}
+
+	public const string PLAYER_SPAWN = "PlayerSpawn";
+	public const string PLAYER_PREFAB = "Player/Player";
+	public const string ENEMY_PREFAB_FOLDER = "Enemy/";
+	public const string HUD_PREFAB = "UI/HUD/Prefab/HUD";
+	private const float GAME_OVER_DELAY = 3f;
+
 	private GameCamera mCamera;
+	private GameState mState;
+	private float mStateTime;
+	private bool mLeaving;
+	private LocalPlayer mLocalPlayer;
+	private List<RemotePlayer> mRemotePlayers = new List<RemotePlayer>();
+	private Hashtable mEnemies = new Hashtable();
+	private int mNextEnemyID;
+
+	public int TotalEnemyKilled { get; set; }
+
+	public bool Exit { get; set; }
+
+	public GameState State
+	{
+		get { return mState; }
+	}
+
+	public void Init()
+	{
+		Transform spawn = GameObject.Find(PLAYER_SPAWN).transform;
+		GameObject playerObject = Object.Instantiate(Resources.Load(PLAYER_PREFAB), spawn.position, spawn.rotation) as GameObject;
+		mLocalPlayer = new LocalPlayer();
+		mLocalPlayer.Init(playerObject, GameApp.GetInstance().GetUserState());
+		mCamera = new GameCamera();
+		mCamera.ChangeTarget(playerObject.transform);
+		Object.Instantiate(Resources.Load(HUD_PREFAB));
+
+		GameDataTable stage = GameDataManager.GetInstance().GetGameDataTable(DataFileName.EQUIPMENT, DataSheetName.STAGES);
+		for (int row = 0; row < stage.Count; row++)
+		{
+			if (stage.GetString(row, (int)EStageColumn.SCENE) == Application.loadedLevelName)
+			{
+				SpawnEnemy((EnemyType)System.Enum.Parse(typeof(EnemyType), stage.GetString(row, (int)EStageColumn.ENEMY_TYPE)), GameObject.Find(stage.GetString(row, (int)EStageColumn.SPAWN_POINT)).transform);
+			}
+		}
+		SetGameState(GameState.Playing);
+	}
+
+	private void SpawnEnemy(EnemyType type, Transform point)
+	{
+		GameObject enemyObject = Object.Instantiate(Resources.Load(ENEMY_PREFAB_FOLDER + type), point.position, point.rotation) as GameObject;
+		enemyObject.name = "Enemy_" + (++mNextEnemyID);
+		Enemy enemy = new Enemy();
+		enemy.mEnemyType = type;
+		enemy.EnemyID = mNextEnemyID;
+		mEnemies[enemyObject.name] = enemy;
+		enemy.Init(enemyObject);
+	}
+
+	public void Loop(float deltaTime)
+	{
+		if (mState == GameState.Playing)
+		{
+			mLocalPlayer.Loop(deltaTime);
+			foreach (Enemy enemy in new ArrayList(mEnemies.Values))
+			{
+				enemy.DoLogic(deltaTime);
+				if (enemy.IsDead)
+				{
+					mEnemies.Remove(enemy.Name);
+					Object.Destroy(enemy.GetObject());
+				}
+			}
+			if (!mLocalPlayer.InPlayingState())
+			{
+				SetGameState(GameState.GameOverUILose);
+			}
+		}
+		else if ((mState == GameState.GameOverUILose || mState == GameState.GameOverUIWin) && !Exit && !mLeaving && Time.time - mStateTime > GAME_OVER_DELAY)
+		{
+			mLeaving = true;
+			LoadingUIScript.mInstance.ShowAfterMissionTip(mState, MissionType.NONE, mState == GameState.GameOverUIWin, false);
+			LoadLevel("StartMenu", ELevelType.MENU);
+		}
+	}
+
+	public void LateLoop(float deltaTime)
+	{
+		mCamera.Loop();
+	}
+
+	public void SetGameState(GameState state)
+	{
+		mState = state;
+		mStateTime = Time.time;
+	}
+
+	public LocalPlayer GetLocalPlayer()
+	{
+		return mLocalPlayer;
+	}
+
+	public List<RemotePlayer> GetRemotePlayers()
+	{
+		return mRemotePlayers;
+	}
+
+	public Hashtable GetEnemies()
+	{
+		return mEnemies;
+	}
+
+	public object GetEnemyByID(string name)
+	{
+		return mEnemies[name];
+	}
+
+	public ObjectPool GetEffectPool(EffectPoolType type)
+	{
+		return EffectPool.GetInstance().GetEffectPool(type);
+	}
 
 	public GameCamera GetCamera()
 	{

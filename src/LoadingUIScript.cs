@@ -13,6 +13,11 @@ public class LoadingUIScript : MonoBehaviour
 		Panel.SetActive(false);
 	}
 
+	void OnLevelWasLoaded(int level)
+	{
+		Panel.SetActive(false);
+	}
+
 	void OnDestroy()
 	{
 		mInstance = null;

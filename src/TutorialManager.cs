@@ -42,7 +42,11 @@ public class TutorialManager
 		}
 		SetTutorialWatched(id, true);
 		Debug.Log("[Tutorial] " + id);
-		UnityEngine.Object.Instantiate(Resources.Load(TUTORIAL_UI));
+		Transform page = (UnityEngine.Object.Instantiate(Resources.Load(TUTORIAL_UI)) as GameObject).transform.Find(id);
+		if (page != null)
+		{
+			page.gameObject.SetActive(true);
+		}
 		return true;
 	}
 

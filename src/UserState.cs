@@ -150,6 +150,78 @@ public class UserState
 	public string GetTwitterName() { return mTwitterName; }
 	public void SetTwitterName(string name) { mTwitterName = name; }
 
+	// Selected stage and graphics
+	private EDifficultMode mSelectedDifficultMode = EDifficultMode.NORMAL;
+	private byte mSelectedStageIndex;
+	private byte mSelectedSubStageIndex;
+	private bool mLowQuality;
+	public EDifficultMode GetSelectedDifficultMode() { return mSelectedDifficultMode; }
+	public byte GetSelectedStageIndexGeneral() { return mSelectedStageIndex; }
+	public byte GetSelectedSubStageIndexGeneral() { return mSelectedSubStageIndex; }
+	public bool IsLowQuality() { return mLowQuality; }
+
+	// Battle: the loadout's gun, energy, cash, experience, and the battle items' counts ("id:count,…" in the save)
+	private GunId mSelectedGun = GunId.M4A1;
+	private float mEnegy = 100f;
+	private int mCash;
+	private int mExp;
+	private string mItemCounts = string.Empty;
+	private Dictionary<int, Item> mItems;
+	private Dictionary<GunId, Weapon> mWeapons;
+	public GunId GetSelectedGun() { return mSelectedGun; }
+	public float GetEnegy() { return mEnegy; }
+	public void UseEnegy(float value) { mEnegy = Math.Max(0f, mEnegy - value); }
+	public int GetCash() { return mCash; }
+	public void AddCash(int cash) { mCash += cash; }
+	public int GetExp() { return mExp; }
+	public void AddExp(int exp) { mExp += exp; }
+	public Dictionary<int, Item> GetItems()
+	{
+		if (mItems == null)
+		{
+			mItems = new Dictionary<int, Item>();
+			GameDataTable config = GameDataManager.GetInstance().GetGameDataTable(DataFileName.EQUIPMENT, DataSheetName.ITEMS);
+			for (int row = 0; row < config.Count; row++)
+			{
+				Item item = new Item();
+				item.LoadConfig(row);
+				mItems[item.GetItemID()] = item;
+			}
+			foreach (string pair in mItemCounts.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				string[] idAndCount = pair.Split(':');
+				mItems[int.Parse(idAndCount[0])].SetCount(int.Parse(idAndCount[1]));
+			}
+		}
+		return mItems;
+	}
+	public void StoreItemCounts()
+	{
+		if (mItems != null)
+		{
+			List<string> pairs = new List<string>();
+			foreach (Item item in mItems.Values)
+			{
+				pairs.Add(item.GetItemID() + ":" + item.GetCount());
+			}
+			mItemCounts = string.Join(",", pairs);
+		}
+	}
+	public Dictionary<GunId, Weapon> GetWeapons()
+	{
+		if (mWeapons == null)
+		{
+			mWeapons = new Dictionary<GunId, Weapon>();
+			GameDataTable config = GameDataManager.GetInstance().GetGameDataTable(DataFileName.EQUIPMENT, DataSheetName.WEAPONS);
+			for (int row = 0; row < config.Count; row++)
+			{
+				Weapon weapon = WeaponFactory.GetInstance().CreateWeapon(row);
+				mWeapons[weapon.GunID] = weapon;
+			}
+		}
+		return mWeapons;
+	}
+
 	public void Init()
 	{
 		UserStateFile.Reset(this);

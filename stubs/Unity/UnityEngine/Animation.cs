@@ -1,9 +1,10 @@
 // Stands in for UnityEngine.Animation: holds AnimationStates by clip name and which of them play; clips nobody added are made on first use with a length of 1 s.
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Animation : Behaviour
+	public class Animation : Behaviour, IEnumerable
 	{
 		private List<AnimationState> mStates = new List<AnimationState>();
 
@@ -35,6 +36,11 @@ namespace UnityEngine
 		{
 			mStates.RemoveAll(s => s.name == newName);
 			mStates.Add(new AnimationState(clip, newName, wrapMode));
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return mStates.GetEnumerator();
 		}
 
 		public int GetClipCount()

@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.CharacterController: an upright capsule that Move shifts without collision response.
+// Stands in for UnityEngine.CharacterController: an upright capsule that Move shifts and stands on the highest solid collider under it within a step, without other collision response.
 namespace UnityEngine
 {
 	public class CharacterController : Collider
@@ -27,8 +27,23 @@ namespace UnityEngine
 
 		public CollisionFlags Move(Vector3 motion)
 		{
-			transform.position += motion;
-			return CollisionFlags.None;
+			Vector3 position = transform.position + motion;
+			Ray down = new Ray(position + mCenter, Vector3.down);
+			float best = Mathf.Infinity;
+			foreach (Collider collider in Physics.ActiveColliders(-1))
+			{
+				float distance;
+				if (!collider.isTrigger && !(collider is CharacterController) && collider.bounds.IntersectRay(down, out distance) && distance <= mHeight && distance < best)
+				{
+					best = distance;
+				}
+			}
+			if (best < Mathf.Infinity)
+			{
+				position.y += mHeight * 0.5f - best;
+			}
+			transform.position = position;
+			return best < Mathf.Infinity ? CollisionFlags.Below : CollisionFlags.None;
 		}
 
 		internal override Bounds WorldBounds()

@@ -31,6 +31,11 @@ namespace UnityEngine
 			return a > b ? a : b;
 		}
 
+		public static int Min(int a, int b)
+		{
+			return Math.Min(a, b);
+		}
+
 		public static int Max(int a, int b)
 		{
 			return a > b ? a : b;

@@ -37,6 +37,19 @@ namespace UnityEngine
 			return StandInScene.Instantiate(original, position, rotation);
 		}
 
+		public static Object FindObjectOfType(Type type)
+		{
+			foreach (GameObject go in StandInScene.Objects())
+			{
+				Component found = go.activeInHierarchy ? go.GetComponent(type) : null;
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return null;
+		}
+
 		public static void Destroy(Object obj)
 		{
 			StandInScene.Destroy(obj, 0f);

@@ -447,6 +447,13 @@ namespace UnityEngine
 			{
 				Resume(null);
 			}
+			foreach (MonoBehaviour script in Scripts())
+			{
+				if (script.mEnableSent && !script.mDestroyed)
+				{
+					StandInMessages.Call(script, "OnLevelWasLoaded", UnityStandIn.SceneIndex(level), true);
+				}
+			}
 		}
 	}
 }

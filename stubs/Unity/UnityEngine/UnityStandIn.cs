@@ -60,7 +60,7 @@ namespace UnityEngine
 			return prefab;
 		}
 
-		/// <summary>Application.LoadLevel(name) calls build at the end of the frame, after destroying what is not DontDestroyOnLoad; Awake and OnEnable run once build has returned.</summary>
+		/// <summary>Application.LoadLevel(name) calls build at the end of the frame, after destroying what is not DontDestroyOnLoad; Awake and OnEnable run once build has returned, then OnLevelWasLoaded(the scene's registration index) on every active script.</summary>
 		public static void RegisterScene(string name, Action build)
 		{
 			mScenes[name] = build;
@@ -81,7 +81,13 @@ namespace UnityEngine
 		/// <summary>The key is down (GetKeyDown, GetKey) during the next frame, and up (GetKeyUp) during the one after.</summary>
 		public static void PressKey(KeyCode key)
 		{
-			Input.mKeysDown.Add(key);
+			Input.Hold(key, 1);
+		}
+
+		/// <summary>The key is down (GetKeyDown) during the next frame, held (GetKey) for that many frames, and up (GetKeyUp) during the one after.</summary>
+		public static void HoldKey(KeyCode key, int frames)
+		{
+			Input.Hold(key, frames);
 		}
 
 		/// <summary>For tests: destroys every scene object; clears prefabs, scenes, loaded resources, PlayerPrefs, time, input, layers, exceptions; Platform back to Android, QuitRequested false.</summary>
@@ -107,6 +113,11 @@ namespace UnityEngine
 		{
 			GameObject prefab;
 			return mPrefabs.TryGetValue(path, out prefab) && prefab ? prefab : null;
+		}
+
+		internal static int SceneIndex(string name)
+		{
+			return new List<string>(mScenes.Keys).IndexOf(name);
 		}
 
 		internal static Action SceneBuilder(string name)

@@ -1,0 +1,8 @@
+public static class AnimationString
+{
+	public const string ENEMY_IDLE = "idle";
+	public const string ENEMY_RUN = "run";
+	public const string ENEMY_ATTACK = "attack";
+	public const string ENEMY_GOTHIT = "gothit";
+	public const string ENEMY_DEAD = "dead";
+}

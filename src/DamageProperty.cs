@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class DamageProperty
+{
+	public GameUnit attackerGameUnit;
+	public int damage;
+	public PlayerDamageType damageType;
+	public bool criticalAttack;
+	public bool isLocal;
+	public WeaponType wType;
+	public GunId weaponid;
+	public byte damageFactor;
+	public float buff;
+	public Vector3 hitForce;
+	public Vector3 hitpoint;
+
+	public DamageProperty(GameUnit attacker, int damage) : this(attacker, damage, PlayerDamageType.NORMAL)
+	{
+	}
+
+	public DamageProperty(GameUnit attacker, int damage, PlayerDamageType damageType)
+	{
+		attackerGameUnit = attacker;
+		this.damage = damage;
+		this.damageType = damageType;
+	}
+}

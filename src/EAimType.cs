@@ -1,0 +1,4 @@
+public enum EAimType
+{
+	LOOK_AT
+}

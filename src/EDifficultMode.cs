@@ -1,0 +1,6 @@
+public enum EDifficultMode
+{
+	EASY,
+	NORMAL,
+	HEROIC
+}

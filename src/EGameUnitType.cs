@@ -1,0 +1,6 @@
+public enum EGameUnitType
+{
+	PLAYER,
+	REMOTE_PLAYER,
+	ENEMY
+}

@@ -1,0 +1,7 @@
+public class EnemyAttackState : EnemyState
+{
+	public override void DoStateLogic(Enemy enemy, float deltaTime)
+	{
+		enemy.DoAttack();
+	}
+}

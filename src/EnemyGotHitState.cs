@@ -1,0 +1,7 @@
+public class EnemyGotHitState : EnemyState
+{
+	public override void DoStateLogic(Enemy enemy, float deltaTime)
+	{
+		enemy.DoGotHit();
+	}
+}

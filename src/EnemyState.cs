@@ -1,0 +1,8 @@
+public abstract class EnemyState : GameUnitState
+{
+	public virtual void Enter(Enemy enemy)
+	{
+	}
+
+	public abstract void DoStateLogic(Enemy enemy, float deltaTime);
+}

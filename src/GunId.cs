@@ -1,0 +1,5 @@
+public enum GunId
+{
+	M4A1,
+	FN_SCAR
+}

@@ -1,0 +1,6 @@
+public class PlayerDeadState : PlayerState
+{
+	public override void NextState(Player player, float deltaTime)
+	{
+	}
+}

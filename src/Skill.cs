@@ -1,0 +1,5 @@
+public class Skill
+{
+	public SkillsType skillType;
+	public float data;
+}

@@ -1,0 +1,4 @@
+public static class TagName
+{
+	public const string ENEMY_ROOT = "EnemyRoot";
+}
