@@ -1,13 +1,11 @@
-// The friends screen (FriendUI) as the Unity editor would hold it: tabs, pages, its own UI camera and the row templates, named as the code names them, public fields wired.
+// The friends screen (FriendUI) as the Unity editor's prefab would hold it: tabs, pages, its own UI camera and the row templates with their buttons, named as the code names them, public fields wired.
 using UnityEngine;
 
 public static class FriendScenes
 {
-	// Nothing in the game's code opens the friends screen or loads it by path: this puts it into the current scene.
-	public static GameObject BuildFriendUI()
+	public static void RegisterPrefabs()
 	{
-		GameObject root = new GameObject("FriendUI");
-		root.SetActive(false);
+		GameObject root = UnityStandIn.CreatePrefab("FriendUI");
 		FriendUI ui = root.AddComponent<FriendUI>();
 
 		GameObject camera = Child(root, "FriendUICamera");
@@ -33,9 +31,7 @@ public static class FriendScenes
 		ui.InvitationPage = Child(root, "InvitationPage");
 		ui.InvitationList = Child(ui.InvitationPage, "InvitationList").AddComponent<UIGrid>();
 		ui.InvitationTemplate = InvitationTemplate();
-
-		root.SetActive(true);
-		return root;
+		UnityStandIn.RegisterPrefab(InterMissionScript.FRIEND_UI, root);
 	}
 
 	private static GameObject FriendTemplate()
@@ -46,13 +42,17 @@ public static class FriendScenes
 		content.RemainCountLabel = Child(prefab, "RemainCountLabel").AddComponent<UILabel>();
 		content.Highlight = Child(prefab, "Highlight");
 		content.Highlight.SetActive(false);
+		content.RemoveButton = Button(prefab, "RemoveButton", "Remove");
 		return prefab;
 	}
 
 	private static GameObject InvitationTemplate()
 	{
 		GameObject prefab = UnityStandIn.CreatePrefab("InvitationTemplate");
-		prefab.AddComponent<FriendInvitationContent>().NameLabel = Child(prefab, "NameLabel").AddComponent<UILabel>();
+		FriendInvitationContent content = prefab.AddComponent<FriendInvitationContent>();
+		content.NameLabel = Child(prefab, "NameLabel").AddComponent<UILabel>();
+		content.AcceptButton = Button(prefab, "AcceptButton", "Accept");
+		content.IgnoreButton = Button(prefab, "IgnoreButton", "Ignore");
 		return prefab;
 	}
 

@@ -10,6 +10,7 @@ public static class HostSetup
 		UnityStandIn.Reset();
 		MainMenuScene.RegisterPrefabs();
 		OptionScenes.RegisterPrefabs();
+		FriendScenes.RegisterPrefabs();
 		UnityStandIn.RegisterScene(START_SCENE, MainMenuScene.Build);
 		Application.LoadLevel(START_SCENE);
 		HostActions.Frames(2);

@@ -1,4 +1,4 @@
-// The option, rename and quick-register UI as the Unity editor's prefabs and the MultiMenu scene would hold them: objects named as the code names them, public fields wired.
+// The option UI (its account page: register, login, forgotten password) as the Unity editor's prefab would hold it, and the MultiMenu scene (profile with the rename page, the between-missions screen with its Friends button, the store): objects named as the code names them, public fields wired.
 using UnityEngine;
 
 public static class OptionScenes
@@ -36,9 +36,7 @@ public static class OptionScenes
 		page.ContactPage = Page(prefab, "ContactPage", "Contact");
 		page.LanguagePage = Page(prefab, "LanguagePage", "Language");
 		page.AccountPage = Page(prefab, "AccountPage", "Account");
-		GameObject register = Child(page.AccountPage, "RegisterPage");
-		Child(register, "Title").AddComponent<UILabel>().text = "Register";
-		page.AccountPage.AddComponent<LoginPageScript>().RegisterPage = register;
+		LoginPage(page.AccountPage);
 
 		GameObject staffRoll = Child(page.CreditsPage, "StaffRollTween");
 		staffRoll.AddComponent<UILabel>().text = "Staff";
@@ -49,6 +47,24 @@ public static class OptionScenes
 		return prefab;
 	}
 
+	private static void LoginPage(GameObject account)
+	{
+		LoginPageScript login = account.AddComponent<LoginPageScript>();
+		login.RegisterPage = Child(account, "RegisterPage");
+		Child(login.RegisterPage, "Title").AddComponent<UILabel>().text = "Register";
+		login.Input_RegisterNickName = Input(login.RegisterPage, "Input_RegisterNickName", login, "Register_CheckNickName");
+		login.Register_NickNameResult = Child(login.RegisterPage, "Register_NickNameResult").AddComponent<UILabel>();
+		login.Input_RegisterPassword = Input(login.RegisterPage, "Input_RegisterPassword", login, "Register_CheckPassword");
+		login.Register_PasswordResult = Child(login.RegisterPage, "Register_PasswordResult").AddComponent<UILabel>();
+		login.Input_RegisterEmail = Input(login.RegisterPage, "Input_RegisterEmail", login, "Register_CheckEmail");
+		login.Register_EmailResult = Child(login.RegisterPage, "Register_EmailResult").AddComponent<UILabel>();
+		login.RegisterBtn = Button(login.RegisterPage, "RegisterBtn", "Register");
+		login.Input_LoginEmail = Input(account, "Input_LoginEmail", null, null);
+		login.Input_LoginPassword = Input(account, "Input_LoginPassword", null, null);
+		login.LoginBtn = Button(account, "LoginBtn", "Log in");
+		login.ForgetPasswordBtn = Button(account, "ForgetPasswordBtn", "Forgot password");
+	}
+
 	private static void BuildMultiMenu()
 	{
 		GameObject camera = new GameObject("Main Camera");
@@ -56,6 +72,14 @@ public static class OptionScenes
 		camera.AddComponent<Camera>();
 		camera.AddComponent<AudioManager>();
 		BuildPlayerInfoUI();
+		GameObject inter = new GameObject("InterMissionUI");
+		inter.SetActive(false);
+		InterMissionScript screen = inter.AddComponent<InterMissionScript>();
+		GameObject shareCamera = Child(inter, "ShareUICamera");
+		shareCamera.AddComponent<Camera>();
+		screen.ShareUICamera = shareCamera.AddComponent<UICamera>();
+		screen.FriendButton = Button(inter, "FriendButton", "Friends");
+		inter.SetActive(true);
 		GameObject iap = new GameObject("IapUI");
 		iap.SetActive(false);
 		iap.AddComponent<IapScript>().MithrilPage = Page(iap, "MithrilPage", "Mithril");
@@ -76,14 +100,23 @@ public static class OptionScenes
 		GameObject edit = Child(ui, "EditNamePage");
 		EditNamePageScript page = edit.AddComponent<EditNamePageScript>();
 		page.OldNameLabel = Child(edit, "OldNameLabel").AddComponent<UILabel>();
-		page.Input_RegisterNickName = Child(edit, "Input_RegisterNickName").AddComponent<UIInput>();
-		page.Input_RegisterNickName.onSubmit.Add(new EventDelegate(page, "Register_CheckNickName"));
+		page.Input_RegisterNickName = Input(edit, "Input_RegisterNickName", page, "Register_CheckNickName");
 		page.Register_NickNameResult = Child(edit, "Register_NickNameResult").AddComponent<UILabel>();
 		page.Nickname_Description = Child(edit, "Nickname_Description").AddComponent<UILabel>();
 		page.Nickname_Description.text = "Enter a new name.";
 		page.ConfirmBtn = Button(edit, "ConfirmBtn", "Confirm");
 		page.CancelBtn = Button(edit, "CancelBtn", "Cancel");
 		ui.SetActive(true);
+	}
+
+	private static UIInput Input(GameObject parent, string name, MonoBehaviour target, string onSubmit)
+	{
+		UIInput input = Child(parent, name).AddComponent<UIInput>();
+		if (target != null)
+		{
+			input.onSubmit.Add(new EventDelegate(target, onSubmit));
+		}
+		return input;
 	}
 
 	private static GameObject Button(GameObject parent, string name, string text)

@@ -30,22 +30,26 @@ public class AccountRequestTests
 	}
 
 	[Fact]
-	public void ModifyPasswordNamesWhereTheMailWentAndAGuestHasNoAccountForIt()
+	public void TheAccountPageSendsTheForgottenPasswordAndLogsInOnceThePasswordIsRight()
 	{
 		ServerStandIn.StartAll();
 		try
 		{
-			ServerStandIn.Accounts.Add("ann@example.com", "Ann", "secret", "other-device");
-			StartOnline(null, null);
-			Send(new SwAccountLoginRequest(false), () => ServerStandIn.Friend.Received.Count == 1);
-			Send(new SwModifyPasswordRequest(), () => UIMsgBox.instance.IsMessageShow());
-			Assert.Equal("This account does not exist.", BoxText());
-			UIMsgBox.instance.CloseMessage();
-			GameApp.GetInstance().GetUserState().SetOnlineEmail("ann@example.com");
-			GameApp.GetInstance().GetUserState().SetOnlinePassword("secret");
-			Send(new SwAccountLoginRequest(false), () => ServerStandIn.Friend.Received.Count == 2);
-			Send(new SwModifyPasswordRequest(), () => UIMsgBox.instance.IsMessageShow());
-			Assert.Equal("A new password has been sent to ann@example.com.", BoxText());
+			Account ann = ServerStandIn.Accounts.Add("ann@example.com", "Ann", "secret", "other-device");
+			Play.StartMenu("mOnlineRegisted=True\nmOnlineUserId=" + ann.UserId + "\nmOnlineEmail=ann@example.com\nmWatchedTutorials=" + TutorialTriggerType.REGISTER_TUTORIAL);
+			HostActions.Run("click OptionButton");
+			HostActions.Run("click AccountBtn");
+			HostActions.Run("click ForgetPasswordBtn");
+			Assert.True(Play.Until(() => BoxText() == "A new password has been sent to ann@example.com."));
+			HostActions.Run("click OKButton");
+			HostActions.Run("type Input_LoginEmail ann@example.com");
+			HostActions.Run("type Input_LoginPassword wrong");
+			HostActions.Run("click LoginBtn");
+			Assert.True(Play.Until(() => GameObject.Find("NewPasswordUI(Clone)") != null));
+			HostActions.Run("type Input_LoginPassword secret");
+			HostActions.Run("click LoginBtn");
+			Assert.True(Play.Until(() => Application.loadedLevelName == "MultiMenu"));
+			Assert.Equal(ann.UserId, ServerStandIn.Game.GetReceived().Find(p => p.id == RequestID.ROLE_LOGIN).body.ReadInt());
 		}
 		finally
 		{

@@ -13,6 +13,16 @@ public static class Play
 		UnityStandIn.PersistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 	}
 
+	// Starts the host's menu on a fresh device whose save holds these lines.
+	public static void StartMenu(string save)
+	{
+		NewScene();
+		GameApp.GetInstance().GetUserState().Init();
+		File.WriteAllText(Path.Combine(Application.persistentDataPath, UserStateFile.FILE_NAME), save + "\nEND\n");
+		GameApp.GetInstance().Load();
+		HostSetup.Start();
+	}
+
 	public static void Frames(int count)
 	{
 		for (int i = 0; i < count; i++)

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -36,24 +34,23 @@ public class RegisterTests
 	}
 
 	[Fact]
-	public void RegisterStoresTheAccountMarksTheUserRegisteredAndLogsIn()
+	public void ANewPlayerRegistersOnTheAccountPageAndPlaysOnlineUnderTheNewName()
 	{
 		ServerStandIn.StartAll();
 		try
 		{
-			StartMenuAtTheAccountPage();
-			GameApp.GetInstance().GetWWWManager().SendRequest(new SwAccountRegistRequest("bob@example.com", "Bob", "pw"));
-			Assert.True(Play.Until(() => BoxText() == "Your account has been registered."));
-			Account bob = ServerStandIn.Accounts.FindByEmail("bob@example.com");
-			Assert.Equal("Bob", bob.Name);
-			Assert.Equal(GameApp.GetInstance().UUID, bob.Udid);
-			UserState user = GameApp.GetInstance().GetUserState();
-			Assert.True(user.GetOnlineRegisted());
-			Assert.Equal(bob.UserId, user.GetOnlineUserId());
-			Assert.Contains("mOnlineEmail=bob@example.com", File.ReadAllText(Path.Combine(Application.persistentDataPath, UserStateFile.FILE_NAME)));
-			List<ReceivedPacket> packets = ServerStandIn.Game.GetReceived();
-			Assert.Equal(bob.UserId, packets.Find(p => p.id == RequestID.ROLE_LOGIN).body.ReadInt());
-			Assert.True(packets.Find(p => p.id == RequestID.UPLOAD_DATA).body.ReadBool());
+			ServerStandIn.Accounts.Add("ann@example.com", "Ann", "secret", "device-1");
+			string home = HostRun.NewHome();
+			string output = HostRun.Run(home, "frames 30", "click DetailRegister", "type Input_RegisterNickName", "frames 20", "show",
+				"type Input_RegisterNickName Ann", "frames 20", "show", "type Input_RegisterNickName Bob", "type Input_RegisterPassword pw",
+				"type Input_RegisterEmail bob@example.com", "click RegisterBtn", "frames 90", "click OKButton", "quit");
+			Assert.Contains("Register_NickNameResult: \"This name is not valid.\"", output);
+			Assert.Contains("Register_NickNameResult: \"This name is already taken.\"", output);
+			Assert.Contains("[MsgBox] Your account has been registered.", output);
+			Assert.Equal("Bob", ServerStandIn.Accounts.FindByEmail("bob@example.com").Name);
+			string screen = HostRun.After(HostRun.Run(home, "click MultiplayButton", "frames 60", "show", "quit"), "--- screen");
+			Assert.StartsWith("--- screen (MultiMenu)", screen);
+			Assert.Contains("OldNameLabel: \"Bob\"", screen);
 		}
 		finally
 		{
@@ -62,15 +59,27 @@ public class RegisterTests
 	}
 
 	[Fact]
-	public void ATakenEmailShowsTheNoMatchBoxAndNeitherRegistersNorLogsIn()
+	public void EachFieldShowsOnlyItsOwnCodeAndARefusedRegistrationNeitherRegistersNorLogsIn()
 	{
 		ServerStandIn.StartAll();
 		try
 		{
 			ServerStandIn.Accounts.Add("ann@example.com", "Ann", "secret", "device-1");
-			StartMenuAtTheAccountPage();
-			GameApp.GetInstance().GetWWWManager().SendRequest(new SwAccountRegistRequest("ann@example.com", "Bob", "pw"));
+			Play.StartMenu("");
+			Assert.True(Play.Until(() => GameObject.Find("DetailRegister") != null));
+			Play.Frames(1);
+			HostActions.Run("click DetailRegister");
+			LoginPageScript page = LoginPageScript.mInstance;
+			HostActions.Run("type Input_RegisterPassword");
+			Assert.True(Play.Until(() => page.Register_PasswordResult.text == "This password is not valid."));
+			HostActions.Run("type Input_RegisterPassword pw");
+			HostActions.Run("type Input_RegisterNickName Bob");
+			Assert.True(Play.Until(() => page.Register_NickNameResult.text == "This name is available." && page.Register_PasswordResult.text == ""));
+			HostActions.Run("type Input_RegisterEmail ann@example.com");
+			Assert.True(Play.Until(() => page.Register_EmailResult.text == "This e-mail is already registered."));
+			HostActions.Run("click RegisterBtn");
 			Assert.True(Play.Until(() => BoxText() == "The information you entered is not valid."));
+			Assert.Equal("This name is available.", page.Register_NickNameResult.text);
 			Assert.False(GameApp.GetInstance().GetUserState().GetOnlineRegisted());
 			Assert.Null(ServerStandIn.Accounts.FindByName("Bob"));
 			Assert.DoesNotContain("/Sw2/SwAccountLogin", ServerStandIn.Login.Received);
@@ -79,19 +88,6 @@ public class RegisterTests
 		{
 			ServerStandIn.StopAll();
 		}
-	}
-
-	private static void StartMenuAtTheAccountPage()
-	{
-		Play.NewScene();
-		GameApp.GetInstance().GetUserState().Init();
-		File.WriteAllText(Path.Combine(Application.persistentDataPath, UserStateFile.FILE_NAME), "mWatchedTutorials=" + TutorialTriggerType.REGISTER_TUTORIAL + "\nEND\n");
-		GameApp.GetInstance().Load();
-		LoginPageScript.mTurnToLogin = false;
-		LoginPageScript.mTurnToRegister = false;
-		LoginPageScript.mTurnToAccount = true;
-		HostSetup.Start();
-		HostActions.Run("click OptionButton");
 	}
 
 	private static string BoxText()
