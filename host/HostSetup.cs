@@ -11,6 +11,7 @@ public static class HostSetup
 		MainMenuScene.RegisterPrefabs();
 		OptionScenes.RegisterPrefabs();
 		StageScenes.RegisterPrefabs();
+		BossStageScene.RegisterPrefabs();
 		UnityStandIn.RegisterScene(START_SCENE, MainMenuScene.Build);
 		Application.LoadLevel(START_SCENE);
 		HostActions.Frames(2);

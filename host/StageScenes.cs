@@ -17,6 +17,16 @@ public static class StageScenes
 
 	private static void BuildStage()
 	{
+		BuildGround();
+		Point(GameWorld.PLAYER_SPAWN, new Vector3(0f, 0f, 0f));
+		Point("EnemySpawn1", new Vector3(0f, 0f, 12f));
+		Point("EnemySpawn2", new Vector3(6f, 0f, 40f));
+		new GameObject("Main").AddComponent<MainScript>();
+	}
+
+	// The camera and the floor every stage stands on.
+	public static void BuildGround()
+	{
 		GameObject camera = new GameObject("Main Camera");
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
@@ -26,10 +36,6 @@ public static class StageScenes
 		BoxCollider ground = floor.AddComponent<BoxCollider>();
 		ground.center = new Vector3(0f, -0.5f, 0f);
 		ground.size = new Vector3(200f, 1f, 200f);
-		Point(GameWorld.PLAYER_SPAWN, new Vector3(0f, 0f, 0f));
-		Point("EnemySpawn1", new Vector3(0f, 0f, 12f));
-		Point("EnemySpawn2", new Vector3(6f, 0f, 40f));
-		new GameObject("Main").AddComponent<MainScript>();
 	}
 
 	private static GameObject PlayerPrefab()
@@ -72,7 +78,7 @@ public static class StageScenes
 		return prefab;
 	}
 
-	private static void Point(string name, Vector3 position)
+	public static void Point(string name, Vector3 position)
 	{
 		new GameObject(name).transform.position = position;
 	}

@@ -47,6 +47,17 @@ public class Enemy : GameUnit
 	protected float mDetectRange;
 	protected int mCash;
 	protected int mExp;
+	public bool NeedUpdateTargetPosition = true;
+	protected GameUnit.SecondAnimation mSecondAnim;
+	protected BossParameter mBossParameter;
+	protected GameObject Shadow;
+	protected Vector3 mTargetPosition;
+	protected int mTargetUserId;
+	// The name of the state the enemy is in: an EnemyState's class name, or a named state set by SetState(string).
+	protected string mConditionState;
+	protected float mUpdatePosInterval = 0.5f;
+	private float mUpdatePosTime;
+	private bool mInvincible;
 
 	public int Hp
 	{
@@ -129,7 +140,56 @@ public class Enemy : GameUnit
 			return;
 		}
 		mState = state;
+		mConditionState = state.GetType().Name;
 		state.Enter(this);
+	}
+
+	public void SetState(string name)
+	{
+		mConditionState = name;
+	}
+
+	public bool IsStateMatch(string name)
+	{
+		return mConditionState == name;
+	}
+
+	public string GetID(EEnemyStateID id)
+	{
+		return id.ToString();
+	}
+
+	// In multiplayer, tells the others the state this enemy is in.
+	public void SendStateChangeRequest(string state)
+	{
+		if (GameApp.GetInstance().GetGameMode().IsMultiPlayer())
+		{
+			GameApp.GetInstance().GetNetworkManager().SendRequest(new EnemyStateRequest(EnemyID, state, GetPosition(), mTargetUserId));
+		}
+	}
+
+	public virtual bool HandleMessage(EConditionMessage message)
+	{
+		return false;
+	}
+
+	public float GetUpdatePosTimeDuration()
+	{
+		return Time.time - mUpdatePosTime;
+	}
+
+	public void SetUpdatePosTimeNow()
+	{
+		mUpdatePosTime = Time.time;
+	}
+
+	// The chase destination follows the target while it needs updating; a co-op move holds its own position.
+	public void UpdateNavMeshInCatching(bool force)
+	{
+		if ((force || NeedUpdateTargetPosition) && mTarget != null)
+		{
+			mTargetPosition = mTarget.GetPosition();
+		}
 	}
 
 	public virtual void DoLogic(float deltaTime)
@@ -210,6 +270,7 @@ public class Enemy : GameUnit
 	public void ChangeTarget(GameUnit target)
 	{
 		mTarget = target;
+		mTargetUserId = ((Player)target).GetChannelID();
 	}
 
 	public virtual void DoCatching()
@@ -265,8 +326,13 @@ public class Enemy : GameUnit
 		else if (mAttackTimer.Ready())
 		{
 			mAttackTimer.Do();
-			mTarget.OnHit(CreateDamageProperty(mDamage));
+			Attack();
 		}
+	}
+
+	protected virtual void Attack()
+	{
+		mTarget.OnHit(CreateDamageProperty(mDamage));
 	}
 
 	public virtual DamageProperty CreateDamageProperty(int damage)
@@ -276,7 +342,75 @@ public class Enemy : GameUnit
 
 	public void HitEnemy(Player attacker, DamageProperty dp)
 	{
-		OnHit(dp);
+		if (!mInvincible)
+		{
+			OnHit(dp);
+		}
+	}
+
+	public void SetInvincible(bool invincible)
+	{
+		mInvincible = invincible;
+	}
+
+	public virtual bool NeedShowDefent()
+	{
+		return false;
+	}
+
+	// The point the last shot aimed at, when it had one.
+	public bool GetHitPoint(out Vector3 hitPoint)
+	{
+		hitPoint = mLastDamageProperty == null ? Vector3.zero : mLastDamageProperty.hitpoint;
+		return hitPoint != Vector3.zero;
+	}
+
+	public virtual void OnHitResponse(int newHp, int killerID, bool criticalAttack, WeaponType weaponType)
+	{
+		hp = newHp;
+	}
+
+	public void CheckKnocked(float knockSpeed)
+	{
+		cc.Move(-entityTransform.forward * knockSpeed * Time.deltaTime);
+	}
+
+	public virtual float GetHitColliderRadius()
+	{
+		return cc.radius;
+	}
+
+	public virtual Vector3 GetColliderCenterPosition()
+	{
+		return entityTransform.TransformPoint(cc.center);
+	}
+
+	public virtual bool UnitCanBeHitByRay(Vector3 position, float distance)
+	{
+		return Vector3.Distance(position, GetColliderCenterPosition()) <= distance;
+	}
+
+	// A blob shadow of that size under the enemy.
+	protected virtual void CreateShadow(float size)
+	{
+		Shadow = new GameObject("Shadow");
+		Shadow.transform.parent = entityTransform;
+		Shadow.transform.localPosition = Vector3.zero;
+		Shadow.transform.localScale = Vector3.one * size;
+	}
+
+	public virtual void PlaySound(string name)
+	{
+		AudioManager.GetInstance().PlaySoundAt(name, entityObject, GetPosition());
+	}
+
+	public virtual void PlaySoundSingle(string name)
+	{
+		AudioManager.GetInstance().PlaySoundSingleAt(name, GetPosition());
+	}
+
+	public virtual void DoShoutAudio()
+	{
 	}
 
 	public override void OnHit(DamageProperty dp)
@@ -323,6 +457,7 @@ public class Enemy : GameUnit
 
 	public void ChangeToDeadState()
 	{
+		mDeadTimer.Do();
 		SetState(DEAD_STATE, true);
 	}
 

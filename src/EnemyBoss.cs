@@ -463,6 +463,11 @@ public abstract class EnemyBoss : Enemy
 			GameObject HitPrefab = Resources.Load("_Old/_Effect/Dragon/dragon_dead_blood") as GameObject;
 			Object.Instantiate(HitPrefab, bipObject.transform.position, Quaternion.identity);
         }
+
+        if (hp <= 0)
+        {
+            OnHitResponse(0, Lobby.GetInstance().GetChannelID(), dp.criticalAttack, dp.wType);
+        }
 	}
 	
 	/// <summary>
@@ -590,7 +595,7 @@ public abstract class EnemyBoss : Enemy
 
 	public override void DoDead()
 	{
-		// The dead flag waits three seconds after the dead timer was set in Init, so death
+		// The dead flag waits three seconds after death (the dead timer restarts then), so the death
 		// animation can play before IsDead reports true.
 		if(!mIsDead && mDeadTimer.Ready())
 		{

@@ -47,4 +47,29 @@ public class GameUnit
 	public virtual void OnHit(DamageProperty dp)
 	{
 	}
+
+	// A second animated copy of the body (a child named SecondAnimation) that plays the clips the body plays.
+	public class SecondAnimation
+	{
+		private Animation mBody;
+		private Animation mCopy;
+
+		public void Init(GameUnit owner, GameObject clone)
+		{
+			mBody = owner.animation;
+			mCopy = clone.GetComponent<Animation>();
+		}
+
+		public void Update()
+		{
+			foreach (AnimationState state in mBody)
+			{
+				if (state.enabled && !mCopy.IsPlaying(state.name))
+				{
+					mCopy[state.name].wrapMode = state.wrapMode;
+					mCopy.CrossFade(state.name);
+				}
+			}
+		}
+	}
 }

@@ -26,6 +26,7 @@ public class GameWorld
 	private List<RemotePlayer> mRemotePlayers = new List<RemotePlayer>();
 	private Hashtable mEnemies = new Hashtable();
 	private int mNextEnemyID;
+	private BossCoop mBossCoop = new BossCoop();
 
 	public int TotalEnemyKilled { get; set; }
 
@@ -61,7 +62,7 @@ public class GameWorld
 	{
 		GameObject enemyObject = Object.Instantiate(Resources.Load(ENEMY_PREFAB_FOLDER + type), point.position, point.rotation) as GameObject;
 		enemyObject.name = "Enemy_" + (++mNextEnemyID);
-		Enemy enemy = new Enemy();
+		Enemy enemy = type == EnemyType.FROST_STONE ? new FrostStone() : new Enemy();
 		enemy.mEnemyType = type;
 		enemy.EnemyID = mNextEnemyID;
 		mEnemies[enemyObject.name] = enemy;
@@ -129,6 +130,11 @@ public class GameWorld
 	public ObjectPool GetEffectPool(EffectPoolType type)
 	{
 		return EffectPool.GetInstance().GetEffectPool(type);
+	}
+
+	public BossCoop GetBossCoop()
+	{
+		return mBossCoop;
 	}
 
 	public GameCamera GetCamera()

@@ -2,6 +2,8 @@ public class GlobalData
 {
 	private static GlobalData mInstance = new GlobalData();
 
+	public object Partner;
+
 	public static GlobalData GetInstance()
 	{
 		return mInstance;

@@ -10,6 +10,7 @@ public class Player : GameUnit
 
 	protected const int BASE_HP = 500;
 	protected const float BASE_SPEED = 5f;
+	protected const float KILL_RECOVERY = 0.1f;
 
 	protected UserState mUserState;
 	protected PlayerState mState;
@@ -180,6 +181,12 @@ public class Player : GameUnit
 			StopFire();
 			SetState(DEAD_STATE);
 		}
+	}
+
+	// A kill heals a share of the max HP.
+	public void RecoveryWhenMakeKills()
+	{
+		AddHp((int)(maxHp * KILL_RECOVERY));
 	}
 
 	public void HitEnemy()

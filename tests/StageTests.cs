@@ -7,17 +7,23 @@ public class StageTests
 	// Enters the host's stage as `level` does, with this save's battle items.
 	private static GameWorld Enter(string itemCounts)
 	{
+		return Enter(StageScenes.STAGE, "mItemCounts=" + itemCounts);
+	}
+
+	internal static GameWorld Enter(string level, string save)
+	{
 		Play.NewScene();
-		File.WriteAllText(Path.Combine(Application.persistentDataPath, UserStateFile.FILE_NAME), "mItemCounts=" + itemCounts + "\nEND\n");
+		File.WriteAllText(Path.Combine(Application.persistentDataPath, UserStateFile.FILE_NAME), save + "\nEND\n");
 		GameApp.GetInstance().GetUserState().Init();
 		GameApp.GetInstance().Load();
 		GameDataManager.GetInstance().Init();
 		MainMenuScene.RegisterPrefabs();
 		StageScenes.RegisterPrefabs();
+		BossStageScene.RegisterPrefabs();
 		Object.Instantiate(Resources.Load("UI/Common/LoadingUI/Prefab/LoadingUI"));
 		Object.DontDestroyOnLoad(new GameObject("_EffectRoot").AddComponent<EffectPool>().gameObject);
 		GameApp.GetInstance().CreateGameAppScript();
-		HostActions.Run("level " + StageScenes.STAGE);
+		HostActions.Run("level " + level);
 		return GameApp.GetInstance().GetGameWorld();
 	}
 

@@ -1,0 +1,6 @@
+public class BossStepBackState : EnemyState
+{
+	public override void DoStateLogic(Enemy enemy, float deltaTime)
+	{
+	}
+}

@@ -1,0 +1,8 @@
+public enum EConditionMessage
+{
+	EMakeDecisionInIdle,
+	EChangeTargetPositionInCoop,
+	ELookAtTargetPostion,
+	ENeedUpdateTargetPosition,
+	EMakeDecisionInSkillIdle
+}

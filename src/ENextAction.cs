@@ -1,0 +1,5 @@
+public enum ENextAction
+{
+	None,
+	CoopDead
+}
