@@ -12,6 +12,7 @@ public static class HostSetup
 		OptionScenes.RegisterPrefabs();
 		FriendScenes.RegisterPrefabs();
 		StageScenes.RegisterPrefabs();
+		BossStageScene.RegisterPrefabs();
 		UnityStandIn.RegisterScene(START_SCENE, MainMenuScene.Build);
 		Application.LoadLevel(START_SCENE);
 		HostActions.Frames(2);
