@@ -11,6 +11,7 @@ public static class HostSetup
 		MainMenuScene.RegisterPrefabs();
 		OptionScenes.RegisterPrefabs();
 		StageScenes.RegisterPrefabs();
+		VehicleScenes.RegisterPrefabs();
 		UnityStandIn.RegisterScene(START_SCENE, MainMenuScene.Build);
 		Application.LoadLevel(START_SCENE);
 		HostActions.Frames(2);

@@ -21,6 +21,7 @@ public static class StageScenes
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
 		camera.AddComponent<AudioManager>();
+		camera.AddComponent<ThirdPersonStandardCameraScript>();
 		GameObject floor = new GameObject("Floor");
 		floor.layer = PhysicsLayer.FLOOR;
 		BoxCollider ground = floor.AddComponent<BoxCollider>();
@@ -64,7 +65,7 @@ public static class StageScenes
 		return prefab;
 	}
 
-	private static GameObject Tracer(string name)
+	public static GameObject Tracer(string name)
 	{
 		GameObject prefab = UnityStandIn.CreatePrefab(name);
 		prefab.AddComponent<Renderer>();

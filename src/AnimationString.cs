@@ -5,4 +5,5 @@ public static class AnimationString
 	public const string ENEMY_ATTACK = "attack";
 	public const string ENEMY_GOTHIT = "gothit";
 	public const string ENEMY_DEAD = "dead";
+	public const string VEHICLE_OPEN = "open";
 }

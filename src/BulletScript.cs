@@ -10,6 +10,9 @@ public class BulletScript
 		case BulletType.Ray:
 			bullet = new BulletRay();
 			break;
+		case BulletType.Projectile:
+			bullet = new BulletProjectile();
+			break;
 		}
 		if (bullet != null)
 		{

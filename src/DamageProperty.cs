@@ -3,6 +3,7 @@ using UnityEngine;
 public class DamageProperty
 {
 	public GameUnit attackerGameUnit;
+	public AttackerType mAttackerType;
 	public int damage;
 	public PlayerDamageType damageType;
 	public bool criticalAttack;

@@ -6,4 +6,5 @@ public static class DataSheetName
 	public const string WEAPONS = "Weapons";
 	public const string ENEMIES = "Enemies";
 	public const string STAGES = "Stages";
+	public const string VEHICLE = "Vehicle";
 }

@@ -13,6 +13,8 @@ public class GameUnit
 
 	public float Speed { get; set; }
 
+	public string CurrentAnimationName { get; set; }
+
 	public EGameUnitType GameUnitType
 	{
 		get { return mGameUnitType; }
@@ -37,6 +39,13 @@ public class GameUnit
 	public Vector3 GetPosition()
 	{
 		return entityTransform.position;
+	}
+
+	// The current clip has reached its end, or its start when it plays backwards.
+	public bool IsAnimationFinish()
+	{
+		AnimationState state = animation[CurrentAnimationName];
+		return state.speed < 0f ? state.time <= 0f : state.time >= state.length;
 	}
 
 	public virtual bool InPlayingState()

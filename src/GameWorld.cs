@@ -97,6 +97,10 @@ public class GameWorld
 
 	public void LateLoop(float deltaTime)
 	{
+		if (mLocalPlayer.mVehicle != null)
+		{
+			mLocalPlayer.mVehicle.AdjustAnimationInLateUpdate(deltaTime);
+		}
 		mCamera.Loop();
 	}
 

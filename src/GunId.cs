@@ -1,5 +1,6 @@
 public enum GunId
 {
 	M4A1,
-	FN_SCAR
+	FN_SCAR,
+	ULTRA_SNIPER
 }

@@ -5,6 +5,8 @@ public class HUDBase : MonoBehaviour
 	public static HUDBase instance;
 
 	public UILabel m_PlayerHpLabel;
+	public UIAim m_Aim;
+	public GameObject m_VehicleGetOff;
 
 	void Awake()
 	{
@@ -19,6 +21,11 @@ public class HUDBase : MonoBehaviour
 	protected virtual void OnUIUpdate()
 	{
 		UpdatePlayerHP();
+	}
+
+	public void HideShowVehicleGetOff(bool show)
+	{
+		m_VehicleGetOff.SetActive(show);
 	}
 
 	public void UpdatePlayerHP()

@@ -7,6 +7,11 @@ public class Player : GameUnit
 	public static PlayerState RUN_STATE = new PlayerRunState();
 	public static PlayerState ATTACK_STATE = new PlayerAttackState();
 	public static PlayerState DEAD_STATE = new PlayerDeadState();
+	public static PlayerState FREEZE_STATE = new PlayerFreezeState();
+	public static PlayerState GET_ON_CARRIER_STATE = new PlayerGetOnCarrierState();
+	public static PlayerState GET_OFF_CARRIER_STATE = new PlayerGetOffCarrierState();
+
+	public const string VEHICLE_PREFAB_FOLDER = "Vehicle/";
 
 	protected const int BASE_HP = 500;
 	protected const float BASE_SPEED = 5f;
@@ -26,6 +31,8 @@ public class Player : GameUnit
 	protected List<Item> mBattleItems = new List<Item>();
 	protected Dictionary<int, BattleItem> mBattleItemEffects = new Dictionary<int, BattleItem>();
 	public bool IsBoss;
+	public Vehicle mVehicle;
+	public EPlayerVehicleState mVehicleState;
 
 	public int Hp
 	{
@@ -96,6 +103,16 @@ public class Player : GameUnit
 		return mWeapon;
 	}
 
+	public CharacterController GetCharacterController()
+	{
+		return cc;
+	}
+
+	public NavMeshObstacle GetNavMeshObstacle()
+	{
+		return entityObject.GetComponent<NavMeshObstacle>();
+	}
+
 	public void SetState(PlayerState state)
 	{
 		mState = state;
@@ -124,6 +141,47 @@ public class Player : GameUnit
 			effect.CheckTimer();
 		}
 		mState.NextState(this, deltaTime);
+		if (mVehicle != null)
+		{
+			mVehicle.Loop();
+		}
+	}
+
+	// Calls a vehicle of this type out: it opens before the player, who boards it once it is open.
+	public void CallVehicle(EVehicleType type)
+	{
+		if (mVehicle != null || !InPlayingState())
+		{
+			return;
+		}
+		Vehicle vehicle = type == EVehicleType.LONG_SWORD ? (Vehicle)new VehicleLongSword() : new VehicleATVMini();
+		vehicle.Init(Object.Instantiate(Resources.Load(VEHICLE_PREFAB_FOLDER + type)) as GameObject);
+		vehicle.Open(this);
+	}
+
+	// Takes the passenger seat of a Long Sword whose driver is on.
+	public void GetOnCannon(VehicleLongSword carrier)
+	{
+		if (mVehicle != null || !carrier.CanGetOn())
+		{
+			return;
+		}
+		VehicleLongSwordCannon cannon = new VehicleLongSwordCannon(carrier);
+		cannon.Init(carrier.GetTransform().FindChild(VehicleLongSwordCannon.TURRET).gameObject);
+		cannon.Open(this);
+	}
+
+	// The driver's vehicle takes the driver's facing and moves with the move keys.
+	public void Drive()
+	{
+		mVehicle.GetTransform().rotation = entityTransform.rotation;
+		entityTransform.localRotation = Quaternion.identity;
+		mVehicle.Move(mVehicle.GetTransform().rotation * mMoveDirection.normalized);
+	}
+
+	public void StopWalkSound()
+	{
+		AudioManager.GetInstance().StopSound(AudioName.PLAYER_FOOTSTEP, entityObject);
 	}
 
 	public void Move(float deltaTime)
@@ -174,6 +232,16 @@ public class Player : GameUnit
 		{
 			return;
 		}
+		if (mState == GET_ON_CARRIER_STATE && mVehicle.AbsorbDamage(dp.damage, dp.attackerGameUnit.GetPosition()))
+		{
+			// A hit that uses up the ride time destroys the vehicle under its rider.
+			if (mVehicle.GetRemainTimePercentage() <= 0f)
+			{
+				mVehicle.DeadOff();
+				SetState(GET_OFF_CARRIER_STATE);
+			}
+			return;
+		}
 		hp = Mathf.Max(0, hp - dp.damage);
 		if (hp == 0)
 		{
@@ -185,5 +253,14 @@ public class Player : GameUnit
 	public void HitEnemy()
 	{
 		mHitEnemyCount++;
+	}
+
+	// The crosshair's hit mark and the vehicle's shield flash: the HUD has neither yet.
+	public void HitTargetShowCrossHit(bool critical)
+	{
+	}
+
+	public void ShowDefent()
+	{
 	}
 }

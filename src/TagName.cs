@@ -1,4 +1,5 @@
 public static class TagName
 {
 	public const string ENEMY_ROOT = "EnemyRoot";
+	public const string VEHICLE_ROOT = "VehicleRoot";
 }

@@ -36,6 +36,11 @@ public abstract class Weapon : Object
 		get { return gunID; }
 	}
 
+	public string AimSpriteString
+	{
+		get { return "front star01"; }
+	}
+
 	public abstract WeaponType GetWeaponType();
 	public abstract string GetAnimationSuffix();
 	public abstract string GetAnimationSuffixAlter();

@@ -19,6 +19,9 @@ public class WeaponFactory
 		case WeaponType.AssaultRifle:
 			weapon = new AssaultRifle();
 			break;
+		case WeaponType.UltraSniper:
+			weapon = new UltraSniper();
+			break;
 		}
 		weapon.LoadConfig(row);
 		return weapon;

@@ -7,13 +7,20 @@ public class StageTests
 	// Enters the host's stage as `level` does, with this save's battle items.
 	private static GameWorld Enter(string itemCounts)
 	{
+		return EnterWith("mItemCounts=" + itemCounts);
+	}
+
+	// Enters the host's stage as `level` does, with these save lines.
+	internal static GameWorld EnterWith(string save)
+	{
 		Play.NewScene();
-		File.WriteAllText(Path.Combine(Application.persistentDataPath, UserStateFile.FILE_NAME), "mItemCounts=" + itemCounts + "\nEND\n");
+		File.WriteAllText(Path.Combine(Application.persistentDataPath, UserStateFile.FILE_NAME), save + "\nEND\n");
 		GameApp.GetInstance().GetUserState().Init();
 		GameApp.GetInstance().Load();
 		GameDataManager.GetInstance().Init();
 		MainMenuScene.RegisterPrefabs();
 		StageScenes.RegisterPrefabs();
+		VehicleScenes.RegisterPrefabs();
 		Object.Instantiate(Resources.Load("UI/Common/LoadingUI/Prefab/LoadingUI"));
 		Object.DontDestroyOnLoad(new GameObject("_EffectRoot").AddComponent<EffectPool>().gameObject);
 		GameApp.GetInstance().CreateGameAppScript();

@@ -1,0 +1,6 @@
+public enum EPlayerVehicleState
+{
+	NONE,
+	CARRIER,
+	CANNON
+}

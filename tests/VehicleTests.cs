@@ -1,0 +1,218 @@
+using Predicate = System.Predicate<ReceivedPacket>;
+using System.Collections.Generic;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+[Collection("Servers")]
+public class VehicleTests
+{
+	private const int PLAYER_HIT_PLAYER = 115;
+
+	private class Remote : RemotePlayer
+	{
+		public Remote(int channel)
+		{
+			mChannelID = channel;
+		}
+	}
+
+	// Calls the vehicle with its key and runs frames till the player sits on it.
+	private static LocalPlayer Ride(GameWorld world, KeyCode key)
+	{
+		LocalPlayer player = world.GetLocalPlayer();
+		HostActions.Run("key " + key);
+		Assert.True(Play.Until(() => player.GetTransform().parent != null));
+		return player;
+	}
+
+	private static Enemy Enemy(GameWorld world, string name)
+	{
+		return world.GetEnemyByID(name) as Enemy;
+	}
+
+	private static void Hold(KeyCode key, int frames)
+	{
+		UnityStandIn.HoldKey(key, frames);
+		Play.Frames(frames);
+	}
+
+	private static Player NewPlayer(Player player, Vector3 position)
+	{
+		player.Init(Object.Instantiate(Resources.Load(GameWorld.PLAYER_PREFAB), position, Quaternion.identity) as GameObject, GameApp.GetInstance().GetUserState());
+		return player;
+	}
+
+	[Fact]
+	public void TheCalledLongSwordCarriesItsRiderWhoseTwinRifleKillsTheEnemyAheadTillTheRideIsOver()
+	{
+		GameWorld world = StageTests.EnterWith("");
+		LocalPlayer player = Ride(world, KeyCode.V);
+		Transform vehicle = player.mVehicle.GetTransform();
+		Assert.IsType<VehicleLongSword>(player.mVehicle);
+		Assert.Equal(EPlayerVehicleState.CARRIER, player.mVehicleState);
+		Assert.Equal("front star12", GameObject.Find("Aim").GetComponent<UISprite>().spriteName);
+		Assert.NotNull(GameObject.Find("VehicleGetOff"));
+		Hold(KeyCode.Space, 30);
+		Assert.False(Enemy(world, "Enemy_1").InPlayingState());
+		Assert.NotNull(GameObject.Find("V1_TRAJECTORY"));
+		Hold(KeyCode.W, 30);
+		Assert.Equal(8f, vehicle.position.z, 0);
+		Assert.Equal(vehicle.FindChild("root/Root/man01").position, player.GetPosition());
+		Play.Seconds(19f);
+		Assert.Null(player.GetTransform().parent);
+		Assert.False(vehicle.gameObject.activeSelf);
+		Assert.Null(player.mVehicle);
+		Assert.True(player.GetCharacterController().enabled);
+		Assert.Equal("front star01", GameObject.Find("Aim").GetComponent<UISprite>().spriteName);
+		Assert.Null(GameObject.Find("VehicleGetOff"));
+		Hold(KeyCode.W, 30);
+		Assert.Equal(8f + 5f, player.GetPosition().z, 0);
+	}
+
+	[Fact]
+	public void TheRideLastsItsTimeTimesTheEnergySkillAndFrontHitsShortenItTillItIsDestroyedWhileRearHitsHurtTheRider()
+	{
+		GameWorld world = StageTests.EnterWith("");
+		Skill energy = new Skill();
+		energy.skillType = SkillsType.VEHICLE_ENERGY;
+		energy.data = 0.5f;
+		world.GetLocalPlayer().GetSkills().AddSkill(energy);
+		LocalPlayer player = Ride(world, KeyCode.V);
+		Vehicle vehicle = player.mVehicle;
+		float end = vehicle.GetDeadTime();
+		Assert.InRange(end - Time.time, 29.9f, 30f);
+		Enemy front = Enemy(world, "Enemy_1");
+		Enemy rear = Enemy(world, "Enemy_2");
+		rear.GetTransform().position = new Vector3(0f, 0f, -10f);
+		player.OnHit(new DamageProperty(front, 50));
+		Assert.Equal(500, player.Hp);
+		Assert.Equal(end - 50f / 500f / 0.2f, vehicle.GetDeadTime(), 3);
+		player.OnHit(new DamageProperty(rear, 50));
+		Assert.Equal(450, player.Hp);
+		Assert.Equal(end - 0.5f, vehicle.GetDeadTime(), 3);
+		player.OnHit(new DamageProperty(front, 5000));
+		Assert.Equal(450, player.Hp);
+		Assert.False(vehicle.GetObject().activeSelf);
+		Assert.NotNull(GameObject.Find("RPG_EXP_87(Clone)"));
+		Assert.Null(player.GetTransform().parent);
+		Assert.True(Play.Until(() => player.mVehicle == null));
+		HostActions.Run("key V");
+		Assert.True(Play.Until(() => player.GetTransform().parent != null));
+		Play.Seconds(29.8f);
+		Assert.NotNull(player.GetTransform().parent);
+		Play.Seconds(0.3f);
+		Assert.Null(player.GetTransform().parent);
+	}
+
+	[Fact]
+	public void APassengerFiresTheTurretBarrelByBarrelAndIsPutDownWhenTheLongSwordIsDestroyed()
+	{
+		GameWorld world = StageTests.EnterWith("");
+		VehicleLongSword longSword = Ride(world, KeyCode.V).mVehicle as VehicleLongSword;
+		Player passenger = NewPlayer(new RemotePlayer(), new Vector3(2f, 0f, 0f));
+		passenger.GetOnCannon(longSword);
+		for (int i = 0; i < 30; i++)
+		{
+			passenger.Loop(HostActions.FRAME_STEP);
+			Play.Frames(1);
+		}
+		Transform turret = longSword.GetTransform().FindChild(VehicleLongSwordCannon.TURRET);
+		Assert.Same(passenger, longSword.GetSubRider());
+		Assert.Same(turret, passenger.GetTransform().parent);
+		Assert.Equal(EPlayerVehicleState.CANNON, passenger.mVehicleState);
+		Enemy enemy = Enemy(world, "Enemy_1");
+		foreach (string gun in new string[] { "Point_Gun_1", "Point_Gun_2", "Point_Gun_1" })
+		{
+			int hp = enemy.Hp;
+			passenger.mVehicle.Attack();
+			GameObject tracer = GameObject.Find("V2_TRAJECTORY");
+			Assert.Equal(turret.FindChild(gun).position, tracer.GetComponent<FireLineScript>().beginPos);
+			Assert.Equal(hp - 25, enemy.Hp);
+			tracer.SetActive(false);
+			Play.Seconds(0.2f);
+		}
+		world.GetLocalPlayer().OnHit(new DamageProperty(enemy, 5000));
+		Assert.Null(longSword.GetSubRider());
+		Assert.Null(passenger.GetTransform().parent);
+		Assert.True(passenger.GetCharacterController().enabled);
+		Assert.Equal(EPlayerVehicleState.NONE, passenger.mVehicleState);
+	}
+
+	[Fact]
+	public void TheATVSawCutsTheEnemyThatComesNearAndLeavesTheFarOne()
+	{
+		GameWorld world = StageTests.EnterWith("");
+		LocalPlayer player = Ride(world, KeyCode.B);
+		Assert.IsType<VehicleATVMini>(player.mVehicle);
+		Assert.True(Play.Until(() => Enemy(world, "Enemy_1").Hp < 300));
+		Assert.Equal(250, Enemy(world, "Enemy_1").Hp);
+		Assert.Equal(300, Enemy(world, "Enemy_2").Hp);
+	}
+
+	[Fact]
+	public void TheSawCutsOnlyWithinItsRadius()
+	{
+		GameWorld world = StageTests.EnterWith("");
+		ATVMiniSaw saw = new ATVMiniSaw();
+		saw.Init(world.GetLocalPlayer(), 50f, 1f, 3f, 0.5f, PlayerDamageType.NORMAL, 0f);
+		Enemy(world, "Enemy_1").GetTransform().position = new Vector3(0f, 0f, 2.9f);
+		Enemy(world, "Enemy_2").GetTransform().position = new Vector3(0f, 0f, -3.1f);
+		saw.Attack();
+		Assert.Equal(250, Enemy(world, "Enemy_1").Hp);
+		Assert.Equal(300, Enemy(world, "Enemy_2").Hp);
+	}
+
+	[Fact]
+	public void OnlineTheGetOnTheSawsHitOnANearPlayerAndTheGetOffReachTheGameServer()
+	{
+		ServerStandIn.StartAll();
+		try
+		{
+			GameApp.GetInstance().GetGameMode().TypeOfNetwork = NetworkType.Coop;
+			GameApp.GetInstance().CreateNetwork(ServerStandIn.HOST, ServerStandIn.GAME_PORT);
+			GameWorld world = StageTests.EnterWith("");
+			world.GetRemotePlayers().Add(NewPlayer(new Remote(7), new Vector3(0f, 0f, 2f)) as RemotePlayer);
+			Player player = Ride(world, KeyCode.B);
+			player.OnHit(new DamageProperty(Enemy(world, "Enemy_1"), 5000));
+			Assert.True(Play.Until(() => player.mVehicle == null));
+			Ride(world, KeyCode.B);
+			Play.Seconds(15.1f);
+			Predicate isVehicle = p => p.id == RequestID.PLAYER_GET_ON_VEHICLE || p.id == RequestID.VEHICLE_GET_OFF;
+			Assert.True(SpinWait.SpinUntil(() => ServerStandIn.Game.GetReceived().FindAll(isVehicle).Count == 4, 5000));
+			List<ReceivedPacket> packets = ServerStandIn.Game.GetReceived();
+			List<ReceivedPacket> vehicle = packets.FindAll(isVehicle);
+			Assert.Equal(new int[] { RequestID.PLAYER_GET_ON_VEHICLE, RequestID.VEHICLE_GET_OFF, RequestID.PLAYER_GET_ON_VEHICLE, RequestID.VEHICLE_GET_OFF }, vehicle.ConvertAll(p => p.id));
+			Assert.Equal(new byte[] { 2, 0, 2, 1 }, vehicle.ConvertAll(p => p.body.GetBytes()[0]).ToArray());
+			Assert.Equal(new byte[] { 7, 0, 0, 0, 0, 0, 1, 0, 0 }, packets.Find(p => p.id == PLAYER_HIT_PLAYER).body.GetBytes());
+		}
+		finally
+		{
+			GameApp.GetInstance().GetGameMode().TypeOfNetwork = NetworkType.Single;
+			GameApp.GetInstance().DestoryNetWork();
+			ServerStandIn.StopAll();
+		}
+	}
+
+	[Fact]
+	public void TheUltraSniperShotExplodesWhereItLandsForThriceItsDamageOnTheEnemiesNearIt()
+	{
+		GameWorld world = StageTests.EnterWith("mSelectedGun=ULTRA_SNIPER");
+		Hold(KeyCode.Space, 2);
+		Assert.Equal(300 - 50 - 150, Enemy(world, "Enemy_1").Hp);
+		Assert.Equal(300, Enemy(world, "Enemy_2").Hp);
+		Assert.True((GameObject.Find("W9_EXPLOSION").transform.position - Enemy(world, "Enemy_1").GetPosition()).magnitude < 2f);
+		Assert.NotNull(GameObject.Find("gun_03_RPG_boom"));
+	}
+
+	[Fact]
+	public void TheExplosionReachesOnlyTheEnemiesWithinItsRadius()
+	{
+		GameWorld world = StageTests.EnterWith("mSelectedGun=ULTRA_SNIPER");
+		Enemy(world, "Enemy_1").GetTransform().position = new Vector3(0f, 0f, 10f);
+		Enemy(world, "Enemy_2").GetTransform().position = new Vector3(0f, 0f, 1f);
+		(world.GetLocalPlayer().GetWeapon() as UltraSniper).ExplodeAt(new Vector3(0f, 1f, 5.6f));
+		Assert.Equal(150, Enemy(world, "Enemy_1").Hp);
+		Assert.Equal(300, Enemy(world, "Enemy_2").Hp);
+	}
+}
