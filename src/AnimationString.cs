@@ -7,4 +7,5 @@ public static class AnimationString
 	public const string ENEMY_DEAD = "dead";
 	public const string ENEMY_BORN = "born";
 	public const string ENEMY_RAGE = "rage";
+	public const string VEHICLE_OPEN = "open";
 }

@@ -10,6 +10,7 @@ public class StageTests
 		return Enter(StageScenes.STAGE, "mItemCounts=" + itemCounts);
 	}
 
+	// Enters the host's stage as `level` does, with these save lines.
 	internal static GameWorld Enter(string level, string save)
 	{
 		Play.NewScene();
@@ -20,6 +21,7 @@ public class StageTests
 		MainMenuScene.RegisterPrefabs();
 		StageScenes.RegisterPrefabs();
 		BossStageScene.RegisterPrefabs();
+		VehicleScenes.RegisterPrefabs();
 		Object.Instantiate(Resources.Load("UI/Common/LoadingUI/Prefab/LoadingUI"));
 		Object.DontDestroyOnLoad(new GameObject("_EffectRoot").AddComponent<EffectPool>().gameObject);
 		GameApp.GetInstance().CreateGameAppScript();
