@@ -13,6 +13,7 @@ public static class StageScenes
 		UnityStandIn.RegisterPrefab(GameWorld.HUD_PREFAB, HUDPrefab());
 		UnityStandIn.RegisterPrefab(EffectName.W1_TRAJECTORY, Tracer("W1_TRAJECTORY"));
 		UnityStandIn.RegisterPrefab(EffectName.W25_BULLET, Tracer("W25_BULLET"));
+		MissionScenes.RegisterPrefabs();
 	}
 
 	private static void BuildStage()
@@ -29,6 +30,7 @@ public static class StageScenes
 		Point(GameWorld.PLAYER_SPAWN, new Vector3(0f, 0f, 0f));
 		Point("EnemySpawn1", new Vector3(0f, 0f, 12f));
 		Point("EnemySpawn2", new Vector3(6f, 0f, 40f));
+		MissionScenes.Build();
 		new GameObject("Main").AddComponent<MainScript>();
 	}
 

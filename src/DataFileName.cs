@@ -1,4 +1,5 @@
 public static class DataFileName
 {
 	public const string EQUIPMENT = "Equipment";
+	public const string MISSION = "Mission";
 }

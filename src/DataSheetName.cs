@@ -6,4 +6,6 @@ public static class DataSheetName
 	public const string WEAPONS = "Weapons";
 	public const string ENEMIES = "Enemies";
 	public const string STAGES = "Stages";
+	public const string MISSIONS = "Missions";
+	public const string ROBOTS = "Robots";
 }

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-// The running stage: the players, the enemies of the stage sheet's rows for this scene, the camera and the HUD.
+// The running stage: the players, the enemies of the stage sheet's rows for this scene, the camera, the HUD and the missions with their robots, protected items and radar points.
 public class GameWorld
 {
 	public enum EStageColumn
@@ -26,6 +26,9 @@ public class GameWorld
 	private List<RemotePlayer> mRemotePlayers = new List<RemotePlayer>();
 	private Hashtable mEnemies = new Hashtable();
 	private int mNextEnemyID;
+	private List<RadarPoint> mRadarPoints = new List<RadarPoint>();
+	private List<Robot> mRobots = new List<Robot>();
+	private List<ProtectedItem> mProtectedItems = new List<ProtectedItem>();
 
 	public int TotalEnemyKilled { get; set; }
 
@@ -54,6 +57,7 @@ public class GameWorld
 				SpawnEnemy((EnemyType)System.Enum.Parse(typeof(EnemyType), stage.GetString(row, (int)EStageColumn.ENEMY_TYPE)), GameObject.Find(stage.GetString(row, (int)EStageColumn.SPAWN_POINT)).transform);
 			}
 		}
+		MissionManager.GetInstance().LevelStart();
 		SetGameState(GameState.Playing);
 	}
 
@@ -82,6 +86,11 @@ public class GameWorld
 					Object.Destroy(enemy.GetObject());
 				}
 			}
+			foreach (ProtectedItem item in mProtectedItems)
+			{
+				item.Loop(deltaTime);
+			}
+			MissionManager.GetInstance().Loop();
 			if (!mLocalPlayer.InPlayingState())
 			{
 				SetGameState(GameState.GameOverUILose);
@@ -124,6 +133,56 @@ public class GameWorld
 	public object GetEnemyByID(string name)
 	{
 		return mEnemies[name];
+	}
+
+	public Robot CreateRobot(ERobotType type, Vector3 position, Quaternion rotation)
+	{
+		Robot robot = new Robot(type);
+		robot.SpawnPosition = position;
+		robot.spawnRotation = rotation;
+		robot.Init();
+		mRobots.Add(robot);
+		return robot;
+	}
+
+	public List<Robot> GetRobotList()
+	{
+		return mRobots;
+	}
+
+	public void AddProtectedItem(ProtectedItem item)
+	{
+		mProtectedItems.Add(item);
+	}
+
+	public void AddProtectedNPC(Robot robot)
+	{
+		mProtectedItems.Add(robot);
+	}
+
+	public List<ProtectedItem> GetProtectedItems()
+	{
+		return mProtectedItems;
+	}
+
+	public void AddRadarPoint(string tag, string key, Transform transform, bool needArrow = false)
+	{
+		RadarPoint point = new RadarPoint();
+		point.Tag = tag;
+		point.Key = key;
+		point.Transform = transform;
+		point.NeedArrow = needArrow;
+		mRadarPoints.Add(point);
+	}
+
+	public void RemoveRadarPointByTransform(Transform transform)
+	{
+		mRadarPoints.RemoveAll(p => p.Transform == transform);
+	}
+
+	public List<RadarPoint> GetRadarPoints()
+	{
+		return mRadarPoints;
 	}
 
 	public ObjectPool GetEffectPool(EffectPoolType type)

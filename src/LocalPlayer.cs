@@ -5,6 +5,13 @@ public class LocalPlayer : Player
 {
 	private const float TURN_SPEED = 90f;
 
+	public bool StayInEnemiesArea { get; set; }
+
+	// The guide arrow over the player, and the mission target it points at.
+	public Transform InstructionObject { get; set; }
+
+	public Transform InstructionTarget { get; set; }
+
 	public override bool IsLocal()
 	{
 		return true;
@@ -28,6 +35,10 @@ public class LocalPlayer : Player
 			}
 		}
 		base.Loop(deltaTime);
+		if (InstructionObject != null && InstructionTarget != null)
+		{
+			InstructionObject.LookAt(InstructionTarget);
+		}
 	}
 
 	private static float Axis(KeyCode positive, KeyCode negative)

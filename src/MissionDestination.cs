@@ -162,7 +162,7 @@ public class MissionDestination : Mission
         instructObject = null;
 
         // The guide arrow is created only for stage 0, substage 1 on easy difficulty.
-        if (GameApp.GetInstance().GetUserState().GetSelectedStageIndexGeneral() == 0 && GameApp.GetInstance().GetUserState().GetSelectedSubStageIndexGeneral() == 1 && GameApp.GetInstance().GetUserState().GetSelectedDifficultMode() == DifficultMode.EASY)
+        if (GameApp.GetInstance().GetUserState().GetSelectedStageIndexGeneral() == 0 && GameApp.GetInstance().GetUserState().GetSelectedSubStageIndexGeneral() == 1 && GameApp.GetInstance().GetUserState().GetSelectedDifficultMode() == EDifficultMode.EASY)
         {
 
             UnityEngine.Object instrucObj = Resources.Load(EffectName.MISSION_INSTRUCTION);

@@ -10,6 +10,7 @@ public class Player : GameUnit
 
 	protected const int BASE_HP = 500;
 	protected const float BASE_SPEED = 5f;
+	protected const float COMBO_TIME = 2f;
 
 	protected UserState mUserState;
 	protected PlayerState mState;
@@ -22,6 +23,13 @@ public class Player : GameUnit
 	protected Vector3 mMoveDirection;
 	protected bool mFiring;
 	protected int mHitEnemyCount;
+	protected int mAttackCount;
+	protected int mCombo;
+	protected int mMaxCombo;
+	protected float mLastHitTime;
+	protected float mTotalMoveDistance;
+	protected int mPickupCash;
+	protected Dictionary<LootType, int> mPickNum = new Dictionary<LootType, int>();
 	protected int mChannelID;
 	protected List<Item> mBattleItems = new List<Item>();
 	protected Dictionary<int, BattleItem> mBattleItemEffects = new Dictionary<int, BattleItem>();
@@ -129,11 +137,17 @@ public class Player : GameUnit
 	public void Move(float deltaTime)
 	{
 		Speed = BASE_SPEED * (1f + mSkills.GetSkill(SkillsType.SPEED_BOOTH));
+		Vector3 from = entityTransform.position;
 		cc.Move(entityTransform.rotation * mMoveDirection.normalized * Speed * deltaTime);
+		mTotalMoveDistance += Vector3.Distance(from, entityTransform.position);
 	}
 
 	public void Fire(float deltaTime)
 	{
+		if (mWeapon.CoolDown())
+		{
+			mAttackCount++;
+		}
 		mWeapon.Fire(deltaTime);
 	}
 
@@ -182,8 +196,51 @@ public class Player : GameUnit
 		}
 	}
 
+	// A hit within COMBO_TIME of the last one carries the combo on.
 	public void HitEnemy()
 	{
 		mHitEnemyCount++;
+		mCombo = Time.time - mLastHitTime <= COMBO_TIME ? mCombo + 1 : 1;
+		mLastHitTime = Time.time;
+		mMaxCombo = Mathf.Max(mMaxCombo, mCombo);
+	}
+
+	// A pick-up collected: counted by its loot type, with the cash it gave.
+	public void PickUp(LootType type, int cash)
+	{
+		mPickNum[type] = GetPickNum(type) + 1;
+		mPickupCash += cash;
+	}
+
+	public int GetPickNum(LootType type)
+	{
+		int count;
+		mPickNum.TryGetValue(type, out count);
+		return count;
+	}
+
+	public int GetPickupCash()
+	{
+		return mPickupCash;
+	}
+
+	public int GetMaxCombo()
+	{
+		return mMaxCombo;
+	}
+
+	public int GetAttackCount()
+	{
+		return mAttackCount;
+	}
+
+	public int GetHitEnemyCount()
+	{
+		return mHitEnemyCount;
+	}
+
+	public float GetTotalMoveDistance()
+	{
+		return mTotalMoveDistance;
 	}
 }

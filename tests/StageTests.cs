@@ -7,11 +7,18 @@ public class StageTests
 	// Enters the host's stage as `level` does, with this save's battle items.
 	private static GameWorld Enter(string itemCounts)
 	{
+		return EnterWithSave("mItemCounts=" + itemCounts);
+	}
+
+	// Enters the host's stage as `level` does after the menu's start, with these lines of the save.
+	internal static GameWorld EnterWithSave(string save)
+	{
 		Play.NewScene();
-		File.WriteAllText(Path.Combine(Application.persistentDataPath, UserStateFile.FILE_NAME), "mItemCounts=" + itemCounts + "\nEND\n");
+		File.WriteAllText(Path.Combine(Application.persistentDataPath, UserStateFile.FILE_NAME), save + "\nEND\n");
 		GameApp.GetInstance().GetUserState().Init();
 		GameApp.GetInstance().Load();
 		GameDataManager.GetInstance().Init();
+		MissionManager.GetInstance().Init();
 		MainMenuScene.RegisterPrefabs();
 		StageScenes.RegisterPrefabs();
 		Object.Instantiate(Resources.Load("UI/Common/LoadingUI/Prefab/LoadingUI"));
@@ -21,7 +28,7 @@ public class StageTests
 		return GameApp.GetInstance().GetGameWorld();
 	}
 
-	private static void Hold(KeyCode key, int frames)
+	internal static void Hold(KeyCode key, int frames)
 	{
 		UnityStandIn.HoldKey(key, frames);
 		Play.Frames(frames);

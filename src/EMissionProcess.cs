@@ -1,0 +1,6 @@
+public enum EMissionProcess
+{
+	NORMAL,
+	SUCCESS,
+	FAIL
+}

@@ -1,0 +1,5 @@
+public enum ERobotType
+{
+	DEFENDER,
+	PROTECTED_NPC
+}

@@ -1,0 +1,4 @@
+public enum EVehicleType
+{
+	LONG_SWORD
+}

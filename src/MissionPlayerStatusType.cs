@@ -1,0 +1,11 @@
+public enum MissionPlayerStatusType
+{
+	NO_MISSION,
+	HP,
+	PRECISION,
+	PROTECTED_ITEM_HP,
+	COMBO,
+	MOVE_DISTANCE,
+	TIME,
+	DAMAGE_TO_BOSS
+}
