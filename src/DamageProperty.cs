@@ -14,6 +14,7 @@ public class DamageProperty
 	public float buff;
 	public Vector3 hitForce;
 	public Vector3 hitpoint;
+	public VehicleWeapon vehicleWeapon;
 
 	public DamageProperty(GameUnit attacker, int damage) : this(attacker, damage, PlayerDamageType.NORMAL)
 	{

@@ -7,4 +7,6 @@ public static class DataSheetName
 	public const string ENEMIES = "Enemies";
 	public const string STAGES = "Stages";
 	public const string VEHICLE = "Vehicle";
+	public const string MISSIONS = "Missions";
+	public const string ROBOTS = "Robots";
 }

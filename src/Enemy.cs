@@ -430,6 +430,10 @@ public class Enemy : GameUnit
 			hp = 0;
 			AddCashAndExpToPlayer();
 			mGameWorld.TotalEnemyKilled++;
+			if (dp.vehicleWeapon != null)
+			{
+				dp.vehicleWeapon.OnKillEnemy();
+			}
 			ChangeToDeadState();
 		}
 	}

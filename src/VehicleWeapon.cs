@@ -37,7 +37,13 @@ public class VehicleWeapon : Object
 	{
 		DamageProperty dp = new DamageProperty(mPlayer, (int)mDamage, mDamageType);
 		dp.isLocal = mPlayer.IsLocal();
+		dp.vehicleWeapon = this;
 		return dp;
+	}
+
+	public void OnKillEnemy()
+	{
+		MissionManager.GetInstance().OnVehicleKillEnemy(mPlayer.mVehicle.VehicleType, mWeaponType);
 	}
 
 	public bool CoolDown()

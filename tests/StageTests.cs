@@ -18,6 +18,7 @@ public class StageTests
 		GameApp.GetInstance().GetUserState().Init();
 		GameApp.GetInstance().Load();
 		GameDataManager.GetInstance().Init();
+		MissionManager.GetInstance().Init();
 		MainMenuScene.RegisterPrefabs();
 		StageScenes.RegisterPrefabs();
 		BossStageScene.RegisterPrefabs();
@@ -29,7 +30,7 @@ public class StageTests
 		return GameApp.GetInstance().GetGameWorld();
 	}
 
-	private static void Hold(KeyCode key, int frames)
+	internal static void Hold(KeyCode key, int frames)
 	{
 		UnityStandIn.HoldKey(key, frames);
 		Play.Frames(frames);
