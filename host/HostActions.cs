@@ -120,6 +120,11 @@ public static class HostActions
 		{
 			sb.Append(" @ ").Append(t.position);
 		}
+		Renderer renderer = t.GetComponent<Renderer>();
+		if (renderer != null && renderer.sharedMaterial != null)
+		{
+			sb.Append(" {").Append(renderer.sharedMaterial.shader.name).Append('}');
+		}
 		Animation animation = t.GetComponent<Animation>();
 		foreach (AnimationState state in animation == null ? new AnimationState[0] : (IEnumerable)animation)
 		{

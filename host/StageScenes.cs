@@ -23,6 +23,7 @@ public static class StageScenes
 		Point("EnemySpawn1", new Vector3(0f, 0f, 12f));
 		Point("EnemySpawn2", new Vector3(6f, 0f, 40f));
 		MissionScenes.Build();
+		PickUpScenes.Build();
 		new GameObject("Main").AddComponent<MainScript>();
 	}
 

@@ -1,8 +1,10 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public class AchievementManager
 {
 	private bool mRegisterAchieved;
+	private List<int> mPickupIDList = new List<int>();
 
 	public void LateInit()
 	{
@@ -16,5 +18,11 @@ public class AchievementManager
 			mRegisterAchieved = true;
 			Debug.Log("[Achievement] Register an account");
 		}
+	}
+
+	public void AddPickupIDList(int id)
+	{
+		mPickupIDList.Add(id);
+		Debug.Log("[Achievement] Kill-streak pick-ups: " + mPickupIDList.Count);
 	}
 }

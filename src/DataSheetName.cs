@@ -9,4 +9,6 @@ public static class DataSheetName
 	public const string VEHICLE = "Vehicle";
 	public const string MISSIONS = "Missions";
 	public const string ROBOTS = "Robots";
+	public const string PICK_UP_CAP = "PickUpCap";
+	public const string PICK_UP_DATA = "PickUpData";
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// The player of this device, steered by the keys: W/S/A/D move, the arrows turn, Space fires, 1-4 use the battle items, V and B call the Long Sword and the ATV.
+// The player of this device, steered by the keys: W/S/A/D move, the arrows turn, Space fires, 1-4 use the battle items.
 public class LocalPlayer : Player
 {
 	private const float TURN_SPEED = 90f;
@@ -33,14 +33,6 @@ public class LocalPlayer : Player
 			{
 				UseItem(slot);
 			}
-		}
-		if (Input.GetKeyDown(KeyCode.V))
-		{
-			CallVehicle(EVehicleType.LONG_SWORD);
-		}
-		else if (Input.GetKeyDown(KeyCode.B))
-		{
-			CallVehicle(EVehicleType.ATV_MINI);
 		}
 		base.Loop(deltaTime);
 		if (InstructionObject != null && InstructionTarget != null)

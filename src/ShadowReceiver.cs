@@ -26,6 +26,11 @@ public class ShadowReceiver : MonoBehaviour
         Init();
     }
 
+    void Start()
+    {
+        ChangeTexture();
+    }
+
     /// <summary>
     /// Tolerance of 0.01, used to tell whether a scale is uniform.
     /// </summary>

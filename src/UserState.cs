@@ -171,6 +171,7 @@ public class UserState
 	public GunId GetSelectedGun() { return mSelectedGun; }
 	public float GetEnegy() { return mEnegy; }
 	public void UseEnegy(float value) { mEnegy = Math.Max(0f, mEnegy - value); }
+	public void AddEnegy(float value) { mEnegy += value; }
 	public int GetCash() { return mCash; }
 	public void AddCash(int cash) { mCash += cash; }
 	public int GetExp() { return mExp; }

@@ -17,11 +17,11 @@ public class VehicleTests
 		}
 	}
 
-	// Calls the vehicle with its key and runs frames till the player sits on it.
-	private static LocalPlayer Ride(GameWorld world, KeyCode key)
+	// Calls the vehicle, as its pick-up does, and runs frames till the player sits on it.
+	private static LocalPlayer Ride(GameWorld world, EVehicleType type)
 	{
 		LocalPlayer player = world.GetLocalPlayer();
-		HostActions.Run("key " + key);
+		player.CallVehicle(type);
 		Assert.True(Play.Until(() => player.GetTransform().parent != null));
 		return player;
 	}
@@ -47,7 +47,7 @@ public class VehicleTests
 	public void TheCalledLongSwordCarriesItsRiderWhoseTwinRifleKillsTheEnemyAheadTillTheRideIsOver()
 	{
 		GameWorld world = StageTests.Enter(StageScenes.STAGE, "");
-		LocalPlayer player = Ride(world, KeyCode.V);
+		LocalPlayer player = Ride(world, EVehicleType.LONG_SWORD);
 		Transform vehicle = player.mVehicle.GetTransform();
 		Assert.IsType<VehicleLongSword>(player.mVehicle);
 		Assert.Equal(EPlayerVehicleState.CARRIER, player.mVehicleState);
@@ -78,7 +78,7 @@ public class VehicleTests
 		energy.skillType = SkillsType.VEHICLE_ENERGY;
 		energy.data = 0.5f;
 		world.GetLocalPlayer().GetSkills().AddSkill(energy);
-		LocalPlayer player = Ride(world, KeyCode.V);
+		LocalPlayer player = Ride(world, EVehicleType.LONG_SWORD);
 		Vehicle vehicle = player.mVehicle;
 		float end = vehicle.GetDeadTime();
 		Assert.InRange(end - Time.time, 29.9f, 30f);
@@ -97,7 +97,7 @@ public class VehicleTests
 		Assert.NotNull(GameObject.Find("RPG_EXP_87(Clone)"));
 		Assert.Null(player.GetTransform().parent);
 		Assert.True(Play.Until(() => player.mVehicle == null));
-		HostActions.Run("key V");
+		player.CallVehicle(EVehicleType.LONG_SWORD);
 		Assert.True(Play.Until(() => player.GetTransform().parent != null));
 		Play.Seconds(29.8f);
 		Assert.NotNull(player.GetTransform().parent);
@@ -109,7 +109,7 @@ public class VehicleTests
 	public void APassengerFiresTheTurretBarrelByBarrelAndIsPutDownWhenTheLongSwordIsDestroyed()
 	{
 		GameWorld world = StageTests.Enter(StageScenes.STAGE, "");
-		VehicleLongSword longSword = Ride(world, KeyCode.V).mVehicle as VehicleLongSword;
+		VehicleLongSword longSword = Ride(world, EVehicleType.LONG_SWORD).mVehicle as VehicleLongSword;
 		Player passenger = NewPlayer(new RemotePlayer(), new Vector3(2f, 0f, 0f));
 		passenger.GetOnCannon(longSword);
 		for (int i = 0; i < 30; i++)
@@ -143,7 +143,7 @@ public class VehicleTests
 	public void TheATVSawCutsTheEnemyThatComesNearAndLeavesTheFarOne()
 	{
 		GameWorld world = StageTests.Enter(StageScenes.STAGE, "");
-		LocalPlayer player = Ride(world, KeyCode.B);
+		LocalPlayer player = Ride(world, EVehicleType.ATV_MINI);
 		Assert.IsType<VehicleATVMini>(player.mVehicle);
 		Assert.True(Play.Until(() => Enemy(world, "Enemy_1").Hp < 300));
 		Assert.Equal(250, Enemy(world, "Enemy_1").Hp);
@@ -173,10 +173,10 @@ public class VehicleTests
 			GameApp.GetInstance().CreateNetwork(ServerStandIn.HOST, ServerStandIn.GAME_PORT);
 			GameWorld world = StageTests.Enter(StageScenes.STAGE, "");
 			world.GetRemotePlayers().Add(NewPlayer(new Remote(7), new Vector3(0f, 0f, 2f)) as RemotePlayer);
-			Player player = Ride(world, KeyCode.B);
+			Player player = Ride(world, EVehicleType.ATV_MINI);
 			player.OnHit(new DamageProperty(Enemy(world, "Enemy_1"), 5000));
 			Assert.True(Play.Until(() => player.mVehicle == null));
-			Ride(world, KeyCode.B);
+			Ride(world, EVehicleType.ATV_MINI);
 			Play.Seconds(15.1f);
 			Predicate isVehicle = p => p.id == RequestID.PLAYER_GET_ON_VEHICLE || p.id == RequestID.VEHICLE_GET_OFF;
 			Assert.True(SpinWait.SpinUntil(() => ServerStandIn.Game.GetReceived().FindAll(isVehicle).Count == 4, 5000));

@@ -84,6 +84,11 @@ namespace UnityEngine
 			mProperties[propertyName] = matrix;
 		}
 
+		public Matrix4x4 GetMatrix(string propertyName)
+		{
+			return Get(propertyName, Matrix4x4.identity);
+		}
+
 		private T Get<T>(string propertyName, T fallback)
 		{
 			object value;
