@@ -13,6 +13,7 @@ public static class HostSetup
 		FriendScenes.RegisterPrefabs();
 		StageScenes.RegisterPrefabs();
 		BossStageScene.RegisterPrefabs();
+		LoadoutScenes.RegisterPrefabs();
 		UnityStandIn.RegisterScene(START_SCENE, MainMenuScene.Build);
 		Application.LoadLevel(START_SCENE);
 		HostActions.Frames(2);

@@ -10,6 +10,7 @@ public static class MainMenuScene
 		camera.AddComponent<Camera>();
 
 		new GameObject("AdsManager").AddComponent<AdsScript>();
+		new GameObject(AndroidIAPPluginScript.CALLBACK_OBJECT).AddComponent<IAPRestoreScript>();
 
 		GameObject menu = new GameObject("MainMenu");
 		menu.SetActive(false);

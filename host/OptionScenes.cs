@@ -1,4 +1,4 @@
-// The option UI (its account page: register, login, forgotten password) as the Unity editor's prefab would hold it, and the MultiMenu scene (profile with the rename page, the between-missions screen with its Friends button, the store): objects named as the code names them, public fields wired.
+// The option UI (its account page: register, login, forgotten password) as the Unity editor's prefab would hold it, and the MultiMenu scene (profile with the rename page, the between-missions screen with its Friends button, the store, the loadout): objects named as the code names them, public fields wired.
 using UnityEngine;
 
 public static class OptionScenes
@@ -84,6 +84,7 @@ public static class OptionScenes
 		iap.SetActive(false);
 		iap.AddComponent<IapScript>().MithrilPage = Page(iap, "MithrilPage", "Mithril");
 		iap.SetActive(true);
+		LoadoutScenes.BuildLoadout();
 	}
 
 	private static void BuildPlayerInfoUI()
@@ -119,7 +120,7 @@ public static class OptionScenes
 		return input;
 	}
 
-	private static GameObject Button(GameObject parent, string name, string text)
+	public static GameObject Button(GameObject parent, string name, string text)
 	{
 		GameObject button = Child(parent, name);
 		Child(button, "Label").AddComponent<UILabel>().text = text;

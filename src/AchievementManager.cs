@@ -3,6 +3,7 @@ using UnityEngine;
 public class AchievementManager
 {
 	private bool mRegisterAchieved;
+	private bool m5PerkAchieved;
 
 	public void LateInit()
 	{
@@ -15,6 +16,15 @@ public class AchievementManager
 		{
 			mRegisterAchieved = true;
 			Debug.Log("[Achievement] Register an account");
+		}
+	}
+
+	public void CheckAchievement_5Perk(int equippedPerkCount)
+	{
+		if (!m5PerkAchieved && equippedPerkCount >= 5)
+		{
+			m5PerkAchieved = true;
+			Debug.Log("[Achievement] Equip 5 perks");
 		}
 	}
 }

@@ -6,4 +6,10 @@ public static class DataSheetName
 	public const string WEAPONS = "Weapons";
 	public const string ENEMIES = "Enemies";
 	public const string STAGES = "Stages";
+	public const string PERKS = "Perks";
+	public const string KILLSTREAKS = "KillStreaks";
+	public const string RANKS = "Ranks";
+	public const string UNLOCKS = "Unlocks";
+	public const string ARMORS = "Armors";
+	public const string IAP_PACKS = "IAPPacks";
 }

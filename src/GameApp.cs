@@ -76,6 +76,7 @@ public class GameApp
 	{
 		mUserState.SetUserLanguage(LocalizationManager.GetInstance().currentLanguage);
 		mUserState.StoreItemCounts();
+		mUserState.StoreLoadout();
 		Directory.CreateDirectory(Application.persistentDataPath);
 		using (StreamWriter writer = new StreamWriter(GetSavePath()))
 		{

@@ -16,6 +16,7 @@ public class GameWorld
 	public const string PLAYER_PREFAB = "Player/Player";
 	public const string ENEMY_PREFAB_FOLDER = "Enemy/";
 	public const string HUD_PREFAB = "UI/HUD/Prefab/HUD";
+	public const string RESULT_PAGE_PREFAB = "UI/ResultPage/Prefab/ResultPageUI";
 	private const float GAME_OVER_DELAY = 3f;
 
 	private GameCamera mCamera;
@@ -91,9 +92,22 @@ public class GameWorld
 		else if ((mState == GameState.GameOverUILose || mState == GameState.GameOverUIWin) && !Exit && !mLeaving && Time.time - mStateTime > GAME_OVER_DELAY)
 		{
 			mLeaving = true;
-			LoadingUIScript.mInstance.ShowAfterMissionTip(mState, MissionType.NONE, mState == GameState.GameOverUIWin, false);
-			LoadLevel("StartMenu", ELevelType.MENU);
+			if (mState == GameState.GameOverUIWin)
+			{
+				Object.Instantiate(Resources.Load(RESULT_PAGE_PREFAB));
+			}
+			else
+			{
+				Leave();
+			}
 		}
+	}
+
+	// Back to the menu behind the stage end's loading tip.
+	public void Leave()
+	{
+		LoadingUIScript.mInstance.ShowAfterMissionTip(mState, MissionType.NONE, mState == GameState.GameOverUIWin, false);
+		LoadLevel("StartMenu", ELevelType.MENU);
 	}
 
 	public void LateLoop(float deltaTime)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 // Plain profile: every field of a plain type is saved by UserStateFile; mark session-only fields [NonSerialized].
 public class UserState
@@ -80,6 +81,13 @@ public class UserState
 	private int mMithril;
 	public int GetMithril() { return mMithril; }
 	public void BuyWithMithril(int price) { mMithril -= price; }
+
+	// A store pack's mithril: the pack sheet's row in IAPName order.
+	public void DeliverIAPItem(IAPName name)
+	{
+		mMithril += GameDataManager.GetInstance().GetGameDataTable(DataFileName.EQUIPMENT, DataSheetName.IAP_PACKS).GetInt((int)name, 1);
+		GameApp.GetInstance().Save();
+	}
 
 	// Purchases
 	private bool mFirstIapSuccess;
@@ -218,8 +226,97 @@ public class UserState
 				Weapon weapon = WeaponFactory.GetInstance().CreateWeapon(row);
 				mWeapons[weapon.GunID] = weapon;
 			}
+			foreach (string pair in mWeaponLevels.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				string[] gunAndLevel = pair.Split(':');
+				mWeapons[(GunId)Enum.Parse(typeof(GunId), gunAndLevel[0])].Level = int.Parse(gunAndLevel[1]);
+			}
 		}
 		return mWeapons;
+	}
+
+	// PvP: level, prestige, the loadout's perk and killstreak ids by slot ("id,…" in the save), the guns' levels ("gun:level,…")
+	private int mPvpLevel = 1;
+	private int mPrestige;
+	private string mPerkIds = "1,3,5,7,2";
+	private string mKillStreakIds = "1,2,3";
+	private string mWeaponLevels = string.Empty;
+	private OnlineCustomizeData mCustomize;
+	private PvpSkillManager mPvpSkillManager;
+	private List<Rank> mRanks;
+	private List<Armor>[] mArmor;
+	public PvpSkillManager GetPvpSkillManager() { return mPvpSkillManager ?? (mPvpSkillManager = new PvpSkillManager()); }
+	public int GetLowestPrestigeForPerk(int slot) { return Global.PERK_SLOT_PRESTIGE[slot]; }
+	public Rank GetRank() { return GetRankList()[mPvpLevel - 1]; }
+	public void ChangePerk(short oldId, int newId) { Debug.Log("[Loadout] Perk " + oldId + " -> " + newId); }
+	public void ChangeKillStreak(short oldId, int newId) { Debug.Log("[Loadout] Kill streak " + oldId + " -> " + newId); }
+
+	// The perk slots open at the user's prestige; the others wait for theirs.
+	public OnlineCustomizeData GetCurrentCustomize()
+	{
+		if (mCustomize == null)
+		{
+			mCustomize = new OnlineCustomizeData();
+			mCustomize.mPvpSkillIdArray = Array.ConvertAll(mPerkIds.Split(','), short.Parse)[..Array.FindAll(Global.PERK_SLOT_PRESTIGE, prestige => prestige <= mPrestige).Length];
+			mCustomize.mAwardSkillIdArray = Array.ConvertAll(mKillStreakIds.Split(','), short.Parse);
+		}
+		return mCustomize;
+	}
+
+	public void StoreLoadout()
+	{
+		if (mCustomize != null)
+		{
+			string[] perks = mPerkIds.Split(',');
+			Array.Copy(Array.ConvertAll(mCustomize.mPvpSkillIdArray, id => id.ToString()), perks, mCustomize.mPvpSkillIdArray.Length);
+			mPerkIds = string.Join(",", perks);
+			mKillStreakIds = string.Join(",", mCustomize.mAwardSkillIdArray);
+		}
+		if (mWeapons != null)
+		{
+			List<string> levels = new List<string>();
+			foreach (Weapon weapon in mWeapons.Values)
+			{
+				levels.Add(weapon.GunID + ":" + weapon.Level);
+			}
+			mWeaponLevels = string.Join(",", levels);
+		}
+	}
+
+	public List<Rank> GetRankList()
+	{
+		if (mRanks == null)
+		{
+			mRanks = new List<Rank>();
+			GameDataTable config = GameDataManager.GetInstance().GetGameDataTable(DataFileName.EQUIPMENT, DataSheetName.RANKS);
+			for (int row = 0; row < config.Count; row++)
+			{
+				Rank rank = new Rank();
+				rank.rankID = config.GetInt(row, 0);
+				rank.rankName = config.GetString(row, 1);
+				mRanks.Add(rank);
+			}
+		}
+		return mRanks;
+	}
+
+	public List<Armor>[] GetArmor()
+	{
+		if (mArmor == null)
+		{
+			mArmor = new List<Armor>[(int)BodyType.MaxNum];
+			for (int i = 0; i < mArmor.Length; i++)
+			{
+				mArmor[i] = new List<Armor>();
+			}
+			GameDataTable config = GameDataManager.GetInstance().GetGameDataTable(DataFileName.EQUIPMENT, DataSheetName.ARMORS);
+			for (int row = 0; row < config.Count; row++)
+			{
+				Armor armor = new Armor(config, row);
+				mArmor[(int)armor.GetArmorType()].Add(armor);
+			}
+		}
+		return mArmor;
 	}
 
 	public void Init()

@@ -14,6 +14,9 @@ public abstract class Weapon : Object
 		FREQUENCY = 4,
 		RANGE = 5,
 		ENEGY = 6,
+		UPGRADE_PRICE = 7,
+		DAMAGE_UP = 8,
+		INFO = 9,
 	}
 
 	protected Player player;
@@ -30,6 +33,14 @@ public abstract class Weapon : Object
 	protected Vector3 aimTarget;
 	protected bool attacked;
 	protected float lastAttackTime;
+	protected int upgradePrice;
+	protected float damageUp;
+
+	public int UnlockPVPLevel;
+	public LevelID UnlockLevel;
+	public string Info;
+
+	public int Level { get; set; } = 1;
 
 	public GunId GunID
 	{
@@ -59,6 +70,44 @@ public abstract class Weapon : Object
 		attackFrenquency = config.GetFloat(row, (int)EWeaponColumn.FREQUENCY);
 		range = config.GetFloat(row, (int)EWeaponColumn.RANGE);
 		enegyConsume = config.GetFloat(row, (int)EWeaponColumn.ENEGY);
+		upgradePrice = config.GetInt(row, (int)EWeaponColumn.UPGRADE_PRICE);
+		damageUp = config.GetFloat(row, (int)EWeaponColumn.DAMAGE_UP);
+		Info = config.GetString(row, (int)EWeaponColumn.INFO);
+		UnlockLevel = LevelID.GetUnlock(gunID.ToString(), out UnlockPVPLevel);
+	}
+
+	// Going up from a level costs that level times the upgrade price.
+	public int GetUpgradePriceToLevel(int oldLevel, int newLevel)
+	{
+		int price = 0;
+		for (int level = oldLevel; level < newLevel; level++)
+		{
+			price += level * upgradePrice;
+		}
+		return price;
+	}
+
+	// One level up, no further than the plan's level.
+	public void UpgradeByPlan(int planLevel)
+	{
+		if (Level < planLevel)
+		{
+			Level++;
+		}
+	}
+
+	// A stat at an upgrade level: damage grows by its step each level; the others stay.
+	public float GetStat(EWeaponColumn stat, int level)
+	{
+		switch (stat)
+		{
+		case EWeaponColumn.DAMAGE:
+			return damage + (level - 1) * damageUp;
+		case EWeaponColumn.FREQUENCY:
+			return attackFrenquency;
+		default:
+			return range;
+		}
 	}
 
 	public virtual void Init(Player player)
@@ -117,7 +166,7 @@ public abstract class Weapon : Object
 
 	protected DamageProperty CreateDamageProperty()
 	{
-		DamageProperty dp = new DamageProperty(player, (int)damage, damageType);
+		DamageProperty dp = new DamageProperty(player, (int)GetStat(EWeaponColumn.DAMAGE, Level), damageType);
 		dp.isLocal = player.IsLocal();
 		dp.wType = GetWeaponType();
 		dp.weaponid = gunID;

@@ -1,0 +1,9 @@
+public enum BodyType
+{
+	Head,
+	Body,
+	Arm,
+	Foot,
+	Bag,
+	MaxNum
+}

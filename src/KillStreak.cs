@@ -1,0 +1,4 @@
+// A killstreak reward skill.
+public class KillStreak : PvpSkill
+{
+}
