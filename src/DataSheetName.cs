@@ -9,4 +9,10 @@ public static class DataSheetName
 	public const string VEHICLE = "Vehicle";
 	public const string MISSIONS = "Missions";
 	public const string ROBOTS = "Robots";
+	public const string PERKS = "Perks";
+	public const string KILLSTREAKS = "KillStreaks";
+	public const string RANKS = "Ranks";
+	public const string UNLOCKS = "Unlocks";
+	public const string ARMORS = "Armors";
+	public const string IAP_PACKS = "IAPPacks";
 }

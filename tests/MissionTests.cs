@@ -39,7 +39,8 @@ public class MissionTests
 	private static void AssertWonAndBackAtTheMenu(GameWorld world)
 	{
 		Assert.Equal(GameState.GameOverUIWin, world.State);
-		Assert.Contains("[Loading] GameOverUIWin", Play.Output(() => Play.Seconds(3.2f)));
+		Play.Seconds(3.2f);
+		Assert.Contains("[Loading] GameOverUIWin", Play.Output(() => { ResultPageUI.mInstance.Exit(); Play.Frames(1); }));
 		Assert.Equal("StartMenu", Application.loadedLevelName);
 		Assert.Empty(UnityStandIn.Exceptions);
 	}
