@@ -15,6 +15,7 @@ public static class HostSetup
 		BossStageScene.RegisterPrefabs();
 		VehicleScenes.RegisterPrefabs();
 		PickUpScenes.RegisterPrefabs();
+		LoadoutScenes.RegisterPrefabs();
 		UnityStandIn.RegisterScene(START_SCENE, MainMenuScene.Build);
 		Application.LoadLevel(START_SCENE);
 		HostActions.Frames(2);

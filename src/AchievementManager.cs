@@ -5,6 +5,7 @@ public class AchievementManager
 {
 	private bool mRegisterAchieved;
 	private List<int> mPickupIDList = new List<int>();
+	private bool m5PerkAchieved;
 
 	public void LateInit()
 	{
@@ -24,5 +25,14 @@ public class AchievementManager
 	{
 		mPickupIDList.Add(id);
 		Debug.Log("[Achievement] Kill-streak pick-ups: " + mPickupIDList.Count);
+	}
+
+	public void CheckAchievement_5Perk(int equippedPerkCount)
+	{
+		if (!m5PerkAchieved && equippedPerkCount >= 5)
+		{
+			m5PerkAchieved = true;
+			Debug.Log("[Achievement] Equip 5 perks");
+		}
 	}
 }

@@ -11,4 +11,10 @@ public static class DataSheetName
 	public const string ROBOTS = "Robots";
 	public const string PICK_UP_CAP = "PickUpCap";
 	public const string PICK_UP_DATA = "PickUpData";
+	public const string PERKS = "Perks";
+	public const string KILLSTREAKS = "KillStreaks";
+	public const string RANKS = "Ranks";
+	public const string UNLOCKS = "Unlocks";
+	public const string ARMORS = "Armors";
+	public const string IAP_PACKS = "IAPPacks";
 }

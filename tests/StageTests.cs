@@ -24,6 +24,7 @@ public class StageTests
 		BossStageScene.RegisterPrefabs();
 		VehicleScenes.RegisterPrefabs();
 		PickUpScenes.RegisterPrefabs();
+		LoadoutScenes.RegisterPrefabs();
 		Object.Instantiate(Resources.Load("UI/Common/LoadingUI/Prefab/LoadingUI"));
 		Object.DontDestroyOnLoad(new GameObject("_EffectRoot").AddComponent<EffectPool>().gameObject);
 		GameApp.GetInstance().CreateGameAppScript();
