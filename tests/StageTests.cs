@@ -28,6 +28,7 @@ public class StageTests
 		Object.Instantiate(Resources.Load("UI/Common/LoadingUI/Prefab/LoadingUI"));
 		Object.DontDestroyOnLoad(new GameObject("_EffectRoot").AddComponent<EffectPool>().gameObject);
 		GameApp.GetInstance().CreateGameAppScript();
+		UnityStandIn.RegisterScene("StartMenu", delegate { Play.MainCamera(); });
 		HostActions.Run("level " + level);
 		return GameApp.GetInstance().GetGameWorld();
 	}
