@@ -14,6 +14,7 @@ public static class HostSetup
 		StageScenes.RegisterPrefabs();
 		BossStageScene.RegisterPrefabs();
 		VehicleScenes.RegisterPrefabs();
+		OnlineStageScene.RegisterPrefabs();
 		UnityStandIn.RegisterScene(START_SCENE, MainMenuScene.Build);
 		Application.LoadLevel(START_SCENE);
 		HostActions.Frames(2);

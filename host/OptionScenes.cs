@@ -84,6 +84,7 @@ public static class OptionScenes
 		iap.SetActive(false);
 		iap.AddComponent<IapScript>().MithrilPage = Page(iap, "MithrilPage", "Mithril");
 		iap.SetActive(true);
+		new GameObject("Lobby").AddComponent<LobbyScript>();
 	}
 
 	private static void BuildPlayerInfoUI()

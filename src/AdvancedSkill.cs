@@ -11,6 +11,10 @@ public class AdvancedSkill
 		WAIT_TIME
 	}
 
+	public enum EMissleType
+	{
+	}
+
 	public enum ESkillColumn
 	{
 		ID = 0,

@@ -17,6 +17,7 @@ public class GameApp
 	private UserState mUserState = new UserState();
 	private NetworkManager mNetworkManager;
 	private WWWManager mWWWManager = new WWWManager();
+	private UIStateManager mUIStateManager = new UIStateManager();
 
 	public static GameApp GetInstance()
 	{
@@ -177,6 +178,11 @@ public class GameApp
 	public NetworkManager GetNetworkManager()
 	{
 		return mNetworkManager;
+	}
+
+	public UIStateManager GetUIStateManager()
+	{
+		return mUIStateManager;
 	}
 
 	public WWWManager GetWWWManager()

@@ -1,8 +1,9 @@
 using System.Collections;
 using System.Collections.Generic;
+using FinalSpeedSchema;
 using UnityEngine;
 
-// The running stage: the players, the enemies of the stage sheet's rows for this scene, the camera, the HUD and the missions with their robots, protected items and radar points.
+// The running stage: the players, the enemies of the stage sheet's rows for this scene, the camera, the HUD and the missions with their robots, protected items and radar points; online, the other players of the room, the online HUD and the VS rules.
 public class GameWorld
 {
 	public enum EStageColumn
@@ -16,6 +17,7 @@ public class GameWorld
 	public const string PLAYER_PREFAB = "Player/Player";
 	public const string ENEMY_PREFAB_FOLDER = "Enemy/";
 	public const string HUD_PREFAB = "UI/HUD/Prefab/HUD";
+	public const string HUD_ONLINE_PREFAB = "UI/HUD/Prefab/HUDOnline";
 	private const float GAME_OVER_DELAY = 3f;
 
 	private GameCamera mCamera;
@@ -30,6 +32,10 @@ public class GameWorld
 	private List<RadarPoint> mRadarPoints = new List<RadarPoint>();
 	private List<Robot> mRobots = new List<Robot>();
 	private List<ProtectedItem> mProtectedItems = new List<ProtectedItem>();
+	private Vector3 mSentPosition;
+	private float mSentAngle = float.NaN;
+	public BattleInfo BattleInfo = new BattleInfo();
+	public VsModeLogic VsBattleLogic;
 
 	public int TotalEnemyKilled { get; set; }
 
@@ -48,7 +54,11 @@ public class GameWorld
 		mLocalPlayer.Init(playerObject, GameApp.GetInstance().GetUserState());
 		mCamera = new GameCamera();
 		mCamera.ChangeTarget(playerObject.transform);
-		Object.Instantiate(Resources.Load(HUD_PREFAB));
+		Object.Instantiate(Resources.Load(GameApp.GetInstance().GetGameMode().IsMultiPlayer() ? HUD_ONLINE_PREFAB : HUD_PREFAB));
+		if (GameApp.GetInstance().GetGameMode().IsVSMode())
+		{
+			VsBattleLogic = new VsModeLogic();
+		}
 
 		GameDataTable stage = GameDataManager.GetInstance().GetGameDataTable(DataFileName.EQUIPMENT, DataSheetName.STAGES);
 		for (int row = 0; row < stage.Count; row++)
@@ -92,7 +102,11 @@ public class GameWorld
 				item.Loop(deltaTime);
 			}
 			MissionManager.GetInstance().Loop();
-			if (!mLocalPlayer.InPlayingState())
+			if (GameApp.GetInstance().GetGameMode().IsMultiPlayer())
+			{
+				LoopOnline();
+			}
+			else if (!mLocalPlayer.InPlayingState())
 			{
 				SetGameState(GameState.GameOverUILose);
 			}
@@ -102,6 +116,74 @@ public class GameWorld
 			mLeaving = true;
 			LoadingUIScript.mInstance.ShowAfterMissionTip(mState, MissionType.NONE, mState == GameState.GameOverUIWin, false);
 			LoadLevel("StartMenu", ELevelType.MENU);
+		}
+	}
+
+	// Online a death waits for the rebirth button, and the local player's pose goes to the room whenever it changes.
+	private void LoopOnline()
+	{
+		HUDOnline hud = (HUDOnline)HUDBase.instance;
+		if (!mLocalPlayer.InPlayingState() && !hud.RebirthOnline.activeSelf)
+		{
+			hud.HideWhenWaitingRebirth();
+			hud.RebirthOnline.SetActive(true);
+		}
+		Transform body = mLocalPlayer.GetTransform();
+		if (body.position != mSentPosition || body.eulerAngles.y != mSentAngle)
+		{
+			mSentPosition = body.position;
+			mSentAngle = body.eulerAngles.y;
+			GameApp.GetInstance().GetNetworkManager().SendRequest(new SendTransformStateRequest(mSentPosition, body.eulerAngles));
+		}
+	}
+
+	// A packet of the room: this player's team, a new player (shown at the spawn), or another player's in-battle packet, relayed with the sender's id before its body.
+	public void OnPacket(ReceivedPacket packet)
+	{
+		BytesBuffer body = packet.body;
+		if (packet.id == RequestID.GET_SCENE_STATE)
+		{
+			mLocalPlayer.Team = (TeamName)body.ReadByte();
+			return;
+		}
+		if (packet.id == RequestID.NEW_PLAYER)
+		{
+			Transform spawn = GameObject.Find(PLAYER_SPAWN).transform;
+			RemotePlayer player = new RemotePlayer();
+			player.Init(Object.Instantiate(Resources.Load(PLAYER_PREFAB), spawn.position, spawn.rotation) as GameObject, body.ReadInt(), body.ReadString(), (TeamName)body.ReadByte());
+			player.GetObject().name = "RemotePlayer_" + player.Name;
+			mRemotePlayers.Add(player);
+			mSentAngle = float.NaN;
+			return;
+		}
+		RemotePlayer sender = GetPlayerByUserID(body.ReadInt()) as RemotePlayer;
+		if (sender == null)
+		{
+			return;
+		}
+		switch (packet.id)
+		{
+		case (int)ENetworkEvent.POSITION_STATE_REQUEST:
+			sender.GetTransform().position = new Vector3(body.ReadShort(), body.ReadShort(), body.ReadShort()) / 10f;
+			sender.GetTransform().eulerAngles = new Vector3(0f, body.ReadShort() / 10f, 0f);
+			break;
+		case RequestID.PLAYER_HIT_PLAYER:
+			if (body.ReadInt() == mLocalPlayer.GetChannelID())
+			{
+				body.ReadByte();
+				mLocalPlayer.OnHit(new DamageProperty(sender, (int)GameApp.GetInstance().GetUserState().GetWeapons()[(GunId)body.ReadByte()].Damage));
+			}
+			break;
+		case RequestID.CHANGE_POINT_CONTROLLER:
+			VsBattleLogic.GetPoint(body.ReadByte()).Controller = (TeamName)body.ReadByte();
+			break;
+		case RequestID.PLAYER_REBIRTH:
+			sender.Rebirth();
+			break;
+		case RequestID.LEAVE_ROOM:
+			mRemotePlayers.Remove(sender);
+			Object.Destroy(sender.GetObject());
+			break;
 		}
 	}
 
@@ -128,6 +210,22 @@ public class GameWorld
 	public List<RemotePlayer> GetRemotePlayers()
 	{
 		return mRemotePlayers;
+	}
+
+	public Player GetPlayerByUserID(int userID)
+	{
+		return mLocalPlayer.GetChannelID() == userID ? mLocalPlayer : mRemotePlayers.Find(p => p.GetChannelID() == userID);
+	}
+
+	public Player GetPlayerByObject(GameObject obj)
+	{
+		return mLocalPlayer.GetObject() == obj ? mLocalPlayer : mRemotePlayers.Find(p => p.GetObject() == obj);
+	}
+
+	// The battle's cash and experience are already the user's: they go to the save.
+	public void SubmitBattleScores()
+	{
+		GameApp.GetInstance().Save();
 	}
 
 	public Hashtable GetEnemies()

@@ -2,11 +2,15 @@ using UnityEngine;
 
 public class HUDBase : MonoBehaviour
 {
+	public const string BUNDLE_KEY_HUD_TYPE = "HUDType";
+
 	public static HUDBase instance;
 
 	public UILabel m_PlayerHpLabel;
 	public UIAim m_Aim;
 	public GameObject m_VehicleGetOff;
+	protected HUDType mType;
+	private BattleSubHUD mSubHUD;
 
 	void Awake()
 	{
@@ -18,9 +22,42 @@ public class HUDBase : MonoBehaviour
 		OnUIUpdate();
 	}
 
+	// Opens the HUD with the values of its bundle.
+	protected virtual void OnInit(GameUIBundle bundle)
+	{
+	}
+
+	public void LoadSubUI(BattleSubHUD subHUD)
+	{
+		mSubHUD = subHUD;
+	}
+
+	public void CloseAll()
+	{
+		mSubHUD = null;
+	}
+
+	// The crosshair shows while the player is in play; Hide takes it off for the frame.
 	protected virtual void OnUIUpdate()
 	{
 		UpdatePlayerHP();
+		if (m_Aim != null)
+		{
+			m_Aim.gameObject.SetActive(GameApp.GetInstance().GetGameWorld().GetLocalPlayer().InPlayingState());
+		}
+	}
+
+	public void Hide()
+	{
+		if (m_Aim != null)
+		{
+			m_Aim.gameObject.SetActive(false);
+		}
+	}
+
+	public virtual void HideWhenWaitingRebirth()
+	{
+		Hide();
 	}
 
 	public void HideShowVehicleGetOff(bool show)

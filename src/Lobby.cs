@@ -22,4 +22,6 @@ public class Lobby
 	public bool FirstBossChallenge { get; set; }
 	public void SetCurrentRoomID(int roomID) { mCurrentRoomID = roomID; }
 	public int GetChannelID() { return mChannelID; }
+	// The player's channel on the game server is its online user id.
+	public void SetChannelID(int channelID) { mChannelID = channelID; }
 }

@@ -5,9 +5,12 @@ public class LobbyScript : MonoBehaviour, UIMsgListener
 {
 	public static LobbyScript mInstance;
 
+	// The lobby plays VS in the mode of the server type the login got.
 	void Awake()
 	{
 		mInstance = this;
+		GameApp.GetInstance().GetGameMode().TypeOfNetwork = NetworkType.VS;
+		GameApp.GetInstance().GetGameMode().ModePlay = (Mode)Lobby.GetInstance().CurrentServerType;
 	}
 
 	public void CheckFriendNotify()

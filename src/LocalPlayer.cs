@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// The player of this device, steered by the keys: W/S/A/D move, the arrows turn, Space fires, 1-4 use the battle items, V and B call the Long Sword and the ATV.
+// The player of this device, steered by the keys: W/S/A/D move, the arrows turn, Space fires, 1-4 use the battle items, V and B call the Long Sword and the ATV, F raises the void's shield.
 public class LocalPlayer : Player
 {
 	private const float TURN_SPEED = 90f;
@@ -42,11 +42,27 @@ public class LocalPlayer : Player
 		{
 			CallVehicle(EVehicleType.ATV_MINI);
 		}
+		else if (Input.GetKeyDown(KeyCode.F))
+		{
+			mSwVoid = mSwVoid ?? new SwVoidHeavy(this);
+			mSwVoid.UseSkill();
+		}
 		base.Loop(deltaTime);
 		if (InstructionObject != null && InstructionTarget != null)
 		{
 			InstructionObject.LookAt(InstructionTarget);
 		}
+	}
+
+	public void SendRebirthRequest()
+	{
+		GameApp.GetInstance().GetNetworkManager().SendRequest(new PlayerRebirthRequest());
+		Rebirth();
+	}
+
+	public void OnQuitOnline()
+	{
+		StopFire();
 	}
 
 	private static float Axis(KeyCode positive, KeyCode negative)

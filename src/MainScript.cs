@@ -23,6 +23,7 @@ public class MainScript : MonoBehaviour {
 		
         if (GameApp.GetInstance().GetGameMode().IsMultiPlayer())
         {
+            networkMgr.SendRequest(new GetSceneStateRequest());
         }
 		bInit = true;
 	}

@@ -68,11 +68,20 @@ public class NetworkManager
 		}
 	}
 
-	// The game server answers the role login and the save upload with an ELogicServerResult byte (the upload's answer then carries its isRegist).
+	// The game server answers the role login and the save upload with an ELogicServerResult byte (the upload's answer then carries its isRegist); the room's packets go to the stage in play.
 	private void HandlePacket(ReceivedPacket packet)
 	{
+		if (packet.id != RequestID.ROLE_LOGIN && packet.id != RequestID.UPLOAD_DATA)
+		{
+			GameWorld world = GameApp.GetInstance().GetGameWorld();
+			if (world != null && world.State == GameState.Playing)
+			{
+				world.OnPacket(packet);
+			}
+			return;
+		}
 		MainMenu2DScript menu = MainMenu2DScript.mInstance;
-		if (menu == null || (packet.id != RequestID.ROLE_LOGIN && packet.id != RequestID.UPLOAD_DATA))
+		if (menu == null)
 		{
 			return;
 		}
@@ -87,6 +96,7 @@ public class NetworkManager
 		}
 		else if (packet.id == RequestID.ROLE_LOGIN)
 		{
+			Lobby.GetInstance().SetChannelID(GameApp.GetInstance().GetUserState().GetOnlineUserId());
 			menu.CorrectLogin();
 			menu.UploadDataLogic();
 		}

@@ -42,6 +42,8 @@ public class Player : GameUnit
 	public bool IsBoss;
 	public Vehicle mVehicle;
 	public EPlayerVehicleState mVehicleState;
+	public TeamName Team;
+	protected SwVoidHeavy mSwVoid;
 
 	public int Hp
 	{
@@ -257,12 +259,26 @@ public class Player : GameUnit
 			}
 			return;
 		}
+		ShieldScript shield = mSwVoid == null ? null : mSwVoid.GetShield();
+		if (shield != null && shield.shieldCurrentHP > 0)
+		{
+			shield.AbsorbDamage(dp.damage);
+			return;
+		}
 		hp = Mathf.Max(0, hp - dp.damage);
 		if (hp == 0)
 		{
 			StopFire();
 			SetState(DEAD_STATE);
 		}
+	}
+
+	// Back in play at the spawn with full HP.
+	public void Rebirth()
+	{
+		hp = maxHp;
+		entityTransform.position = GameObject.Find(GameWorld.PLAYER_SPAWN).transform.position;
+		SetState(IDLE_STATE);
 	}
 
 	// A kill heals a share of the max HP.

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 public class RemotePlayer : Player
 {
 	private RemotePlayerInterpolation mInterpolation = new RemotePlayerInterpolation();
@@ -7,12 +9,25 @@ public class RemotePlayer : Player
 		mGameUnitType = EGameUnitType.REMOTE_PLAYER;
 	}
 
+	// Another player of the room as the game server names it: its id, name and team, with full HP.
+	public void Init(GameObject gObject, int channelID, string name, TeamName team)
+	{
+		SetObject(gObject);
+		gObject.layer = PhysicsLayer.REMOTE_PLAYER;
+		cc = gObject.GetComponent<CharacterController>();
+		mChannelID = channelID;
+		Name = name;
+		Team = team;
+		hp = maxHp = BASE_HP;
+		SetState(IDLE_STATE);
+	}
+
 	public RemotePlayerInterpolation GetInterpolation()
 	{
 		return mInterpolation;
 	}
 
-	// No shield is in the battle yet to take a hit for the player.
+	// A void shield stands on its owner's client only: none covers another player here.
 	public bool IsInAnyShields(DamageProperty dp)
 	{
 		return false;

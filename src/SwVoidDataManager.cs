@@ -3,6 +3,10 @@ using UnityEngine;
 public class SwVoidDataManager
 {
 	public const string BOSS_MATERIAL = "Pickup/BossMaterial";
+	// The heavy void's shield: its HP, radius and time.
+	public const int HEAVY_SHIELD_HP = 200;
+	public const float HEAVY_SHIELD_RADIUS = 2f;
+	public const float HEAVY_SHIELD_TIME = 10f;
 
 	private static SwVoidDataManager mInstance = new SwVoidDataManager();
 

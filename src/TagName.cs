@@ -6,4 +6,5 @@ public static class TagName
 	public const string MISSION_BOMB = "MissionBomb";
 	public const string MISSION_DESTINATION = "MissionDestination";
 	public const string MISSION_PROTECTED_ITEM = "MissionProtectedItem";
+	public const string CAPTURE_POINT = "CapturePoint";
 }

@@ -11,6 +11,10 @@ public class UIRadar : MonoBehaviour
 	public Camera m_Camera;
 	public GameObject m_TargetEffect;
 	public GameObject m_Indication;
+	// The bomb being aimed on the radar: its kind, its skill and the radius its icon shows.
+	public AdvancedSkill.EMissleType BombType;
+	public short SkillId;
+	private float mBombIconRadius;
 
 	void Awake()
 	{
@@ -47,6 +51,11 @@ public class UIRadar : MonoBehaviour
 			Vector3 offset = point.Transform.position - world.GetLocalPlayer().GetPosition();
 			sprite.localPosition = new Vector3(offset.x, offset.z, 0f) * MAP_SCALE;
 		}
+	}
+
+	public void SetBombIconRadius(float radius)
+	{
+		mBombIconRadius = radius;
 	}
 
 	public void RefreshTargetEffect(string key, Vector3 position)

@@ -36,6 +36,11 @@ public abstract class Weapon : Object
 		get { return gunID; }
 	}
 
+	public float Damage
+	{
+		get { return damage; }
+	}
+
 	public string AimSpriteString
 	{
 		get { return "front star01"; }

@@ -23,6 +23,7 @@ public class StageTests
 		StageScenes.RegisterPrefabs();
 		BossStageScene.RegisterPrefabs();
 		VehicleScenes.RegisterPrefabs();
+		OnlineStageScene.RegisterPrefabs();
 		Object.Instantiate(Resources.Load("UI/Common/LoadingUI/Prefab/LoadingUI"));
 		Object.DontDestroyOnLoad(new GameObject("_EffectRoot").AddComponent<EffectPool>().gameObject);
 		GameApp.GetInstance().CreateGameAppScript();

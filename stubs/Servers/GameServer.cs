@@ -1,4 +1,5 @@
 // Stands in for the game (logic) server: a TCP listener on 127.0.0.1 that reads the packets NetworkManager frames, records them, and answers the role login and the save upload.
+// The clients that enter an online stage (GetSceneStateRequest) share one room: each gets its team (the scene-state answer, one byte: blue, red in turn), hears of every other with a new-player packet (int id, string name, byte team), and gets the others' in-battle packets relayed with the sender's id before the body. It computes no battle result.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,6 +14,16 @@ public class GameServer
 	private TcpListener mListener;
 	private List<TcpClient> mClients = new List<TcpClient>();
 	private List<ReceivedPacket> mReceived = new List<ReceivedPacket>();
+	private List<Member> mRoom = new List<Member>();
+
+	// A client as its role login named it, and its team in the room.
+	private class Member
+	{
+		public Stream Stream;
+		public int Id;
+		public string Name;
+		public byte Team;
+	}
 
 	public int Port { get; private set; }
 
@@ -118,11 +129,70 @@ public class GameServer
 		return null;
 	}
 
-	private void ReadLoop(TcpClient client)
+	private void Send(Member member, int id, BytesBuffer body)
 	{
 		try
 		{
+			NetworkManager.WriteFrame(member.Stream, id, body.GetBytes());
+		}
+		catch (Exception e) when (e is IOException || e is ObjectDisposedException)
+		{
+		}
+	}
+
+	private static BytesBuffer NewPlayer(Member member)
+	{
+		BytesBuffer body = new BytesBuffer();
+		body.AddInt(member.Id);
+		body.AddString(member.Name);
+		body.AddByte(member.Team);
+		return body;
+	}
+
+	private void Room(Member me, int id, byte[] body)
+	{
+		if (id == RequestID.GET_SCENE_STATE)
+		{
+			mRoom.Remove(me);
+			me.Team = (byte)(mRoom.Count % 2);
+			Send(me, id, new BytesBuffer(new byte[] { me.Team }));
+			foreach (Member other in mRoom)
+			{
+				Send(me, RequestID.NEW_PLAYER, NewPlayer(other));
+				Send(other, RequestID.NEW_PLAYER, NewPlayer(me));
+			}
+			mRoom.Add(me);
+			Console.WriteLine("[GameServer] " + me.Name + " entered the room, team " + me.Team + ", " + mRoom.Count + " in it");
+		}
+		else if (mRoom.Contains(me) && id != RequestID.ROOM_TIME_SYNC)
+		{
+			BytesBuffer relayed = new BytesBuffer();
+			relayed.AddInt(me.Id);
+			foreach (byte b in body)
+			{
+				relayed.AddByte(b);
+			}
+			foreach (Member other in mRoom)
+			{
+				if (other != me)
+				{
+					Send(other, id, relayed);
+				}
+			}
+			if (id == RequestID.LEAVE_ROOM)
+			{
+				mRoom.Remove(me);
+			}
+		}
+	}
+
+	private void ReadLoop(TcpClient client)
+	{
+		Member me = new Member();
+		try
+		{
 			NetworkStream stream = client.GetStream();
+			me.Stream = stream;
 			while (true)
 			{
 				BytesBuffer header = new BytesBuffer(NetworkManager.ReadExactly(stream, NetworkManager.HEADER_SIZE));
@@ -134,10 +204,20 @@ public class GameServer
 				{
 					mReceived.Add(new ReceivedPacket(id, body));
 				}
-				BytesBuffer reply = Answer(id, new BytesBuffer(body));
-				if (reply != null)
+				if (id == RequestID.ROLE_LOGIN)
 				{
-					NetworkManager.WriteFrame(stream, id, reply.GetBytes());
+					BytesBuffer login = new BytesBuffer(body);
+					me.Id = login.ReadInt();
+					me.Name = login.ReadString();
+				}
+				BytesBuffer reply = Answer(id, new BytesBuffer(body));
+				lock (mRoom)
+				{
+					if (reply != null)
+					{
+						NetworkManager.WriteFrame(stream, id, reply.GetBytes());
+					}
+					Room(me, id, body);
 				}
 			}
 		}
@@ -147,6 +227,10 @@ public class GameServer
 		lock (mClients)
 		{
 			mClients.Remove(client);
+		}
+		lock (mRoom)
+		{
+			mRoom.Remove(me);
 		}
 		client.Close();
 		Console.WriteLine("[GameServer] connection closed");

@@ -7,6 +7,9 @@ public class LoginServer : HttpStandIn
 	public const string CLIENT_VERSION = "120";
 	public const int NEXT_LOGIN_SECONDS = 86400;
 
+	// The online mode its game server plays: the server type byte of the login reply.
+	public Mode ServerMode = Mode.VS_KOTH;
+
 	public LoginServer(Accounts accounts) : base(accounts)
 	{
 	}
@@ -162,7 +165,7 @@ public class LoginServer : HttpStandIn
 			bb.AddStringShortLength(account.Password);
 		}
 		bb.AddInt(0);
-		bb.AddByte(0);
+		bb.AddByte((byte)ServerMode);
 		bb.AddBool(false);
 		return bb;
 	}

@@ -1,0 +1,4 @@
+// The battle panel of a HUD, loaded for HUDType.Battle.
+public class BattleSubHUD
+{
+}

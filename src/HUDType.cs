@@ -1,0 +1,11 @@
+public enum HUDType
+{
+	None,
+	Battle,
+	VSKOHBattle,
+	VSDominationBattle,
+	VSTDMBattle,
+	VSCTFBattle,
+	VSFFABattle,
+	VSMutant
+}

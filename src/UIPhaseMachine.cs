@@ -1,0 +1,7 @@
+public class UIPhaseMachine
+{
+	public enum UIPhaseID
+	{
+		UI_PHASE_ONLINEMENUCONTROLER
+	}
+}
