@@ -24,6 +24,12 @@ public class StageTests
 		BossStageScene.RegisterPrefabs();
 		VehicleScenes.RegisterPrefabs();
 		OnlineStageScene.RegisterPrefabs();
+		// A fresh device from the campaign menu: no game-server channel, and single unless the test plays coop (the online menu of an earlier test leaves VS).
+		Lobby.GetInstance().SetChannelID(0);
+		if (!GameApp.GetInstance().GetGameMode().IsCoopMode())
+		{
+			GameApp.GetInstance().GetGameMode().TypeOfNetwork = NetworkType.Single;
+		}
 		Object.Instantiate(Resources.Load("UI/Common/LoadingUI/Prefab/LoadingUI"));
 		Object.DontDestroyOnLoad(new GameObject("_EffectRoot").AddComponent<EffectPool>().gameObject);
 		GameApp.GetInstance().CreateGameAppScript();
