@@ -16,6 +16,7 @@ public static class HostSetup
 		VehicleScenes.RegisterPrefabs();
 		PickUpScenes.RegisterPrefabs();
 		LoadoutScenes.RegisterPrefabs();
+		OnlineStageScene.RegisterPrefabs();
 		UnityStandIn.RegisterScene(START_SCENE, MainMenuScene.Build);
 		Application.LoadLevel(START_SCENE);
 		HostActions.Frames(2);

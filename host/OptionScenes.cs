@@ -85,6 +85,7 @@ public static class OptionScenes
 		iap.AddComponent<IapScript>().MithrilPage = Page(iap, "MithrilPage", "Mithril");
 		iap.SetActive(true);
 		LoadoutScenes.BuildLoadout();
+		new GameObject("Lobby").AddComponent<LobbyScript>();
 	}
 
 	private static void BuildPlayerInfoUI()
