@@ -1,5 +1,7 @@
 // The friends screen (FriendUI) as the Unity editor's prefab would hold it: tabs, pages, its own UI camera and the row templates with their buttons, named as the code names them, public fields wired.
 using UnityEngine;
+using static MainMenuScene;
+using static OptionScenes;
 
 public static class FriendScenes
 {
@@ -59,19 +61,5 @@ public static class FriendScenes
 	private static UIWidgetSet Tab(GameObject parent, string name, string text)
 	{
 		return Button(parent, name, text).AddComponent<UIWidgetSet>();
-	}
-
-	private static GameObject Button(GameObject parent, string name, string text)
-	{
-		GameObject button = Child(parent, name);
-		Child(button, "Label").AddComponent<UILabel>().text = text;
-		return button;
-	}
-
-	private static GameObject Child(GameObject parent, string name)
-	{
-		GameObject child = new GameObject(name);
-		child.transform.parent = parent.transform;
-		return child;
 	}
 }

@@ -8,6 +8,15 @@ public static class HostSetup
 	public static void Start()
 	{
 		UnityStandIn.Reset();
+		RegisterPrefabs();
+		UnityStandIn.RegisterScene(START_SCENE, MainMenuScene.Build);
+		Application.LoadLevel(START_SCENE);
+		HostActions.Frames(2);
+	}
+
+	// The prefabs the game loads by path and the scenes it loads by name.
+	public static void RegisterPrefabs()
+	{
 		MainMenuScene.RegisterPrefabs();
 		OptionScenes.RegisterPrefabs();
 		FriendScenes.RegisterPrefabs();
@@ -17,8 +26,5 @@ public static class HostSetup
 		PickUpScenes.RegisterPrefabs();
 		LoadoutScenes.RegisterPrefabs();
 		OnlineStageScene.RegisterPrefabs();
-		UnityStandIn.RegisterScene(START_SCENE, MainMenuScene.Build);
-		Application.LoadLevel(START_SCENE);
-		HostActions.Frames(2);
 	}
 }

@@ -1,6 +1,7 @@
 // The loadout of the online menu (its page and the perk and killstreak page), the stage's result page (the upgrade offer, the unlock list, the store page) and the weapon level-up window, as the Unity editor's prefabs would hold them: objects named as the code names them, public fields wired.
 using System.Collections.Generic;
 using UnityEngine;
+using static MainMenuScene;
 
 public static class LoadoutScenes
 {
@@ -134,10 +135,5 @@ public static class LoadoutScenes
 		UILabel label = Child(parent, name).AddComponent<UILabel>();
 		label.text = text;
 		return label;
-	}
-
-	private static GameObject Child(GameObject parent, string name)
-	{
-		return MainMenuScene.Child(parent, name);
 	}
 }

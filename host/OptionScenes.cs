@@ -1,5 +1,6 @@
 // The option UI (its account page: register, login, forgotten password) as the Unity editor's prefab would hold it, and the MultiMenu scene (profile with the rename page, the between-missions screen with its Friends button, the store, the loadout): objects named as the code names them, public fields wired.
 using UnityEngine;
+using static MainMenuScene;
 
 public static class OptionScenes
 {
@@ -134,12 +135,5 @@ public static class OptionScenes
 		Child(page, "Title").AddComponent<UILabel>().text = title;
 		page.SetActive(false);
 		return page;
-	}
-
-	private static GameObject Child(GameObject parent, string name)
-	{
-		GameObject child = new GameObject(name);
-		child.transform.parent = parent.transform;
-		return child;
 	}
 }

@@ -13,6 +13,7 @@ public class GameApp
 	private GameMode mGameMode = new GameMode();
 
 	public bool isMainMenuLoaded;
+	private bool mLevelLoaded;
 	public bool isAdInitFinished;
 	private UserState mUserState = new UserState();
 	private NetworkManager mNetworkManager;
@@ -37,15 +38,24 @@ public class GameApp
 
 	public void Loop(float deltaTime)
 	{
-		// A stage's MainScript waits to be initialised once its scene has loaded and started.
-		MainScript main = UnityEngine.Object.FindObjectOfType(typeof(MainScript)) as MainScript;
-		if (main != null && !main.bInit)
+		// A loaded stage's MainScript is initialised on the first frame after its Start.
+		if (mLevelLoaded)
 		{
-			main.Init();
+			mLevelLoaded = false;
+			MainScript main = UnityEngine.Object.FindObjectOfType(typeof(MainScript)) as MainScript;
+			if (main != null)
+			{
+				main.Init();
+			}
 		}
 		PostProcessRender.GetInstance().Update();
 		FogRender.GetInstance().Update();
 		mWWWManager.Loop();
+	}
+
+	public void OnLevelLoaded()
+	{
+		mLevelLoaded = true;
 	}
 
 	public void LateLoop(float deltaTime)

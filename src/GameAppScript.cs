@@ -27,6 +27,11 @@ public class GameAppScript : MonoBehaviour
 	{
 		GameApp.GetInstance().LateLoop(Time.deltaTime);
 	}
+
+	void OnLevelWasLoaded(int level)
+	{
+		GameApp.GetInstance().OnLevelLoaded();
+	}
 	#endregion
 
 	#region private function

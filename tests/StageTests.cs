@@ -19,13 +19,7 @@ public class StageTests
 		GameApp.GetInstance().Load();
 		GameDataManager.GetInstance().Init();
 		MissionManager.GetInstance().Init();
-		MainMenuScene.RegisterPrefabs();
-		StageScenes.RegisterPrefabs();
-		BossStageScene.RegisterPrefabs();
-		VehicleScenes.RegisterPrefabs();
-		PickUpScenes.RegisterPrefabs();
-		LoadoutScenes.RegisterPrefabs();
-		OnlineStageScene.RegisterPrefabs();
+		HostSetup.RegisterPrefabs();
 		// A fresh device from the campaign menu: no game-server channel, and single unless the test plays coop (the online menu of an earlier test leaves VS).
 		Lobby.GetInstance().SetChannelID(0);
 		if (!GameApp.GetInstance().GetGameMode().IsCoopMode())
@@ -46,7 +40,7 @@ public class StageTests
 		Play.Frames(frames);
 	}
 
-	private static Enemy Enemy(GameWorld world, string name)
+	internal static Enemy Enemy(GameWorld world, string name)
 	{
 		return world.GetEnemyByID(name) as Enemy;
 	}

@@ -26,16 +26,6 @@ public class VehicleTests
 		return player;
 	}
 
-	private static Enemy Enemy(GameWorld world, string name)
-	{
-		return world.GetEnemyByID(name) as Enemy;
-	}
-
-	private static void Hold(KeyCode key, int frames)
-	{
-		UnityStandIn.HoldKey(key, frames);
-		Play.Frames(frames);
-	}
 
 	private static Player NewPlayer(Player player, Vector3 position)
 	{
@@ -53,10 +43,10 @@ public class VehicleTests
 		Assert.Equal(EPlayerVehicleState.CARRIER, player.mVehicleState);
 		Assert.Equal("front star12", GameObject.Find("Aim").GetComponent<UISprite>().spriteName);
 		Assert.NotNull(GameObject.Find("VehicleGetOff"));
-		Hold(KeyCode.Space, 30);
-		Assert.False(Enemy(world, "Enemy_1").InPlayingState());
+		StageTests.Hold(KeyCode.Space, 30);
+		Assert.False(StageTests.Enemy(world, "Enemy_1").InPlayingState());
 		Assert.NotNull(GameObject.Find("V1_TRAJECTORY"));
-		Hold(KeyCode.W, 30);
+		StageTests.Hold(KeyCode.W, 30);
 		Assert.Equal(8f, vehicle.position.z, 0);
 		Assert.Equal(vehicle.FindChild("root/Root/man01").position, player.GetPosition());
 		Play.Seconds(19f);
@@ -66,7 +56,7 @@ public class VehicleTests
 		Assert.True(player.GetCharacterController().enabled);
 		Assert.Equal("front star01", GameObject.Find("Aim").GetComponent<UISprite>().spriteName);
 		Assert.Null(GameObject.Find("VehicleGetOff"));
-		Hold(KeyCode.W, 30);
+		StageTests.Hold(KeyCode.W, 30);
 		Assert.Equal(8f + 5f, player.GetPosition().z, 0);
 	}
 
@@ -82,8 +72,8 @@ public class VehicleTests
 		Vehicle vehicle = player.mVehicle;
 		float end = vehicle.GetDeadTime();
 		Assert.InRange(end - Time.time, 29.9f, 30f);
-		Enemy front = Enemy(world, "Enemy_1");
-		Enemy rear = Enemy(world, "Enemy_2");
+		Enemy front = StageTests.Enemy(world, "Enemy_1");
+		Enemy rear = StageTests.Enemy(world, "Enemy_2");
 		rear.GetTransform().position = new Vector3(0f, 0f, -10f);
 		player.OnHit(new DamageProperty(front, 50));
 		Assert.Equal(500, player.Hp);
@@ -121,7 +111,7 @@ public class VehicleTests
 		Assert.Same(passenger, longSword.GetSubRider());
 		Assert.Same(turret, passenger.GetTransform().parent);
 		Assert.Equal(EPlayerVehicleState.CANNON, passenger.mVehicleState);
-		Enemy enemy = Enemy(world, "Enemy_1");
+		Enemy enemy = StageTests.Enemy(world, "Enemy_1");
 		foreach (string gun in new string[] { "Point_Gun_1", "Point_Gun_2", "Point_Gun_1" })
 		{
 			int hp = enemy.Hp;
@@ -145,9 +135,9 @@ public class VehicleTests
 		GameWorld world = StageTests.Enter(StageScenes.STAGE, "");
 		LocalPlayer player = Ride(world, EVehicleType.ATV_MINI);
 		Assert.IsType<VehicleATVMini>(player.mVehicle);
-		Assert.True(Play.Until(() => Enemy(world, "Enemy_1").Hp < 300));
-		Assert.Equal(250, Enemy(world, "Enemy_1").Hp);
-		Assert.Equal(300, Enemy(world, "Enemy_2").Hp);
+		Assert.True(Play.Until(() => StageTests.Enemy(world, "Enemy_1").Hp < 300));
+		Assert.Equal(250, StageTests.Enemy(world, "Enemy_1").Hp);
+		Assert.Equal(300, StageTests.Enemy(world, "Enemy_2").Hp);
 	}
 
 	[Fact]
@@ -156,11 +146,11 @@ public class VehicleTests
 		GameWorld world = StageTests.Enter(StageScenes.STAGE, "");
 		ATVMiniSaw saw = new ATVMiniSaw();
 		saw.Init(world.GetLocalPlayer(), 50f, 1f, 3f, 0.5f, PlayerDamageType.NORMAL, 0f);
-		Enemy(world, "Enemy_1").GetTransform().position = new Vector3(0f, 0f, 2.9f);
-		Enemy(world, "Enemy_2").GetTransform().position = new Vector3(0f, 0f, -3.1f);
+		StageTests.Enemy(world, "Enemy_1").GetTransform().position = new Vector3(0f, 0f, 2.9f);
+		StageTests.Enemy(world, "Enemy_2").GetTransform().position = new Vector3(0f, 0f, -3.1f);
 		saw.Attack();
-		Assert.Equal(250, Enemy(world, "Enemy_1").Hp);
-		Assert.Equal(300, Enemy(world, "Enemy_2").Hp);
+		Assert.Equal(250, StageTests.Enemy(world, "Enemy_1").Hp);
+		Assert.Equal(300, StageTests.Enemy(world, "Enemy_2").Hp);
 	}
 
 	[Fact]
@@ -174,7 +164,7 @@ public class VehicleTests
 			GameWorld world = StageTests.Enter(StageScenes.STAGE, "");
 			world.GetRemotePlayers().Add(NewPlayer(new Remote(7), new Vector3(0f, 0f, 2f)) as RemotePlayer);
 			Player player = Ride(world, EVehicleType.ATV_MINI);
-			player.OnHit(new DamageProperty(Enemy(world, "Enemy_1"), 5000));
+			player.OnHit(new DamageProperty(StageTests.Enemy(world, "Enemy_1"), 5000));
 			Assert.True(Play.Until(() => player.mVehicle == null));
 			Ride(world, EVehicleType.ATV_MINI);
 			Play.Seconds(15.1f);
@@ -198,10 +188,10 @@ public class VehicleTests
 	public void TheUltraSniperShotExplodesWhereItLandsForThriceItsDamageOnTheEnemiesNearIt()
 	{
 		GameWorld world = StageTests.Enter(StageScenes.STAGE, "mSelectedGun=ULTRA_SNIPER");
-		Hold(KeyCode.Space, 2);
-		Assert.Equal(300 - 50 - 150, Enemy(world, "Enemy_1").Hp);
-		Assert.Equal(300, Enemy(world, "Enemy_2").Hp);
-		Assert.True((GameObject.Find("W9_EXPLOSION").transform.position - Enemy(world, "Enemy_1").GetPosition()).magnitude < 2f);
+		StageTests.Hold(KeyCode.Space, 2);
+		Assert.Equal(300 - 50 - 150, StageTests.Enemy(world, "Enemy_1").Hp);
+		Assert.Equal(300, StageTests.Enemy(world, "Enemy_2").Hp);
+		Assert.True((GameObject.Find("W9_EXPLOSION").transform.position - StageTests.Enemy(world, "Enemy_1").GetPosition()).magnitude < 2f);
 		Assert.NotNull(GameObject.Find("gun_03_RPG_boom"));
 	}
 
@@ -209,10 +199,10 @@ public class VehicleTests
 	public void TheExplosionReachesOnlyTheEnemiesWithinItsRadius()
 	{
 		GameWorld world = StageTests.Enter(StageScenes.STAGE, "mSelectedGun=ULTRA_SNIPER");
-		Enemy(world, "Enemy_1").GetTransform().position = new Vector3(0f, 0f, 10f);
-		Enemy(world, "Enemy_2").GetTransform().position = new Vector3(0f, 0f, 1f);
+		StageTests.Enemy(world, "Enemy_1").GetTransform().position = new Vector3(0f, 0f, 10f);
+		StageTests.Enemy(world, "Enemy_2").GetTransform().position = new Vector3(0f, 0f, 1f);
 		(world.GetLocalPlayer().GetWeapon() as UltraSniper).ExplodeAt(new Vector3(0f, 1f, 5.6f));
-		Assert.Equal(150, Enemy(world, "Enemy_1").Hp);
-		Assert.Equal(300, Enemy(world, "Enemy_2").Hp);
+		Assert.Equal(150, StageTests.Enemy(world, "Enemy_1").Hp);
+		Assert.Equal(300, StageTests.Enemy(world, "Enemy_2").Hp);
 	}
 }
