@@ -12,9 +12,9 @@ public class FriendTests
 		{
 			string bobHome = HostRun.NewHome("device-b", null);
 			string annHome = HostRun.NewHome("device-a", null);
-			HostRun.Run(bobHome, "frames 30", "click QuickRegister", "frames 90", "quit");
+			HostRun.Run(bobHome, "frames 60", "click QuickRegister", "frames 90", "quit");
 			Account bob = ServerStandIn.Accounts.FindGuestByUdid("device-b");
-			string search = HostRun.Run(annHome, "frames 30", "click QuickRegister", "frames 90", "click FriendButton", "click SearchButton", "type SearchName " + bob.Name, "click SearchFriendButton", "frames 20", "quit");
+			string search = HostRun.Run(annHome, "frames 60", "click QuickRegister", "frames 90", "click FriendButton", "click SearchButton", "type SearchName " + bob.Name, "click SearchFriendButton", "frames 20", "quit");
 			Assert.Contains("[MsgBox] Player found. Send a friend request?", search);
 			Account ann = ServerStandIn.Accounts.FindGuestByUdid("device-a");
 			string bobList = HostRun.After(HostRun.Run(bobHome, "click MultiplayButton", "frames 60", "click FriendButton", "click InvitationButton", "click AcceptButton", "frames 20", "click ListButton", "show", "quit"), "--- screen");
@@ -43,6 +43,7 @@ public class FriendTests
 			HostActions.Run("click MultiplayButton");
 			Assert.True(Play.Until(() => Application.loadedLevelName == "MultiMenu"));
 			Play.Frames(1);
+			Assert.True(Play.Until(() => GameApp.GetInstance().GetUserState().GetFriendDictionary().ContainsKey(carol.UserId)));
 			HostActions.Run("click FriendButton");
 			FriendUI ui = FriendUI.mInstance;
 			Assert.Equal("Carol", ui.FriendList.transform.GetChild(0).GetComponent<FriendContent>().NameLabel.text);

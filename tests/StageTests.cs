@@ -14,6 +14,7 @@ public class StageTests
 	internal static GameWorld Enter(string level, string save)
 	{
 		Play.NewScene();
+		Play.MainCamera();
 		File.WriteAllText(Path.Combine(Application.persistentDataPath, UserStateFile.FILE_NAME), save + "\nEND\n");
 		GameApp.GetInstance().GetUserState().Init();
 		GameApp.GetInstance().Load();
