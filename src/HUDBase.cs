@@ -17,6 +17,16 @@ public class HUDBase : MonoBehaviour
 		instance = this;
 	}
 
+	void Start()
+	{
+		UIEventListener.Get(m_VehicleGetOff).onClick += OnClickVehicleGetOff;
+	}
+
+	private void OnClickVehicleGetOff(GameObject go)
+	{
+		GameApp.GetInstance().GetGameWorld().GetLocalPlayer().mVehicle.GetOff();
+	}
+
 	void Update()
 	{
 		OnUIUpdate();

@@ -61,6 +61,19 @@ public class VehicleTests
 	}
 
 	[Fact]
+	public void TheGetOffButtonPutsTheRiderDownToWalkAndHidesItself()
+	{
+		GameWorld world = StageTests.Enter(StageScenes.STAGE, "");
+		LocalPlayer player = Ride(world, EVehicleType.LONG_SWORD);
+		HostActions.Run("click VehicleGetOff");
+		Assert.Null(player.GetTransform().parent);
+		Assert.Null(GameObject.Find("VehicleGetOff"));
+		Assert.True(Play.Until(() => player.mVehicle == null));
+		StageTests.Hold(KeyCode.W, 30);
+		Assert.Equal(5f, player.GetPosition().z, 0);
+	}
+
+	[Fact]
 	public void TheRideLastsItsTimeTimesTheEnergySkillAndFrontHitsShortenItTillItIsDestroyedWhileRearHitsHurtTheRider()
 	{
 		GameWorld world = StageTests.Enter(StageScenes.STAGE, "");
