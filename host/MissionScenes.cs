@@ -1,4 +1,4 @@
-// The missions' part of the stage scene, as Unity's scene data would hold it: the objects of every mission kind, tagged and named as each kind finds them (the selected stage's rows pick which run); and the HUD's mission details and radar.
+// The missions' part of the stage scene, as Unity's scene data would hold it: the objects of the mission kinds that the selected stage's rows run, tagged and named as each kind finds them; and the HUD's mission details and radar.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -26,13 +26,25 @@ public static class MissionScenes
 		UnityStandIn.RegisterPrefab(Robot.PREFAB_FOLDER + ERobotType.DEFENDER, Marker("Defender"));
 	}
 
-	// Waypoints to the player's left, bombs and bases behind, protected items ahead on the left, the enemies' zone far behind on the left.
+	// The objects of the kinds the selected stage's rows run: waypoints to the player's left, bombs and bases behind, protected items ahead on the left; the enemies' zone far behind on the left.
 	public static void Build()
 	{
-		Place(TagName.MISSION_DESTINATION, MissionNamePrefix.DESTINATION + 1, new Vector3(-10f, 0f, 0f)).AddComponent<MissionDestinationCheckScript>();
-		Place(TagName.MISSION_DESTINATION, MissionNamePrefix.DESTINATION + 2, new Vector3(-20f, 0f, 0f)).AddComponent<MissionDestinationCheckScript>();
-		Place(TagName.MISSION_DESTINATION, MissionNamePrefix.DESTINATION + 3, new Vector3(-20f, 0f, -10f)).AddComponent<MissionDestinationCheckScript>();
-		for (int id = 1; id <= 2; id++)
+		List<MissionType> kinds = new List<MissionType>();
+		MissionManager missions = MissionManager.GetInstance();
+		for (int row = 0; row < missions.GetMissionTable().Count; row++)
+		{
+			if (missions.IsSelectedStageRow(row))
+			{
+				kinds.Add(missions.GetMissionType(row));
+			}
+		}
+		if (kinds.Contains(MissionType.DESTINATION))
+		{
+			Place(TagName.MISSION_DESTINATION, MissionNamePrefix.DESTINATION + 1, new Vector3(-10f, 0f, 0f)).AddComponent<MissionDestinationCheckScript>();
+			Place(TagName.MISSION_DESTINATION, MissionNamePrefix.DESTINATION + 2, new Vector3(-20f, 0f, 0f)).AddComponent<MissionDestinationCheckScript>();
+			Place(TagName.MISSION_DESTINATION, MissionNamePrefix.DESTINATION + 3, new Vector3(-20f, 0f, -10f)).AddComponent<MissionDestinationCheckScript>();
+		}
+		for (int id = 1; id <= 2 && kinds.Contains(MissionType.BASE_DESTRUCTION); id++)
 		{
 			Place(TagName.MISSION_BOMB, MissionNamePrefix.BOMB + id, new Vector3(0f, 0f, -10f * id)).AddComponent<MissionBombScript>();
 			GameObject enemyBase = Place(TagName.MISSION_ENEMY_BASE, MissionNamePrefix.ENEMY_BASE + id, new Vector3(10f, 0f, -5f - 10f * id));
@@ -41,10 +53,19 @@ public static class MissionScenes
 			script.BombFlash = MainMenuScene.Child(enemyBase, "BombFlash");
 			script.BombFlash.SetActive(false);
 		}
-		Protected(1, new Vector3(-10f, 0f, 20f), "Crate", 0f);
-		Protected(2, new Vector3(-14f, 0f, 20f), "Crate", 0f);
-		Protected(3, new Vector3(-20f, 0f, 20f), "Truck", 4f, new Vector3(-20f, 0f, 30f), new Vector3(-10f, 0f, 30f)).WaitTime.Add(2f);
-		Protected(4, new Vector3(-30f, 0f, 20f), null, 2f, new Vector3(-30f, 0f, 30f));
+		if (kinds.Contains(MissionType.PROTECTION))
+		{
+			Protected(1, new Vector3(-10f, 0f, 20f), "Crate", 0f);
+			Protected(2, new Vector3(-14f, 0f, 20f), "Crate", 0f);
+		}
+		if (kinds.Contains(MissionType.PROTECTION_MOVE))
+		{
+			Protected(3, new Vector3(-20f, 0f, 20f), "Truck", 4f, new Vector3(-20f, 0f, 30f), new Vector3(-10f, 0f, 30f)).WaitTime.Add(2f);
+		}
+		if (kinds.Contains(MissionType.PROTECTION_NPC))
+		{
+			Protected(4, new Vector3(-30f, 0f, 20f), null, 2f, new Vector3(-30f, 0f, 30f));
+		}
 		new GameObject("EnemiesArea").AddComponent<MissionEnemiesAreaScript>().transform.position = new Vector3(-40f, 0f, -30f);
 	}
 

@@ -55,17 +55,27 @@ public class MissionManager
 		MainMissionFinished = false;
 		DamageToSpecialEnemy = 0;
 		mLastRefreshTime = float.NegativeInfinity;
-		UserState user = GameApp.GetInstance().GetUserState();
 		for (int row = 0; row < mMissionTable.Count; row++)
 		{
-			if (mMissionTable.GetInt(row, (int)Mission.EMissionColumn.STAGE) == user.GetSelectedStageIndexGeneral() && mMissionTable.GetInt(row, (int)Mission.EMissionColumn.SUB_STAGE) == user.GetSelectedSubStageIndexGeneral())
+			if (IsSelectedStageRow(row))
 			{
-				Mission mission = Create((MissionType)Enum.Parse(typeof(MissionType), mMissionTable.GetString(row, (int)Mission.EMissionColumn.TYPE)));
+				Mission mission = Create(GetMissionType(row));
 				mission.LoadConfig(row);
 				mission.LevelStart();
 				mMissions.Add(mission);
 			}
 		}
+	}
+
+	public bool IsSelectedStageRow(int row)
+	{
+		UserState user = GameApp.GetInstance().GetUserState();
+		return mMissionTable.GetInt(row, (int)Mission.EMissionColumn.STAGE) == user.GetSelectedStageIndexGeneral() && mMissionTable.GetInt(row, (int)Mission.EMissionColumn.SUB_STAGE) == user.GetSelectedSubStageIndexGeneral();
+	}
+
+	public MissionType GetMissionType(int row)
+	{
+		return (MissionType)Enum.Parse(typeof(MissionType), mMissionTable.GetString(row, (int)Mission.EMissionColumn.TYPE));
 	}
 
 	private static Mission Create(MissionType type)

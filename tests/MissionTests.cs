@@ -52,7 +52,10 @@ public class MissionTests
 		Transform arrow = world.GetLocalPlayer().GetTransform().Find("MISSION_INSTRUCTION(Clone)");
 		Assert.True(arrow.gameObject.activeSelf);
 		Assert.Equal("Reach the waypoints [e4ce00](0 / 3)[-]", MissionText());
-		StandAt(world, "Waypoint1", 2f);
+		Assert.Null(GameObject.Find("Bomb1"));
+		StandAt(world, "Waypoint1", 1f);
+		Assert.NotNull(GameObject.Find("ProgressBar"));
+		Play.Seconds(1f);
 		Assert.Null(GameObject.Find("Waypoint1"));
 		Assert.Equal("Reach the waypoints [e4ce00](1 / 3)[-]", MissionText());
 		Assert.True(Vector3.Angle(arrow.forward, GameObject.Find("Waypoint2").transform.position - arrow.position) < 1f);
