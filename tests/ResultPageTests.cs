@@ -26,8 +26,10 @@ public class ResultPageTests
 	[Fact]
 	public void AWonStageListsWhatItsClearUnlockedAndConfirmLeavesForTheMenu()
 	{
-		Win("");
-		Assert.NotNull(ResultPageUI.mInstance);
+		StageTests.Enter(StageScenes.STAGE, "mSelectedSubStageIndex=3");
+		Play.Seconds(3.1f);
+		StageTests.Hold(KeyCode.W, 45);
+		Play.Seconds(3.2f);
 		HostActions.Run("click ContinueButton");
 		Assert.Equal(new[] { "Weapons: FN SCAR", "Armor: Combat Helmet" }, Rows());
 		Assert.Contains("[Loading] GameOverUIWin", Play.Output(() => HostActions.Run("click ConfirmButton")));
@@ -40,7 +42,7 @@ public class ResultPageTests
 		Win("mSelectedSubStageIndex=1");
 		HostActions.Run("click ContinueButton");
 		Assert.Equal("StartMenu", Application.loadedLevelName);
-		Win("");
+		Win("mSelectedSubStageIndex=3");
 		HostActions.Run("click ContinueButton");
 		HostActions.Run("click GoCustomButton");
 		Assert.True(UnlockListPageScript.IsGoToCustomize);
