@@ -214,10 +214,12 @@ public class MissionTests
 	[Fact]
 	public void OnlyKillsOfTheRowsVehicleAndWeaponCountTowardTheirTargets()
 	{
-		GameWorld world = Enter(9, false);
+		GameWorld world = StageTests.Enter(StageScenes.STAGE, "mSelectedSubStageIndex=9");
 		MissionManager missions = MissionManager.GetInstance();
-		world.GetLocalPlayer().CallVehicle(EVehicleType.LONG_SWORD);
+		Play.Seconds(3.1f);
+		StageTests.Hold(KeyCode.S, 20);
 		Assert.True(Play.Until(() => world.GetLocalPlayer().GetTransform().parent != null));
+		StageTests.Hold(KeyCode.S, 30);
 		StageTests.Hold(KeyCode.Space, 30);
 		Assert.Equal(1, missions.VehicleKillEnemyAmount);
 		missions.OnVehicleKillEnemy(EVehicleType.LONG_SWORD, EVehicleWeaponType.ATV_MINI_ASSAULT_RIFLE);

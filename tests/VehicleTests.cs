@@ -143,14 +143,22 @@ public class VehicleTests
 	}
 
 	[Fact]
-	public void TheATVSawCutsTheEnemyThatComesNearAndLeavesTheFarOne()
+	public void TheATVCallOfTheVehicleSubstageBringsTheATVWhoseSawCutsTheEnemyThatComesNearAndLeavesTheFarOne()
 	{
-		GameWorld world = StageTests.Enter(StageScenes.STAGE, "");
-		LocalPlayer player = Ride(world, EVehicleType.ATV_MINI);
+		GameWorld world = StageTests.Enter(StageScenes.STAGE, "mSelectedSubStageIndex=9");
+		LocalPlayer player = world.GetLocalPlayer();
+		Play.Seconds(3.1f);
+		StageTests.Hold(KeyCode.LeftArrow, 30);
+		StageTests.Hold(KeyCode.W, 42);
+		Assert.True(Play.Until(() => player.GetTransform().parent != null));
 		Assert.IsType<VehicleATVMini>(player.mVehicle);
 		Assert.True(Play.Until(() => StageTests.Enemy(world, "Enemy_1").Hp < 300));
 		Assert.Equal(250, StageTests.Enemy(world, "Enemy_1").Hp);
 		Assert.Equal(300, StageTests.Enemy(world, "Enemy_2").Hp);
+		Play.Seconds(2f);
+		Vector3 from = player.mVehicle.GetTransform().position;
+		StageTests.Hold(KeyCode.W, 30);
+		Assert.InRange(Vector3.Distance(from + new Vector3(-6f, 0f, 0f), player.mVehicle.GetTransform().position), 0f, 0.1f);
 	}
 
 	[Fact]

@@ -146,7 +146,7 @@ namespace UnityEngine
 			return Normalize(new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb));
 		}
 
-		private static Quaternion Normalize(Quaternion q)
+		public static Quaternion Normalize(Quaternion q)
 		{
 			float mag = (float)Math.Sqrt(Dot(q, q));
 			return new Quaternion(q.x / mag, q.y / mag, q.z / mag, q.w / mag);

@@ -112,7 +112,7 @@ namespace UnityEngine
 		public Quaternion localRotation
 		{
 			get { return mLocalRotation; }
-			set { mLocalRotation = value; }
+			set { mLocalRotation = Quaternion.Normalize(value); }
 		}
 
 		public Vector3 localScale
@@ -130,7 +130,7 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get { return mParent == null ? mLocalRotation : mParent.rotation * mLocalRotation; }
-			set { mLocalRotation = mParent == null ? value : Quaternion.Inverse(mParent.rotation) * value; }
+			set { mLocalRotation = Quaternion.Normalize(mParent == null ? value : Quaternion.Inverse(mParent.rotation) * value); }
 		}
 
 		public Vector3 lossyScale
