@@ -214,11 +214,9 @@ public class MissionTests
 	[Fact]
 	public void OnlyKillsOfTheRowsVehicleAndWeaponCountTowardTheirTargets()
 	{
-		GameWorld world = StageTests.Enter(StageScenes.STAGE, "mSelectedSubStageIndex=9");
+		GameWorld world;
+		VehicleTests.RideFromCall(out world, (KeyCode.S, 20));
 		MissionManager missions = MissionManager.GetInstance();
-		Play.Seconds(3.1f);
-		StageTests.Hold(KeyCode.S, 20);
-		Assert.True(Play.Until(() => world.GetLocalPlayer().GetTransform().parent != null));
 		StageTests.Hold(KeyCode.S, 30);
 		StageTests.Hold(KeyCode.Space, 30);
 		Assert.Equal(1, missions.VehicleKillEnemyAmount);

@@ -26,6 +26,20 @@ public class VehicleTests
 		return player;
 	}
 
+	// Enters the vehicle substage once its calls are out, walks onto one holding these keys in turn, and runs frames till the player sits on the vehicle it called.
+	internal static LocalPlayer RideFromCall(out GameWorld world, params (KeyCode key, int frames)[] path)
+	{
+		world = StageTests.Enter(StageScenes.STAGE, "mSelectedSubStageIndex=9");
+		LocalPlayer player = world.GetLocalPlayer();
+		Play.Seconds(3.1f);
+		foreach ((KeyCode key, int frames) in path)
+		{
+			StageTests.Hold(key, frames);
+		}
+		Assert.True(Play.Until(() => player.GetTransform().parent != null));
+		return player;
+	}
+
 
 	private static Player NewPlayer(Player player, Vector3 position)
 	{
@@ -145,12 +159,8 @@ public class VehicleTests
 	[Fact]
 	public void TheATVCallOfTheVehicleSubstageBringsTheATVWhoseSawCutsTheEnemyThatComesNearAndLeavesTheFarOne()
 	{
-		GameWorld world = StageTests.Enter(StageScenes.STAGE, "mSelectedSubStageIndex=9");
-		LocalPlayer player = world.GetLocalPlayer();
-		Play.Seconds(3.1f);
-		StageTests.Hold(KeyCode.LeftArrow, 30);
-		StageTests.Hold(KeyCode.W, 42);
-		Assert.True(Play.Until(() => player.GetTransform().parent != null));
+		GameWorld world;
+		LocalPlayer player = RideFromCall(out world, (KeyCode.LeftArrow, 30), (KeyCode.W, 42));
 		Assert.IsType<VehicleATVMini>(player.mVehicle);
 		Assert.True(Play.Until(() => StageTests.Enemy(world, "Enemy_1").Hp < 300));
 		Assert.Equal(250, StageTests.Enemy(world, "Enemy_1").Hp);
