@@ -220,13 +220,13 @@ public class MissionTests
 		StageTests.Hold(KeyCode.S, 30);
 		StageTests.Hold(KeyCode.Space, 30);
 		Assert.Equal(1, missions.VehicleKillEnemyAmount);
-		missions.OnVehicleKillEnemy(EVehicleType.LONG_SWORD, EVehicleWeaponType.ATV_MINI_ASSAULT_RIFLE);
+		Assert.Equal(0, missions.VehicleWeaponKillEnemyAmount);
+		missions.OnVehicleKillEnemy(EVehicleType.ATV_MINI, EVehicleWeaponType.ATV_MINI_ASSAULT_RIFLE);
 		Play.Frames(1);
-		Assert.Equal(2, missions.VehicleKillEnemyAmount);
+		Assert.Equal(1, missions.VehicleKillEnemyAmount);
 		Assert.Equal(0, missions.VehicleWeaponKillEnemyAmount);
 		Assert.Equal(GameState.Playing, world.State);
-		missions.OnVehicleKillEnemy(EVehicleType.LONG_SWORD, EVehicleWeaponType.ATV_MINI_SAW);
-		missions.OnVehicleKillEnemy(EVehicleType.LONG_SWORD, EVehicleWeaponType.ATV_MINI_SAW);
+		missions.OnVehicleKillEnemy(EVehicleType.ATV_MINI, EVehicleWeaponType.ATV_MINI_SAW);
 		Play.Frames(1);
 		AssertWonAndBackAtTheMenu(world);
 	}
