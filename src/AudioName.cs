@@ -163,10 +163,6 @@ public class AudioName
 	public static string FROSTSTONE_RAGE = "Audio/SFX/Enemy/FrostStone/Boss3_Rage";
 	public static string FROSTSTONE_ATTACK01 = "Audio/SFX/Enemy/FrostStone/Boss3_Attack01";
 	public static string FROSTSTONE_ATTACK02 = "Audio/SFX/Enemy/FrostStone/Boss3_Attack02";
-	/// <summary>
-	/// ParaHitCheckScript plays FROSTSTONE_SNOWBALL_END when a projectile lands, whatever VfxSound
-	/// holds.
-	/// </summary>
 	public static string FROSTSTONE_SNOWBALL = "Audio/SFX/Enemy/FrostStone/Boss3_snowball1";
 	public static string FROSTSTONE_SNOWBALL_END = "Audio/SFX/Enemy/FrostStone/Boss3_snowball1_end";
 	public static string FROSTSTONE_SNOWBALL2 = "Audio/SFX/Enemy/FrostStone/Boss3_snowball2";

@@ -10,7 +10,7 @@ public class FogRender
         return sInstance;
     }	
 
-    private Color32 mCurrFogColor = Color.white;
+    private Color mCurrFogColor = Color.white;
 
     private Color32 mTargetFogColor;
 
@@ -39,7 +39,7 @@ public class FogRender
             // 0.5 per second, about 0.8% per frame at 60 fps.
             float factor = this.factor * Time.deltaTime;
 
-            mCurrFogColor = Color32.Lerp(mCurrFogColor, mTargetFogColor, factor);
+            mCurrFogColor = Color.Lerp(mCurrFogColor, mTargetFogColor, factor);
             mCurrFogDensity = Mathf.Lerp(mCurrFogDensity, mTargetFogDensity, factor);
             mCurrLinearFogStart = Mathf.Lerp(mCurrLinearFogStart, mTargetLinearFogStart, factor);
             mCurrLinearFogEnd = Mathf.Lerp(mCurrLinearFogEnd, mTargetLinerFogEnd, factor);
@@ -49,8 +49,8 @@ public class FogRender
             RenderSettings.fogStartDistance = mCurrLinearFogStart;
             RenderSettings.fogEndDistance = mCurrLinearFogEnd;
 
-            // Fading stops once all four values match their targets; Color32 must match exactly.
-            if (mCurrFogColor.Equals(mTargetFogColor) && Mathf.Approximately(mTargetFogDensity, mCurrFogDensity)
+            // Fading stops once all four values match their targets; the colour must round to the target's Color32.
+            if (((Color32)mCurrFogColor).Equals(mTargetFogColor) && Mathf.Approximately(mTargetFogDensity, mCurrFogDensity)
                 && Mathf.Approximately(mCurrLinearFogStart, mTargetLinearFogStart) && Mathf.Approximately(mCurrLinearFogEnd, mTargetLinerFogEnd))
             {
                 mNeedUpdate = false;

@@ -177,7 +177,7 @@ public class MissionProtectionMove : Mission
 	public override float GetProgressPercentage()
 	{
 		// Progress follows the leader item only.
-		return mProtectedItemList[0].GetCurrentIndexPercent();
+		return mProtectedItemList.Count > 0 ? mProtectedItemList[0].GetCurrentIndexPercent() : 1f;
 	}
 	
 }

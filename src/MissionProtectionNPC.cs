@@ -197,7 +197,7 @@ public class MissionProtectionNPC : Mission
 	public override float GetProgressPercentage()
 	{
 		// Progress follows the leader robot's path index only.
-		return mProtectedItemList[0].GetCurrentIndexPercent();
+		return mProtectedItemList.Count > 0 ? mProtectedItemList[0].GetCurrentIndexPercent() : 1f;
 	}
 	
 }

@@ -75,7 +75,7 @@ public class MissionVehicleKillEnemy : Mission
 	public override float GetProgressPercentage()
 	{
 		// For example, 3 kills of 10 gives 0.3.
-		return ((float)MissionManager.GetInstance().VehicleKillEnemyAmount / (float)mTargetAmount);
+		return mTargetAmount > 0 ? ((float)MissionManager.GetInstance().VehicleKillEnemyAmount / (float)mTargetAmount) : 1f;
 	}
 	
 }

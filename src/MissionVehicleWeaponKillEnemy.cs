@@ -77,6 +77,6 @@ public class MissionVehicleWeaponKillEnemy : Mission
 	public override float GetProgressPercentage()
 	{
 		// For example, 5 kills of 20 gives 0.25.
-		return ((float)MissionManager.GetInstance().VehicleWeaponKillEnemyAmount / (float)mTargetAmount);
+		return mTargetAmount > 0 ? ((float)MissionManager.GetInstance().VehicleWeaponKillEnemyAmount / (float)mTargetAmount) : 1f;
 	}
 }

@@ -68,7 +68,7 @@ public class ParaHitCheckScript: BaseLaserScript
 				}
 				if( VfxSound != null )
 				{
-					AudioManager.GetInstance().PlaySoundAt( AudioName.FROSTSTONE_SNOWBALL_END, null, transform.position );
+					AudioManager.GetInstance().PlaySoundAt( VfxSound, null, transform.position );
 				}
 			}
 			else

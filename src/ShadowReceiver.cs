@@ -110,6 +110,7 @@ public class ShadowReceiver : MonoBehaviour
             if (newMaterial == null)
             {
                 Debug.LogError("could not find material: " + newMaterialName);
+                return;
             }
             renderer.material = newMaterial;
             renderer.material.SetTexture("_ShadowMap", shadow_cam.targetTexture);

@@ -410,6 +410,7 @@ public class SocialPlayer
                     bool isload = facebookTexture.LoadImage(bdata);
                     if (!isload)
                     {
+                        facebookTexture = null;
                         return null;
                     }
                     UnityEngine.Debug.Log("texture loaded..");
@@ -464,6 +465,7 @@ public class SocialPlayer
                     if (!isload)
                     {
                         UnityEngine.Debug.Log("load image failed. texture is null.");
+                        gamecenterTexture = null;
                         return null;
                     }
                     UnityEngine.Debug.Log("social gc player load image succ.. " + gcAccountId);
@@ -511,6 +513,7 @@ public class SocialPlayer
                     bool isload = twitterTexture.LoadImage(bdata);
                     if (!isload)
                     {
+                        twitterTexture = null;
                         return null;
                     }
                     UnityEngine.Debug.Log("texture loaded..");

@@ -25,7 +25,7 @@ public class UILocalizationX : MonoBehaviour
                     lbl.text = string.Empty;
                     foreach (string text in texts)
                     {
-                        if (text[0] != '#')
+                        if (text.Length == 0 || text[0] != '#')
                         {
                             lbl.text += LocalizationManager.GetInstance().GetString(text);
                         }
@@ -61,7 +61,7 @@ public class UILocalizationX : MonoBehaviour
                 lbl.text = string.Empty;
                 foreach (string text in texts)
                 {
-                    if (text[0] != '#')
+                    if (text.Length == 0 || text[0] != '#')
                     {
                         lbl.text += LocalizationManager.GetInstance().GetString(text);
                     }
@@ -95,7 +95,7 @@ public class UILocalizationX : MonoBehaviour
                 lbl.text = string.Empty;
                 foreach (string text in texts)
                 {
-                    if (text[0] != '#')
+                    if (text.Length == 0 || text[0] != '#')
                     {
                         lbl.text += LocalizationManager.GetInstance().GetString(text);
                     }

@@ -27,6 +27,23 @@ public class GlowZoneTests
 	}
 
 	[Fact]
+	public void APlayerEnteringAFogZoneFadesTheFogToItsColour()
+	{
+		Play.NewScene();
+		GameApp.GetInstance().CreateGameAppScript();
+		GameObject zone = new GameObject("FogZone");
+		zone.AddComponent<BoxCollider>().isTrigger = true;
+		FogTrigger trigger = zone.AddComponent<FogTrigger>();
+		trigger.m_fogChange = true;
+		trigger.m_fogColor = new Color32(40, 120, 200, 255);
+		GameObject player = new GameObject("Player");
+		player.layer = PhysicsLayer.PLAYER;
+		player.AddComponent<BoxCollider>();
+		Play.Seconds(20f);
+		Assert.Equal(trigger.m_fogColor, (Color32)RenderSettings.fogColor);
+	}
+
+	[Fact]
 	public void AnObjectOffThePlayerLayerLeavesTheGlowAlone()
 	{
 		Play.NewScene();

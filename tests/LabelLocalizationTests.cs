@@ -15,5 +15,14 @@ public class LabelLocalizationTests
 		title.AddComponent<UILocalizationX>();
 		title.SetActive(true);
 		Assert.Equal("WeaponsBag x2", label.text);
+		UILocalizationX localization = title.GetComponent<UILocalizationX>();
+		localization.SetText("LOC_STORE_WEAPON@@# x2");
+		Assert.Equal("Weapons x2", label.text);
+		label.text = string.Empty;
+		localization.Refresh();
+		Assert.Equal(string.Empty, label.text);
+		localization.SetText("LOC_STORE_BAG");
+		localization.SetText(string.Empty);
+		Assert.Equal(string.Empty, label.text);
 	}
 }
