@@ -49,7 +49,8 @@ public class FogRender
             RenderSettings.fogStartDistance = mCurrLinearFogStart;
             RenderSettings.fogEndDistance = mCurrLinearFogEnd;
 
-            // Fading stops once all four values match their targets; the colour must round to the target's Color32.
+            // Fading stops once all four values match their targets; the colour must round to the
+            // target's Color32.
             if (((Color32)mCurrFogColor).Equals(mTargetFogColor) && Mathf.Approximately(mTargetFogDensity, mCurrFogDensity)
                 && Mathf.Approximately(mCurrLinearFogStart, mTargetLinearFogStart) && Mathf.Approximately(mCurrLinearFogEnd, mTargetLinerFogEnd))
             {
