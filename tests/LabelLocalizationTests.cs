@@ -12,10 +12,9 @@ public class LabelLocalizationTests
 		title.SetActive(false);
 		UILabel label = title.AddComponent<UILabel>();
 		label.text = "LOC_STORE_WEAPON@LOC_STORE_BAG@# x2";
-		title.AddComponent<UILocalizationX>();
+		UILocalizationX localization = title.AddComponent<UILocalizationX>();
 		title.SetActive(true);
 		Assert.Equal("WeaponsBag x2", label.text);
-		UILocalizationX localization = title.GetComponent<UILocalizationX>();
 		localization.SetText("LOC_STORE_WEAPON@@# x2");
 		Assert.Equal("Weapons x2", label.text);
 		label.text = string.Empty;
