@@ -157,7 +157,7 @@ public class MainMenu2DScript : MonoBehaviour, UIMsgListener
 		if(TellarenPlugin.CanUseVirtualCursor() != 0 && VirtualCursorScript.mInstance == null)
 		{
             GameObject vcObj = UnityEngine.Object.Instantiate(Resources.Load("JoyStick/VirtualMouseController")) as GameObject;
-			DontDestroyOnLoad(vcObj as GameObject);
+			DontDestroyOnLoad(vcObj);
 		}
 		
 		mDelayPassed = false;
@@ -205,7 +205,7 @@ public class MainMenu2DScript : MonoBehaviour, UIMsgListener
         RemovePhoto();
         VersionLabel.text = "Version 1.23";
         UnityEngine.Object effectMenuLight = Resources.Load(EffectName.MENU_LIGHTING);
-        GameObject temp = Instantiate(effectMenuLight) as GameObject;
+        Instantiate(effectMenuLight);
         GameApp.GetInstance().GetUserState().ClearTrialWeapon();
         GameApp.GetInstance().GetUserState().ClearWeaponUpgradeID();
 
