@@ -694,9 +694,9 @@ public class MainMenu2DScript : MonoBehaviour, UIMsgListener
                 {
                     GameApp.GetInstance().GetUserState().v100To104MithrilHandler();//convert surplus diamond to mithril
                 }
-                int temp = 0;
-                int.TryParse(user.readVersion, out temp);
-                if (temp != 0 && temp <= 113)
+                int versionNumber;
+                int.TryParse(user.readVersion, out versionNumber);
+                if (versionNumber != 0 && versionNumber <= 113)
                 {
                     GameApp.GetInstance().GetUserState().SmoothMoveHandler();
                 }
