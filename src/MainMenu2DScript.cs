@@ -154,7 +154,7 @@ public class MainMenu2DScript : MonoBehaviour, UIMsgListener
             }
 		}
 		
-		if(TellarenPlugin.CanUseVirtualCursor() != 0 && VirtualCursorScript.mInstance == null)
+		if(TellarenPlugin.CanUseVirtualCursor() != GCType.GC_None && VirtualCursorScript.mInstance == null)
 		{
             GameObject vcObj = UnityEngine.Object.Instantiate(Resources.Load("JoyStick/VirtualMouseController")) as GameObject;
 			DontDestroyOnLoad(vcObj);
