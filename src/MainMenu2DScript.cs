@@ -115,8 +115,8 @@ public class MainMenu2DScript : MonoBehaviour, UIMsgListener
 		
 		if(menuMusicObject == null)
 		{
-			GameObject tempMenuMusicObject = Resources.Load(AudioName.BGM_MENU_SINGLE) as GameObject;
-			menuMusicObject = Instantiate(tempMenuMusicObject, Vector3.zero, Quaternion.identity) as GameObject;
+			GameObject menuMusicPrefab = Resources.Load(AudioName.BGM_MENU_SINGLE) as GameObject;
+			menuMusicObject = Instantiate(menuMusicPrefab, Vector3.zero, Quaternion.identity) as GameObject;
 			menuMusicObject.name = AudioName.MENU_MUSIC_NAME;
 			DontDestroyOnLoad(menuMusicObject);
 			menuMusicObject.AddComponent<MenuMusicScript>();
@@ -1013,20 +1013,20 @@ public class MainMenu2DScript : MonoBehaviour, UIMsgListener
 			string[] photoFiles = Directory.GetFiles(folderPath, "*.png");
 			if (photoFiles.Length > maxFileNumber)
 			{
-				List<PhotoInfo> tempList = new List<PhotoInfo>();
+				List<PhotoInfo> photoInfos = new List<PhotoInfo>();
 				foreach (string photo in photoFiles)
 				{
 				    FileInfo fi = new FileInfo(photo);
 				    PhotoInfo image;
 				    image.fileName = photo;
 				    image.time = fi.CreationTime.Ticks;
-				    tempList.Add(image);
+				    photoInfos.Add(image);
 				}
-				tempList.Sort(SortByTime);
+				photoInfos.Sort(SortByTime);
 				
 				for (int i = 0; i <photoFiles.Length - maxFileNumber; i++)
 				{
-				    File.Delete(tempList[i].fileName);
+				    File.Delete(photoInfos[i].fileName);
 				}
 			}
 		}
