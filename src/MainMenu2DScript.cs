@@ -557,15 +557,15 @@ public class MainMenu2DScript : MonoBehaviour, UIMsgListener
     /// </summary>
     public string GetRandomString(int length)
 	{
-		string tempString = string.Empty;
-		char str = (char)UnityEngine.Random.Range(65, 91);
-        tempString = tempString + str;  
+		string randomString = string.Empty;
+		char letter = (char)UnityEngine.Random.Range(65, 91);
+        randomString = randomString + letter;  
 		for(int i = 0; i < length; i++)
 		{
-			str = (char)UnityEngine.Random.Range(65, 91);
-			tempString = tempString + str;  			
+			letter = (char)UnityEngine.Random.Range(65, 91);
+			randomString = randomString + letter;  			
 		}
-		return tempString;
+		return randomString;
 
 	}
     
