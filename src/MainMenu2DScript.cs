@@ -930,9 +930,9 @@ public class MainMenu2DScript : MonoBehaviour, UIMsgListener
         
         string appLanguage = ExternScript.GetCurrentLanguage();
         Debug.Log("The current language key is " + appLanguage);
-        EUserLanguage tempLanguage = GameApp.GetInstance().GetUserState().GetUserLanguage();
+        EUserLanguage userLanguage = GameApp.GetInstance().GetUserState().GetUserLanguage();
         //if user is using this app for the first time, set language from the device
-        if(tempLanguage == EUserLanguage.NOT_DEFINE)
+        if(userLanguage == EUserLanguage.NOT_DEFINE)
         {
             switch(appLanguage)
             {
@@ -941,11 +941,11 @@ public class MainMenu2DScript : MonoBehaviour, UIMsgListener
             case "zh-Hant-CN":
             case "zh-HK":
             case "zh-TW":
-                tempLanguage = EUserLanguage.CHINESE_TRADITIONAL;
+                userLanguage = EUserLanguage.CHINESE_TRADITIONAL;
                 break;
             case "zh-Hans":
             case "zh-Hans-CN":
-                tempLanguage = EUserLanguage.CHINESE_SIMPLIFIED;
+                userLanguage = EUserLanguage.CHINESE_SIMPLIFIED;
                 break;
             default:
                     // if sth. not found in chinese, then it may be other languages
@@ -955,42 +955,42 @@ public class MainMenu2DScript : MonoBehaviour, UIMsgListener
                 {
                     // English sample
                 case "en":
-                    tempLanguage = EUserLanguage.ENGLISH;
+                    userLanguage = EUserLanguage.ENGLISH;
                     // French sample
                     break;
                 case "fr":
-                    tempLanguage = EUserLanguage.FRENCH;
+                    userLanguage = EUserLanguage.FRENCH;
                     break;
                     // German sample
                 case "de":
-                    tempLanguage = EUserLanguage.GERMAN;
+                    userLanguage = EUserLanguage.GERMAN;
                     break;
                     // Korean sample
                 case "ko":
-                    tempLanguage = EUserLanguage.KOREAN;
+                    userLanguage = EUserLanguage.KOREAN;
                     break;
                     // Spanish sample
                 case "es":
-                    tempLanguage = EUserLanguage.SPANISH;
+                    userLanguage = EUserLanguage.SPANISH;
                     break;
                     // Japaness sample
                 case "ja":
-                    tempLanguage = EUserLanguage.JAPANESE;
+                    userLanguage = EUserLanguage.JAPANESE;
                     break;
                     // Russia sample
                 case "ru":
-                    tempLanguage = EUserLanguage.RUSSIAN;
+                    userLanguage = EUserLanguage.RUSSIAN;
                     break;
                 default:
                     // if unknown, set to English
-                    tempLanguage = EUserLanguage.ENGLISH;
+                    userLanguage = EUserLanguage.ENGLISH;
                     break;
                 }
                 break;
             }
         }
         //otherwise, use language in userstate.xml
-        LocalizationManager.GetInstance().currentLanguage = tempLanguage;
+        LocalizationManager.GetInstance().currentLanguage = userLanguage;
 
         Debug.Log("The current language is " + LocalizationManager.GetInstance().currentLanguage);
     }
