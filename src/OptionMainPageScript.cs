@@ -257,7 +257,7 @@ public class OptionMainPageScript : MonoBehaviour,UIMsgListener
 	
     public void OnMsgButtonClick(UIMsg whichMsg, UIMsg.UIMsgButton buttonId)
 	{
-        if (whichMsg.EventId == 62)
+        if (whichMsg.EventId == (int)UIMsgEventID.EID_ACHIEVEMENT_GOTO_OPTION)
         {
 			AudioManager.GetInstance().PlaySound(AudioName.MENU_BOTTON_OK);
 			UIMsgBox.instance.CloseMessage();
@@ -286,7 +286,7 @@ public class OptionMainPageScript : MonoBehaviour,UIMsgListener
 				}
         	}
         }
-        else if (whichMsg.EventId == 16)
+        else if (whichMsg.EventId == (int)MsgBoxType.DOWNLOAD_APP)
         {
 			if(buttonId == UIMsg.UIMsgButton.OK)	// YES, show store
 			{
