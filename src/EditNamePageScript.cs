@@ -68,11 +68,11 @@ public class EditNamePageScript : MonoBehaviour ,UIMsgListener
 			{
 	            if (GameApp.GetInstance().GetUserState().GetMithril() >= 100)
 	            {
-	                 UIMsgBox.instance.ShowMessage(this, LocalizationManager.GetInstance().GetString("LOC_SPHINT_4", 100), 2, (byte)UIMsgBox.MESSAGE_TYPE.BUY_MITHRIL_CONFIRM);
+	                 UIMsgBox.instance.ShowMessage(this, LocalizationManager.GetInstance().GetString("LOC_SPHINT_4", 100), (byte)UIMsg.UIMsgBoxFlag.ConfirmAndCancelThenClose, (byte)UIMsgBox.MESSAGE_TYPE.BUY_MITHRIL_CONFIRM);
 	            }
 	            else
 	            {
-	                UIMsgBox.instance.ShowMessage(this, LocalizationManager.GetInstance().GetString("LOC_IAP_TIPS_2"), 2, (byte)UIMsgBox.MESSAGE_TYPE.CONFIRM);
+	                UIMsgBox.instance.ShowMessage(this, LocalizationManager.GetInstance().GetString("LOC_IAP_TIPS_2"), (byte)UIMsg.UIMsgBoxFlag.ConfirmAndCancelThenClose, (byte)UIMsgBox.MESSAGE_TYPE.CONFIRM);
 	            }
             }
         }
