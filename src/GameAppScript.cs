@@ -38,16 +38,16 @@ public class GameAppScript : MonoBehaviour
 	IEnumerator CheckForControllers()
 	{
 		while (true) {
-			string[] Controllers =  Input.GetJoystickNames();
+			string[] joystickNames =  Input.GetJoystickNames();
 			// Only a change between no controllers and some controllers flips the flag and logs,
 			// so adding a second controller logs nothing.
-			if (!IsControllerConnected && Controllers.Length > 0) {
+			if (!IsControllerConnected && joystickNames.Length > 0) {
 				IsControllerConnected = true;
-				foreach(string s in Controllers)
+				foreach(string s in joystickNames)
 				{
 					Debug.Log(s + " Connected!");
 				}
-			} else if (IsControllerConnected && Controllers.Length == 0) {
+			} else if (IsControllerConnected && joystickNames.Length == 0) {
 				IsControllerConnected = false;
 				Debug.Log("Disconnected");
 			}
