@@ -61,10 +61,10 @@ public class MainScript : MonoBehaviour {
             if ( GameApp.GetInstance().GetGameWorld().GetLocalPlayer() != null )
                 GameObject.Destroy(GameApp.GetInstance().GetGameWorld().GetLocalPlayer().GetObject());
 
-            List<RemotePlayer> list = GameApp.GetInstance().GetGameWorld().GetRemotePlayers();
-            if (list != null)
+            List<RemotePlayer> remotePlayers = GameApp.GetInstance().GetGameWorld().GetRemotePlayers();
+            if (remotePlayers != null)
             {
-                foreach (RemotePlayer p in list)
+                foreach (RemotePlayer p in remotePlayers)
                 {
                     if (p != null)
                         GameObject.Destroy(p.GetObject());
