@@ -10,7 +10,7 @@ public class UILocalizationX : MonoBehaviour
 
     void OnEnable () 
 	{
-        if (mLanguage != LocalizationManager.GetInstance().currentLanguage || mLanguage == EUserLanguage.LANG_ENGLISH)
+        if (mLanguage != LocalizationManager.GetInstance().currentLanguage || mLanguage == EUserLanguage.ENGLISH)
         {
             UILabel lbl = GetComponent<UILabel>();
 
