@@ -91,12 +91,12 @@ public class Item
 			// Skips the last shop row; column 2 holds the item id, 1 the name, 7 the description
 			// and 8 the flask buff text.
 			for (int i = 0; i < config.Count - 1; ++i) {
-				int itemID = config.GetInt (i, 2);
+				int itemID = config.GetInt (i, (int)ShopItem.EShopItemColumn.ItemID);
 				if (itemID == mItemID) {
-					mName = config.GetString (i, 1);
-					mDescription = config.GetString (i, 7);
+					mName = config.GetString (i, (int)ShopItem.EShopItemColumn.ItemName);
+					mDescription = config.GetString (i, (int)ShopItem.EShopItemColumn.ItemDescription);
 					if (mItemType == ItemType.Flask)
-				    	mBuffDesc = config.GetString (i, 8);
+				    	mBuffDesc = config.GetString (i, (int)ShopItem.EShopItemColumn.ItemBuffDesc);
 				}
 			}
 		}
