@@ -51,7 +51,7 @@ public class BattleItem
 		if(mPlayer == null || mPlayer.IsBoss)
 			return;
 
-		GameObject prefab = null;
+		GameObject prefab;
 		switch (mItemId)
 		{
 		
