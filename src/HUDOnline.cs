@@ -156,7 +156,7 @@ public class HUDOnline : HUDBase, UIMsgListener
         {
             // Event id 29 is what OnMsgButtonClick checks to know the reply belongs to this exit
             // prompt.
-            UIMsgBox.instance.ShowMessage(this, LocalizationManager.GetInstance().GetString("LOC_PVP_EXIT_MIDDLE"), 2, 29);
+            UIMsgBox.instance.ShowMessage(this, LocalizationManager.GetInstance().GetString("LOC_PVP_EXIT_MIDDLE"), (byte)UIMsg.UIMsgBoxFlag.ConfirmAndCancelThenClose, 29);
         }
     }
 
