@@ -123,8 +123,7 @@ public class RadarTargetEffect : MonoBehaviour
         Vector3 forwardPlayer = playerTransform.forward;
         Vector3 palyerToTarget = mTargetPositionInScene - playerTransform.position;
 
-        float angle = Vector3.Angle(forwardPlayer, palyerToTarget);
-        return angle;
+        return Vector3.Angle(forwardPlayer, palyerToTarget);
     }
 
     public void SelfDestroy()
