@@ -242,18 +242,18 @@ public class UnlockListPageScript : MonoBehaviour
 		
 		for(int i=0; i<UnlockedWeapons.Count; ++i)
 		{
-			GameObject newSkill = Instantiate(UnlockWeaponTemplate) as GameObject;
-			newSkill.name += i.ToString();
-			newSkill.transform.parent = UnlockList.transform;
-			newSkill.transform.localPosition = Vector3.zero;
-			newSkill.transform.localRotation = Quaternion.identity;
-			newSkill.transform.localScale = Vector3.one;
+			GameObject newWeapon = Instantiate(UnlockWeaponTemplate) as GameObject;
+			newWeapon.name += i.ToString();
+			newWeapon.transform.parent = UnlockList.transform;
+			newWeapon.transform.localPosition = Vector3.zero;
+			newWeapon.transform.localRotation = Quaternion.identity;
+			newWeapon.transform.localScale = Vector3.one;
 			
 			string TitleString = LocalizationManager.GetInstance().GetString("LOC_STORE_WEAPON");
 			
 			// Weapons use the icon prefix stored one past the last body type, at index
 			// BodyType.MaxNum.
-			newSkill.GetComponent<UnlockContentScript>().Init(UIConstant.EQUIPS_ICON_STRING_PREFIX[(int)BodyType.MaxNum]
+			newWeapon.GetComponent<UnlockContentScript>().Init(UIConstant.EQUIPS_ICON_STRING_PREFIX[(int)BodyType.MaxNum]
 			                                                  + UnlockedWeapons[i].GunID,
 			                                                  TitleString,
 														      UnlockedWeapons[i].Info);
@@ -261,12 +261,12 @@ public class UnlockListPageScript : MonoBehaviour
 		
 		for(int i=0; i<UnlockedEquips.Count; ++i)
 		{
-			GameObject newSkill = Instantiate(UnlockEquipTemplate) as GameObject;
-			newSkill.name += i.ToString();
-			newSkill.transform.parent = UnlockList.transform;
-			newSkill.transform.localPosition = Vector3.zero;
-			newSkill.transform.localRotation = Quaternion.identity;
-			newSkill.transform.localScale = Vector3.one;
+			GameObject newEquip = Instantiate(UnlockEquipTemplate) as GameObject;
+			newEquip.name += i.ToString();
+			newEquip.transform.parent = UnlockList.transform;
+			newEquip.transform.localPosition = Vector3.zero;
+			newEquip.transform.localRotation = Quaternion.identity;
+			newEquip.transform.localScale = Vector3.one;
 			
 			string TitleString = string.Empty;
 
@@ -290,7 +290,7 @@ public class UnlockListPageScript : MonoBehaviour
                     break;
 		    }
 		    
-		    newSkill.GetComponent<UnlockContentScript>().Init(UIConstant.EQUIPS_ICON_STRING_PREFIX[(int)UnlockedEquips[i].GetArmorType()]
+		    newEquip.GetComponent<UnlockContentScript>().Init(UIConstant.EQUIPS_ICON_STRING_PREFIX[(int)UnlockedEquips[i].GetArmorType()]
 							 + UnlockedEquips[i].GetArmorID(),
 		                                                  TitleString,
 		                                                  UnlockedEquips[i].Name);
