@@ -437,16 +437,16 @@ public class SkillPageScript : MonoBehaviour, UIMsgListener
         {
             if (i >= mCandidateSkillList.Count)
             {
-                GameObject sbInsDestroyAtConfirm = Instantiate(SkillBlockTemplete) as GameObject;
-                sbInsDestroyAtConfirm.name = SkillBlockTemplete.name + i;
-                sbInsDestroyAtConfirm.transform.parent = SkillSelectionGrid.transform;
-                sbInsDestroyAtConfirm.transform.localPosition = Vector3.zero;
-                sbInsDestroyAtConfirm.transform.localRotation = Quaternion.identity;
-                sbInsDestroyAtConfirm.transform.localScale = Vector3.one;
+                GameObject skillBlock = Instantiate(SkillBlockTemplete) as GameObject;
+                skillBlock.name = SkillBlockTemplete.name + i;
+                skillBlock.transform.parent = SkillSelectionGrid.transform;
+                skillBlock.transform.localPosition = Vector3.zero;
+                skillBlock.transform.localRotation = Quaternion.identity;
+                skillBlock.transform.localScale = Vector3.one;
 
-                UIEventListener.Get(sbInsDestroyAtConfirm).onClick += OnButtonClick;
+                UIEventListener.Get(skillBlock).onClick += OnButtonClick;
 
-                LoadoutSkillScript skill = sbInsDestroyAtConfirm.GetComponent<LoadoutSkillScript>();
+                LoadoutSkillScript skill = skillBlock.GetComponent<LoadoutSkillScript>();
 
                 mCandidateSkillList.Add(skill);
             }
