@@ -6,7 +6,6 @@ public class CatchTheFlagRequest : Request
     }
     public override BytesBuffer GetBody()
     {
-        BytesBuffer body = new BytesBuffer(0);
-        return body;
+        return new BytesBuffer(0);
     }
 }

@@ -10,8 +10,6 @@ public class ChangeToBossSceneRequest : Request
 	}
 	public override BytesBuffer GetBody()
 	{
-		BytesBuffer bb = new BytesBuffer(0);
-
-		return bb;
+		return new BytesBuffer(0);
 	}
 }

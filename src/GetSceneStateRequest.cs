@@ -11,7 +11,6 @@ public class GetSceneStateRequest : Request
 	public override BytesBuffer GetBody ()
 	{
 		// This request carries no payload, so the body is empty.
-		BytesBuffer bb = new BytesBuffer(0);
-		return bb;
+		return new BytesBuffer(0);
 	}
 }

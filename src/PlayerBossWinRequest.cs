@@ -10,8 +10,6 @@ public class PlayerBossWinRequest : Request
     /// </summary>
     public override BytesBuffer GetBody()
     {
-        BytesBuffer temp = new BytesBuffer();
-
-        return temp;
+        return new BytesBuffer();
     }
 }

@@ -10,9 +10,7 @@ public class VSGameEndRequest : Request
     /// </summary>
     public override BytesBuffer GetBody()
     {
-        BytesBuffer temp = new BytesBuffer(0);
-
-        return temp;
+        return new BytesBuffer(0);
     }
 
 }
