@@ -15,9 +15,9 @@ public class GetTheFlagScoreRequest : Request
     /// </summary>
     public override BytesBuffer GetBody()
     {
-        BytesBuffer temp = new BytesBuffer(4);
-        temp.AddInt(playerID);
+        BytesBuffer body = new BytesBuffer(4);
+        body.AddInt(playerID);
 
-        return temp;
+        return body;
     }
 }
