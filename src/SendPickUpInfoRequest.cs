@@ -41,14 +41,12 @@ public class SendPickUpInfoRequest:Request
 
     public override BytesBuffer GetBody()
     {
-        BytesBuffer body = null;
-        
         /// int 4 bytes
         /// byte 1 byte
         /// byte 1 byte
         /// Int16 2 bytes
         /// byte 1 byte
-        body = new BytesBuffer( listSize * 4 + queueSize + 2 + 4 );
+        BytesBuffer body = new BytesBuffer( listSize * 4 + queueSize + 2 + 4 );
         body.AddInt(newPlayerId);
 
         body.AddByte(listSize);

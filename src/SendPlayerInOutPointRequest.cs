@@ -15,8 +15,7 @@ public class SendPlayerInOutPointRequest : Request
     /// </summary>
     public override BytesBuffer GetBody()
     {
-        BytesBuffer body = null;
-        body = new BytesBuffer(1 + 1);
+        BytesBuffer body = new BytesBuffer(1 + 1);
         body.AddBool(isIn);
 		body.AddByte(pointId);
         return body;
