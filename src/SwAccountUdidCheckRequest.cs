@@ -22,8 +22,6 @@ public class SwAccountUdidCheckRequest : SwLoginRequest
 		string udid = GameApp.GetInstance().UUID;
 		mSign = Hash(udid);
 		
-		UserState userState = GameApp.GetInstance().GetUserState();
-		
 		string url =  "http://" + LOGIN_SERVER_ADDRESS + "/Sw2/SwAccountUdidCheck" +
 			"?udid="+ 	ToBase64String(udid)+
 			"&ver="+	ToBase64String("120")+

@@ -255,7 +255,7 @@ public class SwAccountLoginRequest : SwLoginRequest
 			{
 				UIMsgBox.instance.CloseMessage();
 				GameObject prefab = Resources.Load("UI/Menu/OptionUI/Prefab/NewPasswordUI") as GameObject;
-				GameObject newPasswordUI = (GameObject)Object.Instantiate(prefab, new Vector3(0,1500,0), Quaternion.identity);
+				Object.Instantiate(prefab, new Vector3(0,1500,0), Quaternion.identity);
 			}
 			else {
 				if( MainMenuScript.mInstance != null ) {
