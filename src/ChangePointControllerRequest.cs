@@ -26,7 +26,7 @@ public class ChangePointControllerRequest : Request
 	/// </summary>
 	public ChangePointControllerRequest(byte pointID, byte teamID, Dictionary<int, PointScript.EPlayerCacthPointState> menberList)
 	{
-		requestID = 140;
+		requestID = RequestID.CHANGE_POINT_CONTROLLER;
         this.pointID = pointID;
 		this.teamID = teamID;
 

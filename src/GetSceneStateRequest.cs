@@ -4,7 +4,7 @@ public class GetSceneStateRequest : Request
 {
 	public GetSceneStateRequest()
 	{
-		requestID = 101;
+		requestID = RequestID.GET_SCENE_STATE;
 		Debug.Log("GetSceneStateRequest");
 	}
 

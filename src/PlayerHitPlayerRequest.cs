@@ -23,7 +23,7 @@ public class PlayerHitPlayerRequest : Request{
 	//新版
 	public PlayerHitPlayerRequest(DamageProperty dp, int playerID, byte playerHitPlayerDistanceId=0)
 	{
-		requestID = 115;
+		requestID = RequestID.PLAYER_HIT_PLAYER;
 		
 		this.onHitPlayerID = playerID;
 		this.attackerType = (byte)dp.mAttackerType;
@@ -48,7 +48,7 @@ public class PlayerHitPlayerRequest : Request{
 	{
 		// This overload never sets mSendAttacker, so its body always carries a false flag and no
 		// attacker id.
-		requestID = 115;
+		requestID = RequestID.PLAYER_HIT_PLAYER;
 		
 		this.onHitPlayerID = playerID;
 		this.attackerType = (byte)attackerType;

@@ -6,7 +6,7 @@ public class RoomTimeSynchronizeRequest : Request
 
     public RoomTimeSynchronizeRequest(byte id)
     {
-        requestID = 13;
+        requestID = RequestID.ROOM_TIME_SYNC;
         mId = id;
     }
 

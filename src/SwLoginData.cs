@@ -367,7 +367,7 @@ public class RoleLoginRequest:Request
 
 	public RoleLoginRequest( string userName, int userID, string date, byte userType, bool isRegist )
 	{
-		requestID = 12;
+		requestID = RequestID.ROLE_LOGIN;
 		this.userName = userName;
 		this.date     = date;
 		this.userID   = userID;
