@@ -60,11 +60,11 @@ public class SwAccountUdidCheckRequest : SwLoginRequest
 			{
 				if(mIsFromOption == true)
 				{
-                    UIMsgBox.instance.ShowMessage(OptionMainPageScript.mInstance, LocalizationManager.GetInstance().GetString("LOC_SPHINT6", mReceiveEmail, mReceiveName), UIMsg.UIMsgType.YES_NO, 62);
+                    UIMsgBox.instance.ShowMessage(OptionMainPageScript.mInstance, LocalizationManager.GetInstance().GetString("LOC_SPHINT6", mReceiveEmail, mReceiveName), UIMsg.UIMsgType.YES_NO, (byte)UIMsgEventID.EID_ACHIEVEMENT_GOTO_OPTION);
 				}
 				else
 				{
-					UIMsgBox.instance.ShowMessage(MainMenu2DScript.mInstance, LocalizationManager.GetInstance().GetString("LOC_SPHINT6", mReceiveEmail, mReceiveName), UIMsg.UIMsgType.YES_NO, 62);
+					UIMsgBox.instance.ShowMessage(MainMenu2DScript.mInstance, LocalizationManager.GetInstance().GetString("LOC_SPHINT6", mReceiveEmail, mReceiveName), UIMsg.UIMsgType.YES_NO, (byte)UIMsgEventID.EID_ACHIEVEMENT_GOTO_OPTION);
 				}
                 TutorialManager.GetInstance().SetTutorialWatched(TutorialTriggerType.REGISTER_TUTORIAL, true);
 			}
@@ -91,18 +91,18 @@ public class SwAccountUdidCheckRequest : SwLoginRequest
 			{
 				if(OptionMainPageScript.mInstance != null)
 				{
-                    UIMsgBox.instance.ShowErrorCodeMessage(OptionMainPageScript.mInstance, mReceiveErrorCode, 16);
+                    UIMsgBox.instance.ShowErrorCodeMessage(OptionMainPageScript.mInstance, mReceiveErrorCode, (byte)MsgBoxType.DOWNLOAD_APP);
 				}
 			}
 			else
 			{
 				if(MainMenuScript.mInstance != null)
 				{
-                    UIMsgBox.instance.ShowErrorCodeMessage(MainMenuScript.mInstance, mReceiveErrorCode, 16);
+                    UIMsgBox.instance.ShowErrorCodeMessage(MainMenuScript.mInstance, mReceiveErrorCode, (byte)MsgBoxType.DOWNLOAD_APP);
 				}
 				else if(MainMenu2DScript.mInstance != null)
 				{
-                    UIMsgBox.instance.ShowErrorCodeMessage(MainMenu2DScript.mInstance, mReceiveErrorCode, 16);
+                    UIMsgBox.instance.ShowErrorCodeMessage(MainMenu2DScript.mInstance, mReceiveErrorCode, (byte)MsgBoxType.DOWNLOAD_APP);
 				}
 			}
 		}

@@ -40,7 +40,7 @@ public SwModifyPasswordRequest()
         }		
 		else if(mReceiveErrorCode == SwErrorCode.LOGIN_VERSION_MISMATCH)
 		{
-			UIMsgBox.instance.ShowErrorCodeMessage(LoginPageScript.mInstance, this.mReceiveErrorCode, 16);
+			UIMsgBox.instance.ShowErrorCodeMessage(LoginPageScript.mInstance, this.mReceiveErrorCode, (byte)MsgBoxType.DOWNLOAD_APP);
 		}
 		else
         {
