@@ -78,7 +78,7 @@ public class SwVoidLoginRequest : SwLoginRequest
 			mReceiveBonusGold = bb.ReadInt();
 			mReceiveCompensateGold = bb.ReadInt();
 			
-			if(mReceiveLoginType == 0)
+			if(mReceiveLoginType == ELoginType.SUCCESS_ONLINE)
 			{
 				mReceiveName = bb.ReadStringShortLength();
 			}
@@ -116,7 +116,7 @@ public class SwVoidLoginRequest : SwLoginRequest
 			
 			userState.SetCompensateExp(this.mReceiveCompensateExp);
 			
-			if(mReceiveLoginType == 0)
+			if(mReceiveLoginType == ELoginType.SUCCESS_ONLINE)
 			{
 				userState.SetOnlineNickname(this.mReceiveName);
 			}
