@@ -137,10 +137,10 @@ public class SwVoidLoginRequest : SwLoginRequest
 			GameApp.GetInstance().Save();
 			
 			// 继续验证
-			SwVoidAccountPassRequest SwVoidAccountPassRequest = 
+			SwVoidAccountPassRequest accountPassRequest = 
 				new SwVoidAccountPassRequest(this.mRequestToSend);
 			
-			GameApp.GetInstance().GetWWWManager().SendRequest(SwVoidAccountPassRequest);
+			GameApp.GetInstance().GetWWWManager().SendRequest(accountPassRequest);
 		}
 		else
 		{
