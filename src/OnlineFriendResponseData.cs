@@ -48,8 +48,8 @@ public class OnlineFriendResponseData
 		long lastLoginTimeTicks = bb.ReadLong();
 		mLastLoginTime = TimeUtil.ConvertServerTicksToLocalTime(lastLoginTimeTicks);
 
-		OnlineCustomizeRec100 onlineCustomize1 = new OnlineCustomizeRec100(mCustomize);
-		onlineCustomize1.ReadData(bb);
+		OnlineCustomizeRec100 customizeRec = new OnlineCustomizeRec100(mCustomize);
+		customizeRec.ReadData(bb);
 
 		// The void record is on the wire only when the customization has a nonzero void id;
 		// reading it in any other case would shift every field after it.
