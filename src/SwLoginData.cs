@@ -199,10 +199,10 @@ public class SwAccountLoginRequest : SwLoginRequest
 				user.SetOnlinePassword( mReceivePassword );
 			}
 
-			EUserType eu = EUserType.USER;
+			EUserType userType = EUserType.USER;
 			if( mReceiveLoginType == ELoginType.SUCCESS_ANONYMOUS ) {
 				
-				eu = EUserType.GUEST;
+				userType = EUserType.GUEST;
 
 				user.SetGuestRegisted(true);
 				user.SetOnlineNickname("Guest" + mReceiveUserId);
@@ -219,15 +219,15 @@ public class SwAccountLoginRequest : SwLoginRequest
 			
 			if( MainMenuScript.mInstance != null ) {
 
-				MainMenuScript.mInstance.ConnectToGameServer( mReceiveIp, mReceiveLogicServerPort, mReceiveUserId, mReceiveDate, eu, mIsRegist );
+				MainMenuScript.mInstance.ConnectToGameServer( mReceiveIp, mReceiveLogicServerPort, mReceiveUserId, mReceiveDate, userType, mIsRegist );
 			}
 			else if( MainMenu2DScript.mInstance != null ) {
 
-				MainMenu2DScript.mInstance.ConnectToGameServer( mReceiveIp, mReceiveLogicServerPort, mReceiveUserId, mReceiveDate, eu, mIsRegist );
+				MainMenu2DScript.mInstance.ConnectToGameServer( mReceiveIp, mReceiveLogicServerPort, mReceiveUserId, mReceiveDate, userType, mIsRegist );
 			}
 			else if( LobbyScript.mInstance != null ) {
 
-				RoleLoginRequest roleLoginRequest = new RoleLoginRequest(Lobby.GetInstance().GetUserName(), mReceiveUserId, mReceiveDate, (byte)eu, mIsRegist);
+				RoleLoginRequest roleLoginRequest = new RoleLoginRequest(Lobby.GetInstance().GetUserName(), mReceiveUserId, mReceiveDate, (byte)userType, mIsRegist);
 				GameApp.GetInstance().GetNetworkManager().SendRequest(roleLoginRequest);
 
 				if (MainMenuScript.mInstance != null) {
