@@ -27,28 +27,28 @@ public class MissionBaseDestruction : Mission
 
         mBaseIdList = new List<byte>();
 
-        for (int i1 = 0; i1 < dataTable.Count; i1++)
+        for (int row = 0; row < dataTable.Count; row++)
         {
-            int ID = dataTable.GetInt(i1, 0);
+            int rowId = dataTable.GetInt(row, 0);
 
-            if (ID == this.ID)
+            if (rowId == this.ID)
             {
                 // Table row layout: column 0 is the mission ID, column 1 the base count, bases
                 // from column 2, column 7 the bomb count, and bombs from column 8. A base count
                 // above 5 would read into column 7.
-                int baseNum = dataTable.GetInt(i1, 1);
+                int baseNum = dataTable.GetInt(row, 1);
 
-                for (int i2 = 0; i2 < baseNum; i2++)
+                for (int baseIndex = 0; baseIndex < baseNum; baseIndex++)
                 {
                     // Values are cast to byte, so any ID above 255 wraps around.
-                    byte baseId = (byte)dataTable.GetInt(i1, 2 + i2);
+                    byte baseId = (byte)dataTable.GetInt(row, 2 + baseIndex);
                     mBaseIdList.Add(baseId);
                 }
-                int bombNum = dataTable.GetInt(i1, 7);
+                int bombNum = dataTable.GetInt(row, 7);
 
-                for (int i2 = 0; i2 < bombNum; i2++)
+                for (int bombIndex = 0; bombIndex < bombNum; bombIndex++)
                 {
-                    byte bombId = (byte)dataTable.GetInt(i1, 8 + i2);
+                    byte bombId = (byte)dataTable.GetInt(row, 8 + bombIndex);
                     mBombIdList.Add(bombId);
                 }
 
