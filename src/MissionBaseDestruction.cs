@@ -70,13 +70,11 @@ public class MissionBaseDestruction : Mission
         mBaseScriptList = new List<MissionEnemyBaseScript>();
         mBombScriptList = new List<MissionBombScript>();
 
-        GameObject go;
         GameObject[] EnmemyBaseObjectArray = GameObject.FindGameObjectsWithTag(TagName.MISSION_ENEMY_BASE);
         // The outer loop follows config order, so mBaseScriptList keeps that order and scene
         // objects with no listed ID are left out.
-        foreach (var item in mBaseIdList)
+        foreach (var id in mBaseIdList)
         {
-            var id = item;
             foreach (var g in EnmemyBaseObjectArray)
             {
                 int j;
@@ -85,8 +83,7 @@ public class MissionBaseDestruction : Mission
                 {
                     if (id == j)
                     {
-                        go = g;
-                        mBaseScriptList.Add(go.GetComponent<MissionEnemyBaseScript>());
+                        mBaseScriptList.Add(g.GetComponent<MissionEnemyBaseScript>());
                     }
                     // Every parsable base is hidden, whether or not it matched, and one scene
                     // object listed twice is added twice.
@@ -103,9 +100,8 @@ public class MissionBaseDestruction : Mission
 
         GameObject[] BombObjectArray = GameObject.FindGameObjectsWithTag(TagName.MISSION_BOMB);
         {
-            foreach (var item in mBombIdList)
+            foreach (var id in mBombIdList)
             {
-                var id = item;
                 foreach (var g in BombObjectArray)
                 {
                     int j;
