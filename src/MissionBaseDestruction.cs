@@ -110,10 +110,10 @@ public class MissionBaseDestruction : Mission
                     {
                         if (id == j)
                         {
-                            var go1 = g.GetComponent<MissionBombScript>();
-                            mBombScriptList.Add(go1);
+                            var bombScript = g.GetComponent<MissionBombScript>();
+                            mBombScriptList.Add(bombScript);
                             // Every bomb shares this one list instance, indexed by the base count.
-                            go1.BaseScript = mBaseScriptList;
+                            bombScript.BaseScript = mBaseScriptList;
                         }
                         MissionManager.SetMissionGameObjectState(g, false);
                         continue;
