@@ -173,8 +173,7 @@ public class MissionBaseDestruction : Mission
 
     public override string GetProgressText()
     {
-        string text = SummaryText + " " + "[e4ce00](" + mCurrentBaseId + " / " + mTotalNumber + ")[-]";
-        return text;
+        return SummaryText + " " + "[e4ce00](" + mCurrentBaseId + " / " + mTotalNumber + ")[-]";
     }
 
     public void IncreaseBombNumber()

@@ -214,8 +214,7 @@ public class MissionDestination : Mission
 
     public override string GetProgressText()
     {
-        string text = SummaryText + " " + "[e4ce00](" + mArrivedNumber + " / " + mTotalNumber + ")[-]";
-        return text;
+        return SummaryText + " " + "[e4ce00](" + mArrivedNumber + " / " + mTotalNumber + ")[-]";
     }
 
     public void IncreaseArrivedNumber()
