@@ -25,17 +25,17 @@ public class MissionDestination : Mission
         GameDataTable dataTable = GetDataTable();
         mIdList = new List<byte>();
 
-        for (int i1 = 0; i1 < dataTable.Count; i1++)
+        for (int row = 0; row < dataTable.Count; row++)
         {
-            int currentid = dataTable.GetInt(i1, 0);
+            int rowId = dataTable.GetInt(row, 0);
 
-            if (currentid == this.ID)
+            if (rowId == this.ID)
             {
-                int num = dataTable.GetInt(i1, 1);
+                int waypointCount = dataTable.GetInt(row, 1);
 
-                for (int j = 0; j < num; j++)
+                for (int j = 0; j < waypointCount; j++)
                 {
-                    byte id = (byte)dataTable.GetInt(i1, 2 + j);
+                    byte id = (byte)dataTable.GetInt(row, 2 + j);
                     // Duplicate IDs in the row are dropped, so each waypoint appears once in the
                     // chain.
                     if (!mIdList.Contains(id))
