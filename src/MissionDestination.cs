@@ -62,7 +62,7 @@ public class MissionDestination : Mission
         mTotalNumber = 0;
         mArrivedNumber = 0;
 
-        Dictionary<byte, GameObject> mDictionary = new Dictionary<byte, GameObject>();
+        Dictionary<byte, GameObject> destinationById = new Dictionary<byte, GameObject>();
         GameObject[] destinationObjectArray = GameObject.FindGameObjectsWithTag(TagName.MISSION_DESTINATION);
 
         GameObject lastGameObject = null;
@@ -81,10 +81,10 @@ public class MissionDestination : Mission
                 MissionManager.SetMissionGameObjectState(item, false);
 
                 // Dictionary ( IDで記録して )
-                if (!mDictionary.ContainsKey((byte)j))
+                if (!destinationById.ContainsKey((byte)j))
                 {
                     //ここで記録する
-                    mDictionary.Add((byte)j, item);
+                    destinationById.Add((byte)j, item);
                 }
                 else
                 {
@@ -101,9 +101,9 @@ public class MissionDestination : Mission
         {
             byte id = mIdList[i];
             //randomリスト中、destinationのIDを読みだして、本当にあるかを確認
-            if (mDictionary.ContainsKey(id))
+            if (destinationById.ContainsKey(id))
             {
-                MissionDestinationCheckScript script = mDictionary[id].GetComponent<MissionDestinationCheckScript>();
+                MissionDestinationCheckScript script = destinationById[id].GetComponent<MissionDestinationCheckScript>();
                 // Id is the position in the chain, not the scene ID, and it also names the radar
                 // point.
                 script.Id = mTotalNumber;
@@ -115,7 +115,7 @@ public class MissionDestination : Mission
                 //最初の一つはみえるようにする
                 if (lastGameObject == null)
                 {
-                    MissionManager.SetMissionGameObjectState(mDictionary[id], true);
+                    MissionManager.SetMissionGameObjectState(destinationById[id], true);
                     //道表示して
                     AddRadarPoint(script);
                     //今のpointScriptを記録
@@ -132,7 +132,7 @@ public class MissionDestination : Mission
                     if (null != script2)
                     {
                         //最後、手前のnextを設定すると書いたりる
-                        script2.Next = mDictionary[id];
+                        script2.Next = destinationById[id];
                     }
                 }
 
@@ -146,7 +146,7 @@ public class MissionDestination : Mission
                 }
 
                 // lastGameObject is set only for waypoints found in the scene.
-                lastGameObject = mDictionary[mIdList[i]];
+                lastGameObject = destinationById[mIdList[i]];
             }
             else
             {
