@@ -126,13 +126,13 @@ public class MissionDestination : Mission
                 else
                 {
                     //下面的else中、是为了决定即将看到的一个的目的地，与Mission没关系
-                    MissionDestinationCheckScript script2 = lastGameObject.GetComponent<MissionDestinationCheckScript>();
+                    MissionDestinationCheckScript lastScript = lastGameObject.GetComponent<MissionDestinationCheckScript>();
                     // IDs missing from the scene are skipped, so the chain links straight from the
                     // previous found waypoint to the next one.
-                    if (null != script2)
+                    if (null != lastScript)
                     {
                         //最後、手前のnextを設定すると書いたりる
-                        script2.Next = destinationById[id];
+                        lastScript.Next = destinationById[id];
                     }
                 }
 
