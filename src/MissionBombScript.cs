@@ -40,7 +40,7 @@ public class MissionBombScript : UnityEngine.MonoBehaviour
             GameWorld world = GameApp.GetInstance().GetGameWorld();
             if (null != world && null != MissionDetailsHUD.m_Instance)
             {
-                LocalPlayer player = world.GetLocalPlayer() as LocalPlayer;
+                LocalPlayer player = world.GetLocalPlayer();
                 if (null != player && player.InPlayingState() && null != player.GetTransform())
                 {
                     // Squared distances are compared to skip the square root; Distance 2 gives a

@@ -43,7 +43,7 @@ public class MissionDestinationCheckScript : UnityEngine.MonoBehaviour
             GameWorld world = GameApp.GetInstance().GetGameWorld();
             if (null != world)
             {
-                var player = world.GetLocalPlayer() as LocalPlayer;
+                var player = world.GetLocalPlayer();
                 if (null != player && player.InPlayingState() && null != player.GetTransform())
                 {
                     if ((player.GetTransform().position - transform.position).sqrMagnitude <

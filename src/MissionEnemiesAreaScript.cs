@@ -52,7 +52,7 @@ public class MissionEnemiesAreaScript : UnityEngine.MonoBehaviour
                 }
                 
 
-                LocalPlayer player = world.GetLocalPlayer() as LocalPlayer;
+                LocalPlayer player = world.GetLocalPlayer();
                 if (null != player && null != player.GetTransform())
                 {
                     // Unlike the objective scripts, this check does not require the player to be

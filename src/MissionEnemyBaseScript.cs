@@ -88,7 +88,7 @@ public class MissionEnemyBaseScript : UnityEngine.MonoBehaviour
                     GameWorld world = GameApp.GetInstance().GetGameWorld();
                     if (null != world)
                     {
-                        LocalPlayer player = world.GetLocalPlayer() as LocalPlayer;
+                        LocalPlayer player = world.GetLocalPlayer();
                         if (null != player && player.InPlayingState() && null != player.GetTransform())
                         {
                             var diff = player.GetTransform().position - transform.position;
@@ -159,7 +159,7 @@ public class MissionEnemyBaseScript : UnityEngine.MonoBehaviour
                     GameWorld world = GameApp.GetInstance().GetGameWorld();
                     if (null != world)
                     {
-                        LocalPlayer player = world.GetLocalPlayer() as LocalPlayer;
+                        LocalPlayer player = world.GetLocalPlayer();
                         if (null != player && player.InPlayingState() && null != player.GetTransform())
                         {
                             var diff = player.GetTransform().position - transform.position;
@@ -221,7 +221,7 @@ public class MissionEnemyBaseScript : UnityEngine.MonoBehaviour
             GameWorld world = GameApp.GetInstance().GetGameWorld();
             if (null != world)
             {
-                LocalPlayer player = world.GetLocalPlayer() as LocalPlayer;
+                LocalPlayer player = world.GetLocalPlayer();
                 if (null != player && player.InPlayingState() && null != player.GetTransform())
                 {
                     if ((player.GetTransform().position - transform.position).sqrMagnitude <
