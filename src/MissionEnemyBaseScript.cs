@@ -77,11 +77,11 @@ public class MissionEnemyBaseScript : UnityEngine.MonoBehaviour
                 {
                     Destroyed = true;
 
-                    var go = Resources.Load("_Old/_Effect/Demo/Base_Final_Fire") as GameObject;
-                    GameObject.Instantiate(go, FinalExplostion.position, Quaternion.identity);
+                    var firePrefab = Resources.Load("_Old/_Effect/Demo/Base_Final_Fire") as GameObject;
+                    GameObject.Instantiate(firePrefab, FinalExplostion.position, Quaternion.identity);
 
-                    var go2 = Resources.Load("_Old/_Effect/Demo/Base_Final_Smoke") as GameObject;
-                    GameObject.Instantiate(go2, FinalExplostion.position, Quaternion.identity);
+                    var smokePrefab = Resources.Load("_Old/_Effect/Demo/Base_Final_Smoke") as GameObject;
+                    GameObject.Instantiate(smokePrefab, FinalExplostion.position, Quaternion.identity);
 
                     AudioManager.GetInstance().PlaySound("_Old/_Audio/rpg/rpg-21_boom");
 
@@ -148,11 +148,11 @@ public class MissionEnemyBaseScript : UnityEngine.MonoBehaviour
                     }
                     //ここ、さっきの隠蔽を戻す
 
-                    var go = Resources.Load("_Old/_Effect/Demo/Base_Normal_Exp") as GameObject;
-                    GameObject.Instantiate(go, NormalExplostion.position, Quaternion.identity);
+                    var explosionPrefab = Resources.Load("_Old/_Effect/Demo/Base_Normal_Exp") as GameObject;
+                    GameObject.Instantiate(explosionPrefab, NormalExplostion.position, Quaternion.identity);
 
-                    var go2 = Resources.Load("_Old/_Effect/Demo/Base_Final_Smoke") as GameObject;
-                    GameObject.Instantiate(go2, FinalExplostion.position, Quaternion.identity);
+                    var smokePrefab = Resources.Load("_Old/_Effect/Demo/Base_Final_Smoke") as GameObject;
+                    GameObject.Instantiate(smokePrefab, FinalExplostion.position, Quaternion.identity);
 
                     AudioManager.GetInstance().PlaySound("_Old/_Audio/rpg/rpg-21_boom");
 
