@@ -152,7 +152,7 @@ public class MissionProtection : Mission
 		{
 			// Success is checked before failure. An item destroyed on the same frame the time runs
 			// out still counts as success.
-			if (Time.time - mStartTime > (float)mSurvivalTime)
+			if (Time.time - mStartTime > mSurvivalTime)
 			{
 				Debug.Log("SUCCESS");
 				mProcess = EMissionProcess.SUCCESS;

@@ -47,7 +47,7 @@ public class MissionSurvival : Mission
 	{
 		if (EMissionProcess.NORMAL == mProcess)
 		{
-			if (Time.time - mStartTime > (float)mSurvivalTime)
+			if (Time.time - mStartTime > mSurvivalTime)
 			{
 				mProcess = EMissionProcess.SUCCESS;
 			}
