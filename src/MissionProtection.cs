@@ -72,7 +72,7 @@ public class MissionProtection : Mission
 		foreach (GameObject lProtectedObject in lProtectedItemGameObjects)
 		{
 			// Parse destination item ID
-			int lId = 0;
+			int lId;
 			// Object names are the prefix followed by a number. Whatever is left after the prefix
 			// is removed must parse as an int.
 			string s = lProtectedObject.name.Replace(MissionNamePrefix.PROTECTED_TIME, string.Empty);

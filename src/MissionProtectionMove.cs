@@ -60,7 +60,7 @@ public class MissionProtectionMove : Mission
 		foreach (GameObject lProtectedObject in lProtectedItemGameObjects)
 		{
 			// Parse destination item ID
-			int lId = 0;
+			int lId;
 			// The numeric suffix after the name prefix is the ID that matches the table entries.
 			string s = lProtectedObject.name.Replace(MissionNamePrefix.PROTECTED_TIME, string.Empty);
 			if (int.TryParse(s, out lId))

@@ -82,7 +82,7 @@ public class MissionProtectionNPC : Mission
 		foreach (GameObject lProtectedObject in lProtectedItemGameObjects)
 		{
 			// Parse destination item ID
-			int lId = 0;
+			int lId;
 			string s = lProtectedObject.name.Replace(MissionNamePrefix.PROTECTED_TIME, string.Empty);
 			if (int.TryParse(s, out lId))
 			{
