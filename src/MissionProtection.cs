@@ -37,16 +37,16 @@ public class MissionProtection : Mission
 
 				// Column 2 gives how many destination IDs follow, starting at column 3. For
 				// example, a count of 2 reads columns 3 and 4.
-				int lDestinationString = lTable.GetInt(lRow, 2);
-				for (int v = 0; v < lDestinationString; v++)
+				int lItemCount = lTable.GetInt(lRow, 2);
+				for (int lIndex = 0; lIndex < lItemCount; lIndex++)
 				{
 					// IDs are cast to byte to match the byte keys built from object names in
 					// LevelStart.
-					byte lDestinationID = (byte)lTable.GetInt(lRow, 3 + v);
+					byte lItemId = (byte)lTable.GetInt(lRow, 3 + lIndex);
 					// Duplicate IDs in the row are dropped, so each item is spawned only once.
-					if (!mIdList.Contains(lDestinationID))
+					if (!mIdList.Contains(lItemId))
 					{
-						mIdList.Add(lDestinationID);
+						mIdList.Add(lItemId);
 					}							
 				}				
 				

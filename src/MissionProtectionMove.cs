@@ -30,14 +30,14 @@ public class MissionProtectionMove : Mission
 			{
 				// Column 1 gives the destination count. The IDs follow from column 2. For example,
 				// a count of 3 reads columns 2 to 4.
-				int lDestinationString = lTable.GetInt(lRow, 1);
-				for (int v = 0; v < lDestinationString; v++)
+				int lItemCount = lTable.GetInt(lRow, 1);
+				for (int lIndex = 0; lIndex < lItemCount; lIndex++)
 				{
-					byte lDestinationID = (byte)lTable.GetInt(lRow, 2 + v);
+					byte lItemId = (byte)lTable.GetInt(lRow, 2 + lIndex);
 					// Duplicate IDs are skipped, so one ID never spawns two items.
-					if (!mIdList.Contains(lDestinationID))
+					if (!mIdList.Contains(lItemId))
 					{
-						mIdList.Add(lDestinationID);
+						mIdList.Add(lItemId);
 					}
 				}
 				

@@ -37,13 +37,13 @@ public class MissionProtectionNPC : Mission
 			if (lId == ID)
 			{
 				// Column 1 gives the destination count, and the IDs start at column 2.
-				int lDestinationString = lTable.GetInt(lRow, 1);
-				for (int v = 0; v < lDestinationString; v++)
+				int lItemCount = lTable.GetInt(lRow, 1);
+				for (int lIndex = 0; lIndex < lItemCount; lIndex++)
 				{
-					byte lDestinationID = (byte)lTable.GetInt(lRow, 2 + v);
-					if (!mIdList.Contains(lDestinationID))
+					byte lItemId = (byte)lTable.GetInt(lRow, 2 + lIndex);
+					if (!mIdList.Contains(lItemId))
 					{
-						mIdList.Add(lDestinationID);
+						mIdList.Add(lItemId);
 					}
 				}
 				
