@@ -75,8 +75,8 @@ public class MissionProtection : Mission
 			int lId;
 			// Object names are the prefix followed by a number. Whatever is left after the prefix
 			// is removed must parse as an int.
-			string s = lProtectedObject.name.Replace(MissionNamePrefix.PROTECTED_TIME, string.Empty);
-			if (int.TryParse(s, out lId))
+			string lIdString = lProtectedObject.name.Replace(MissionNamePrefix.PROTECTED_TIME, string.Empty);
+			if (int.TryParse(lIdString, out lId))
 			{
 				// Only the first object with a given ID is kept. Later ones are logged and
 				// ignored.
@@ -91,7 +91,7 @@ public class MissionProtection : Mission
 			}
 			else
 			{
-				Debug.LogError("Failed to parse id. p = " + s);
+				Debug.LogError("Failed to parse id. p = " + lIdString);
 			}
 		}
 		

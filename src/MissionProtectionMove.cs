@@ -62,8 +62,8 @@ public class MissionProtectionMove : Mission
 			// Parse destination item ID
 			int lId;
 			// The numeric suffix after the name prefix is the ID that matches the table entries.
-			string s = lProtectedObject.name.Replace(MissionNamePrefix.PROTECTED_TIME, string.Empty);
-			if (int.TryParse(s, out lId))
+			string lIdString = lProtectedObject.name.Replace(MissionNamePrefix.PROTECTED_TIME, string.Empty);
+			if (int.TryParse(lIdString, out lId))
 			{
 				if (!lGameObjects.ContainsKey((byte)lId))
 				{
@@ -76,7 +76,7 @@ public class MissionProtectionMove : Mission
 			}
 			else
 			{
-				Debug.LogError("Failed to parse id. p = " + s);
+				Debug.LogError("Failed to parse id. p = " + lIdString);
 			}
 		}
 		

@@ -83,8 +83,8 @@ public class MissionProtectionNPC : Mission
 		{
 			// Parse destination item ID
 			int lId;
-			string s = lProtectedObject.name.Replace(MissionNamePrefix.PROTECTED_TIME, string.Empty);
-			if (int.TryParse(s, out lId))
+			string lIdString = lProtectedObject.name.Replace(MissionNamePrefix.PROTECTED_TIME, string.Empty);
+			if (int.TryParse(lIdString, out lId))
 			{
 				if (!lGameObjects.ContainsKey((byte)lId))
 				{
@@ -97,7 +97,7 @@ public class MissionProtectionNPC : Mission
 			}
 			else
 			{
-				Debug.LogError("Failed to parse id. p = " + s);
+				Debug.LogError("Failed to parse id. p = " + lIdString);
 			}
 		}
 		
