@@ -77,11 +77,11 @@ public class MissionBaseDestruction : Mission
         {
             foreach (var g in EnmemyBaseObjectArray)
             {
-                int j;
+                int sceneId;
                 string p = g.name.Replace(MissionNamePrefix.ENEMY_BASE, string.Empty);
-                if (int.TryParse(p, out j))
+                if (int.TryParse(p, out sceneId))
                 {
-                    if (id == j)
+                    if (id == sceneId)
                     {
                         mBaseScriptList.Add(g.GetComponent<MissionEnemyBaseScript>());
                     }
@@ -104,11 +104,11 @@ public class MissionBaseDestruction : Mission
             {
                 foreach (var g in BombObjectArray)
                 {
-                    int j;
+                    int sceneId;
                     string p = g.name.Replace(MissionNamePrefix.BOMB, string.Empty);
-                    if (int.TryParse(p, out j))
+                    if (int.TryParse(p, out sceneId))
                     {
-                        if (id == j)
+                        if (id == sceneId)
                         {
                             var bombScript = g.GetComponent<MissionBombScript>();
                             mBombScriptList.Add(bombScript);

@@ -72,23 +72,23 @@ public class MissionDestination : Mission
         mScriptList = new List<MissionDestinationCheckScript>();
         foreach (var item in destinationObjectArray)
         {
-            int j;
+            int sceneId;
             string p = item.name.Replace(MissionNamePrefix.DESTINATION, string.Empty);
 
-            if (int.TryParse(p, out j))
+            if (int.TryParse(p, out sceneId))
             {
                 //set instance not active.
                 MissionManager.SetMissionGameObjectState(item, false);
 
                 // Dictionary ( IDで記録して )
-                if (!destinationById.ContainsKey((byte)j))
+                if (!destinationById.ContainsKey((byte)sceneId))
                 {
                     //ここで記録する
-                    destinationById.Add((byte)j, item);
+                    destinationById.Add((byte)sceneId, item);
                 }
                 else
                 {
-                    Debug.LogError("Duplicated Destination ID = " + j);
+                    Debug.LogError("Duplicated Destination ID = " + sceneId);
                 }
             }
             else
