@@ -247,7 +247,7 @@ public class Vehicle : GameUnit{
             Vector3 aboveForward = rider.GetTransform().position + rider.GetTransform().forward * mOpenDistance + Vector3.up * 2;
             Ray AboveRay = new Ray(aboveForward,Vector3.down);
             Ray horiRay = new Ray(rider.GetTransform().position + Vector3.up, rider.GetTransform().forward);
-            RaycastHit hitInfo = new RaycastHit();
+            RaycastHit hitInfo;
             //有没有地面
             if (Physics.Raycast(AboveRay, out hitInfo, 5.0f,1<<PhysicsLayer.FLOOR) && !Physics.Raycast(horiRay, mOpenDistance + 0.5f, 1 << PhysicsLayer.WALL_AGAINST_PALYER | 1 << PhysicsLayer.TRANSPARENT_WALL))
             {
