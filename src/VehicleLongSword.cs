@@ -149,10 +149,10 @@ public class VehicleLongSword : Carrier
             Vector3 position = rider.GetTransform().position + rider.GetTransform().forward * mOpenDistance + Vector3.up * 3.0f;
             Ray ray = new Ray(position, Vector3.down);
             Ray existRay = new Ray(rider.GetTransform().position + Vector3.up, rider.GetTransform().forward);
-            RaycastHit temp = new RaycastHit();
-            if (Physics.Raycast(ray, out temp, 5.0f, 1 << PhysicsLayer.FLOOR) && !Physics.Raycast(existRay, mOpenDistance + 0.5f, 1 << PhysicsLayer.WALL_AGAINST_PALYER | 1<<PhysicsLayer.TRANSPARENT_WALL))
+            RaycastHit hitInfo;
+            if (Physics.Raycast(ray, out hitInfo, 5.0f, 1 << PhysicsLayer.FLOOR) && !Physics.Raycast(existRay, mOpenDistance + 0.5f, 1 << PhysicsLayer.WALL_AGAINST_PALYER | 1<<PhysicsLayer.TRANSPARENT_WALL))
             {
-                GetTransform().position = temp.point + new Vector3(0, 0.5f, 0);
+                GetTransform().position = hitInfo.point + new Vector3(0, 0.5f, 0);
             }
             else
             {
