@@ -245,11 +245,11 @@ public class Vehicle : GameUnit{
         if (rider != null){
             //避免落到地下
             Vector3 aboveForward = rider.GetTransform().position + rider.GetTransform().forward * mOpenDistance + Vector3.up * 2;
-            Ray AboveRay = new Ray(aboveForward,Vector3.down);
+            Ray aboveRay = new Ray(aboveForward,Vector3.down);
             Ray horiRay = new Ray(rider.GetTransform().position + Vector3.up, rider.GetTransform().forward);
             RaycastHit hitInfo;
             //有没有地面
-            if (Physics.Raycast(AboveRay, out hitInfo, 5.0f,1<<PhysicsLayer.FLOOR) && !Physics.Raycast(horiRay, mOpenDistance + 0.5f, 1 << PhysicsLayer.WALL_AGAINST_PALYER | 1 << PhysicsLayer.TRANSPARENT_WALL))
+            if (Physics.Raycast(aboveRay, out hitInfo, 5.0f,1<<PhysicsLayer.FLOOR) && !Physics.Raycast(horiRay, mOpenDistance + 0.5f, 1 << PhysicsLayer.WALL_AGAINST_PALYER | 1 << PhysicsLayer.TRANSPARENT_WALL))
             {
                 GetTransform().position = hitInfo.point + new Vector3(0,0.1f,0);
             }
