@@ -610,8 +610,7 @@ public class Vehicle : GameUnit{
     public virtual float GetRemainTimePercentage() {
         // Fraction of the ride left, 1 right after boarding and below zero once deadTime has
         // passed. A zero life divides by zero.
-        float remainPercentage = (deadTime - Time.time) / life;
-        return remainPercentage;
+        return (deadTime - Time.time) / life;
     }
          
     //检查是否伤害能被载具吸收
