@@ -447,7 +447,7 @@ public abstract class EnemyBoss : Enemy
 
         hp -= dp.damage;
 
-        Vector3 hitpoint = Vector3.zero;
+        Vector3 hitpoint;
         if( GetHitPoint( out hitpoint )) {
             GameObject DragonBlood = Resources.Load("SW2_Effect/dragon_blood") as GameObject;
             Object.Instantiate(DragonBlood, hitpoint, Quaternion.identity);
@@ -492,7 +492,7 @@ public abstract class EnemyBoss : Enemy
 		
 		if (Hp > 0)
         {
-            Vector3 hitpoint = Vector3.zero;
+            Vector3 hitpoint;
             // Only the hitting client knows the exact hit point; other clients place the blood at
             // the bip position.
             if (killerID == Lobby.GetInstance().GetChannelID())
