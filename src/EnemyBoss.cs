@@ -38,13 +38,13 @@ public abstract class EnemyBoss : Enemy
 		public void Init(Enemy boss)
 		{
 			mBoss = boss;
-			GameObject prog = Resources.Load( EffectName.Boss_Shield ) as GameObject;
-			defendObj = Object.Instantiate(prog, mBoss.bipObject.transform.position + Vector3.down * 2, Quaternion.identity) as GameObject;
+			GameObject shieldPrefab = Resources.Load( EffectName.Boss_Shield ) as GameObject;
+			defendObj = Object.Instantiate(shieldPrefab, mBoss.bipObject.transform.position + Vector3.down * 2, Quaternion.identity) as GameObject;
 			defendObj.transform.parent = mBoss.bipObject.transform;
 			defendObj.SetActive(false);
 			
-			GameObject prog1 = Resources.Load( EffectName.Boss_Born_Shield ) as GameObject;
-			bornDefentObj = Object.Instantiate(prog1) as GameObject;
+			GameObject bornShieldPrefab = Resources.Load( EffectName.Boss_Born_Shield ) as GameObject;
+			bornDefentObj = Object.Instantiate(bornShieldPrefab) as GameObject;
 			bornDefentObj.SetActive(false);
 			
 			// With the shield set up, the first hit can show it at once; after that, no more than
