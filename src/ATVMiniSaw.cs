@@ -60,7 +60,7 @@ public class ATVMiniSaw : VehicleWeapon
                             if(((RemotePlayer)unit).IsInAnyShields(property) == false)
                             {
                                 mPlayer.HitTargetShowCrossHit(false);
-                                PlayerHitPlayerRequest request = new PlayerHitPlayerRequest(property, ((RemotePlayer)unit).GetChannelID(), (byte) 0);
+                                PlayerHitPlayerRequest request = new PlayerHitPlayerRequest(property, ((RemotePlayer)unit).GetChannelID(), 0);
                                 GameApp.GetInstance().GetNetworkManager().SendRequest(request);
                             }
                         }
