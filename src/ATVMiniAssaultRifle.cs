@@ -125,8 +125,7 @@ public class ATVMiniAssaultRifle : VehicleWeapon
                 Ray r;
                 if (targetGot)
                 {
-                    var tmp = reticlePoint - camTransform.position;
-                    Vector3 rayDirection = tmp.normalized;
+                    Vector3 rayDirection = (reticlePoint - camTransform.position).normalized;
 
                     dir = hit.point - mGunPointTransformList[i].position;
                     dir.Normalize();
