@@ -10,10 +10,10 @@ public class PlayerSkillUseItemSpeedUp : PlayerSpecialSkill{
     private int currentStack = 0;
     private Skill mSkill;
     private float addNumPerStack;
-    public void Init(AdvancedSkill advancedSkill, PlayerSkill mPlayerSkill, float addNumPerStack)
+    public void Init(AdvancedSkill advancedSkill, PlayerSkill playerSkill, float addNumPerStack)
     {
         this.mAdvancedSkill = advancedSkill;
-        this.mPlayerSkill = mPlayerSkill;
+        this.mPlayerSkill = playerSkill;
         this.addNumPerStack = addNumPerStack;
         this.currentStack = 0;
         mSkill = new Skill();
