@@ -41,7 +41,7 @@ public class BaseLaserScript : MonoBehaviour
 				var size = bc.size;
 				size.x = radius;
 				size.y = radius;
-				((BoxCollider)collider).size = size;
+				bc.size = size;
 
             }
 			
