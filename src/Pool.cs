@@ -106,7 +106,7 @@ public class Pool
     /// </summary>
     public GameObject Allocate(string prefab)
     {
-        List<GameObject> item_list = null;
+        List<GameObject> item_list;
         if (mPool.ContainsKey(prefab))
         {
             item_list = mPool[prefab];
@@ -126,7 +126,7 @@ public class Pool
         }
 		
         // Instantiate the object as we run out of cached instance
-        GameObject result_go = null;
+        GameObject result_go;
         // Later instances are cloned from the first pooled one, so no further disk load is needed.
         // The scale is reset because that clone may have been rescaled.
         if (item_list.Count > 0)

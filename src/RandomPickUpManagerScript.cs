@@ -191,7 +191,7 @@ public class RandomPickUpManagerScript : MonoBehaviour {
 
     void CreateARandomItemByKillStreak(int index)
     {
-        DynamicPickUpScript candidate = null;
+        DynamicPickUpScript candidate;
         Player player = GameApp.GetInstance().GetGameWorld().GetLocalPlayer();
 
         if (player == null)
