@@ -37,12 +37,12 @@ public class FogRender
         {
             // Each frame moves a share of the remaining gap. For example, a 2-second fade gives
             // 0.5 per second, about 0.8% per frame at 60 fps.
-            float factor = this.factor * Time.deltaTime;
+            float frameFactor = factor * Time.deltaTime;
 
-            mCurrFogColor = Color.Lerp(mCurrFogColor, mTargetFogColor, factor);
-            mCurrFogDensity = Mathf.Lerp(mCurrFogDensity, mTargetFogDensity, factor);
-            mCurrLinearFogStart = Mathf.Lerp(mCurrLinearFogStart, mTargetLinearFogStart, factor);
-            mCurrLinearFogEnd = Mathf.Lerp(mCurrLinearFogEnd, mTargetLinerFogEnd, factor);
+            mCurrFogColor = Color.Lerp(mCurrFogColor, mTargetFogColor, frameFactor);
+            mCurrFogDensity = Mathf.Lerp(mCurrFogDensity, mTargetFogDensity, frameFactor);
+            mCurrLinearFogStart = Mathf.Lerp(mCurrLinearFogStart, mTargetLinearFogStart, frameFactor);
+            mCurrLinearFogEnd = Mathf.Lerp(mCurrLinearFogEnd, mTargetLinerFogEnd, frameFactor);
 
             RenderSettings.fogColor = mCurrFogColor;
             RenderSettings.fogDensity = mCurrFogDensity;
