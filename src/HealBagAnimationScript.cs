@@ -16,7 +16,7 @@ public class HealBagAnimationScript : MonoBehaviour
     }
 
     public Player player;
-    private float mValue;
+    private float mHealValue;
     private State mState;
 
     public float RotateSpeed = 1;
@@ -35,9 +35,9 @@ public class HealBagAnimationScript : MonoBehaviour
 
     public void Init()
     {
-        mValue = player.GetSkills().GetHealValue();
+        mHealValue = player.GetSkills().GetHealValue();
         
-        Debug.Log("..........." + mValue);
+        Debug.Log("..........." + mHealValue);
     }
 
     private void Update()
@@ -56,7 +56,7 @@ public class HealBagAnimationScript : MonoBehaviour
                 // quick HP changes cannot cut an open or close short.
                 if (mState == State.None || mState == State.CloseIdle)
                 {
-                    if (curValue < mValue)
+                    if (curValue < mHealValue)
                     {
                         animation.CrossFade("fang", 0.5f);
                         mState = State.Open;
@@ -64,7 +64,7 @@ public class HealBagAnimationScript : MonoBehaviour
                 }
                 else if (mState == State.Open && animation["fang"].time >= 1)
                 {
-                    if (curValue < mValue)
+                    if (curValue < mHealValue)
                     {
                         animation.CrossFade("fang_idle", 0.5f);
                         mState = State.OpenIdle;
@@ -77,7 +77,7 @@ public class HealBagAnimationScript : MonoBehaviour
                 }
                 else if (mState == State.Close && animation["shou"].time >= 1)
                 {
-                    if (curValue < mValue)
+                    if (curValue < mHealValue)
                     {
                         animation.CrossFade("fang", 0.5f);
                         mState = State.Open;
@@ -88,7 +88,7 @@ public class HealBagAnimationScript : MonoBehaviour
                         mState = State.CloseIdle;
                     }
                 }
-                else if (mState == State.OpenIdle && curValue > mValue)
+                else if (mState == State.OpenIdle && curValue > mHealValue)
                 {
                     animation.CrossFade("shou", 0.5f);
                     mState = State.Close;
