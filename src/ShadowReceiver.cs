@@ -142,16 +142,16 @@ public class ShadowReceiver : MonoBehaviour
                     vScale = new Vector3(1f, 1f, 1f);
                 }
             }
-            Matrix4x4 _ShadowCenter = Matrix4x4.Scale(vScale);
-            _ShadowCenter = _ShadowCenter.inverse;
+            Matrix4x4 inverseScale = Matrix4x4.Scale(vScale);
+            inverseScale = inverseScale.inverse;
 
             // Order matters: undo the scale, then object to world, then world to shadow camera,
             // then projection.
-            Matrix4x4 _LocalToShadowMatrix = shadow_cam.projectionMatrix * shadow_cam.worldToCameraMatrix * renderer.localToWorldMatrix * _ShadowCenter;
+            Matrix4x4 localToShadowMatrix = shadow_cam.projectionMatrix * shadow_cam.worldToCameraMatrix * renderer.localToWorldMatrix * inverseScale;
 
             foreach (Material mat in renderer.materials)
             {
-                mat.SetMatrix("_LocalToShadowMatrix", _LocalToShadowMatrix);
+                mat.SetMatrix("_LocalToShadowMatrix", localToShadowMatrix);
             }
         }
     }
