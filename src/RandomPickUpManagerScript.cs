@@ -279,15 +279,15 @@ public class RandomPickUpManagerScript : MonoBehaviour {
             // Here theLastOne was lost, so it is found again by walking from theFirstOne to the
             // end. The count is not raised on this path.
             string print = string.Empty;
-            DynamicPickUpScript p1 = theFirstOne;
-            DynamicPickUpScript preP1 = theFirstOne;
-            while (p1 != null)
+            DynamicPickUpScript node = theFirstOne;
+            DynamicPickUpScript prevNode = theFirstOne;
+            while (node != null)
             {
-                preP1 = p1;
-                print += p1.name;
-                p1 = p1.GetNext();
+                prevNode = node;
+                print += node.name;
+                node = node.GetNext();
             }
-            theLastOne = preP1;
+            theLastOne = prevNode;
             theLastOne.SetNext(theNew);
             theNew.SetPrevious(theLastOne);
             theLastOne = theNew;
