@@ -53,8 +53,7 @@ public class Pool
 	public static GameObject sAllocate(string prefab)
 	{   
 		var item = Resources.Load(prefab) as GameObject;
-		var item_go = UnityEngine.Object.Instantiate(item) as GameObject;
-        return item_go;
+		return UnityEngine.Object.Instantiate(item) as GameObject;
 	}
 	
 	public static GameObject sAllocate(string prefab, Vector3 position)
