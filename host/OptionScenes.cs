@@ -7,7 +7,7 @@ public static class OptionScenes
 	public static void RegisterPrefabs()
 	{
 		UnityStandIn.RegisterPrefab("UI/Menu/OptionUI/Prefab/OptionUI", OptionUI());
-		UnityStandIn.RegisterScene("MultiMenu", BuildMultiMenu);
+		UnityStandIn.RegisterScene(UIStateManager.ONLINE_MENU_SCENE, BuildMultiMenu);
 	}
 
 	private static GameObject OptionUI()
