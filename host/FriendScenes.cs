@@ -26,8 +26,7 @@ public static class FriendScenes
 		ui.FriendTemplate = FriendTemplate();
 
 		ui.SearchPage = Child(root, "SearchPage");
-		GameObject searchName = Child(ui.SearchPage, "SearchName");
-		ui.SearchName = searchName.AddComponent<UIInput>();
+		ui.SearchName = Child(ui.SearchPage, "SearchName").AddComponent<UIInput>();
 		ui.SearchFriendButton = Button(ui.SearchPage, "SearchFriendButton", "Search");
 
 		ui.InvitationPage = Child(root, "InvitationPage");
