@@ -17,6 +17,6 @@ public class PVPResultPageUI : MonoBehaviour
 
 	public void Exit()
 	{
-		GameWorld.LoadLevel("MultiMenu", ELevelType.MENU);
+		GameWorld.LoadLevel(UIStateManager.ONLINE_MENU_SCENE, ELevelType.MENU);
 	}
 }
