@@ -335,7 +335,7 @@ public class Player : GameUnit
 		return mTotalMoveDistance;
 	}
 
-	// The crosshair's hit mark and the vehicle's shield flash: the HUD has neither yet.
+	// The crosshair's hit mark and the vehicle's shield flash: the HUD has neither.
 	public void HitTargetShowCrossHit(bool critical)
 	{
 	}

@@ -7,6 +7,6 @@ public static class UIAtlasManager
 
 	public static void UpdateMatOutOfGame()
 	{
-		// The UI kit stand-in draws nothing, so there is no atlas to give the out-of-game material.
+		// Nothing is drawn, so there is no atlas to give the out-of-game material.
 	}
 }
