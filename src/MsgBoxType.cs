@@ -1,6 +1,5 @@
 // Used by the login requests both as a box flag and as a box id. The ids reach MainMenu2DScript, so the
-// failure ids equal its login-failure ids; DOWNLOAD_APP is the raw 16 that the other requests send for a
-// version mismatch.
+// failure ids equal its login-failure ids; DOWNLOAD_APP is the id the requests send for a version mismatch.
 public enum MsgBoxType
 {
 	CONFIRM = (int)UIMsg.UIMsgBoxFlag.ConfirmThenClose,

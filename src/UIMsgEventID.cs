@@ -1,5 +1,5 @@
 // Main-menu box ids. EID_ACHIEVEMENT_GOTO_OPTION is the "registered account found" box that
-// SwAccountUdidCheckRequest raises with the raw id 62.
+// SwAccountUdidCheckRequest raises.
 public enum UIMsgEventID
 {
 	EID_LOGINFAIL = 50,
