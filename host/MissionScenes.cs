@@ -71,7 +71,7 @@ public static class MissionScenes
 
 	private static MissionProtectionScript Protected(int id, Vector3 position, string prefab, float speed, params Vector3[] path)
 	{
-		MissionProtectionScript script = Place(TagName.MISSION_PROTECTED_ITEM, MissionNamePrefix.PROTECTED_TIME + id, position).AddComponent<MissionProtectionScript>();
+		MissionProtectionScript script = Place(TagName.MISSION_PROTECTED_ITEM, MissionNamePrefix.PROTECTED_ITEM + id, position).AddComponent<MissionProtectionScript>();
 		script.Prefab = prefab;
 		script.MaxHP = 200;
 		script.Speed = speed;

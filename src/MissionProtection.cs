@@ -75,7 +75,7 @@ public class MissionProtection : Mission
 			int lId;
 			// Object names are the prefix followed by a number. Whatever is left after the prefix
 			// is removed must parse as an int.
-			string lIdString = lProtectedObject.name.Replace(MissionNamePrefix.PROTECTED_TIME, string.Empty);
+			string lIdString = lProtectedObject.name.Replace(MissionNamePrefix.PROTECTED_ITEM, string.Empty);
 			if (int.TryParse(lIdString, out lId))
 			{
 				// Only the first object with a given ID is kept. Later ones are logged and

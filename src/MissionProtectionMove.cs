@@ -62,7 +62,7 @@ public class MissionProtectionMove : Mission
 			// Parse destination item ID
 			int lId;
 			// The numeric suffix after the name prefix is the ID that matches the table entries.
-			string lIdString = lProtectedObject.name.Replace(MissionNamePrefix.PROTECTED_TIME, string.Empty);
+			string lIdString = lProtectedObject.name.Replace(MissionNamePrefix.PROTECTED_ITEM, string.Empty);
 			if (int.TryParse(lIdString, out lId))
 			{
 				if (!lGameObjects.ContainsKey((byte)lId))

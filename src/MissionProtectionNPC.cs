@@ -83,7 +83,7 @@ public class MissionProtectionNPC : Mission
 		{
 			// Parse destination item ID
 			int lId;
-			string lIdString = lProtectedObject.name.Replace(MissionNamePrefix.PROTECTED_TIME, string.Empty);
+			string lIdString = lProtectedObject.name.Replace(MissionNamePrefix.PROTECTED_ITEM, string.Empty);
 			if (int.TryParse(lIdString, out lId))
 			{
 				if (!lGameObjects.ContainsKey((byte)lId))
